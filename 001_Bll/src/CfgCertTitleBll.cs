@@ -1,0 +1,48 @@
+using Dal;
+using Model;
+
+namespace Bll
+{
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Certificate title settings; each method passes straight through to the data layer.
+    /// </summary>
+    public class CfgCertTitleBll
+    {
+        private readonly CfgCertTitleDal cfgCertTitleDal = new CfgCertTitleDal();
+
+        public CfgCertTitle get(int id)
+        {
+            CfgCertTitle cfgCertTitle = cfgCertTitleDal.get(id);
+            return cfgCertTitle;
+        }
+
+        public CfgCertTitle update(CfgCertTitle cfgCertTitle)
+        {
+            // The affected row count is dropped, so callers cannot tell whether any row matched
+            // the id.
+            int count = cfgCertTitleDal.update(cfgCertTitle);
+            return cfgCertTitle;
+        }
+
+        public CfgCertTitle insert(CfgCertTitle cfgCertTitle)
+        {
+            // The entity returned by the data layer replaces the argument, so use the return value
+            // rather than the object passed in.
+            cfgCertTitle=cfgCertTitleDal.insert(cfgCertTitle);
+            return cfgCertTitle;
+        }
+
+        public List<CfgCertTitle> findAll()
+        {
+            List<CfgCertTitle> list=cfgCertTitleDal.findAll();
+            return list;
+        }
+
+        public int delete(int id)
+        {
+            return cfgCertTitleDal.delete(id);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace Bll
+{
+    using Model;
+    using Dal;
+
+    /// <summary>
+    /// Stores the selected folder setting; both methods delegate to the data layer.
+    /// </summary>
+    public class CfgSelectedFolderBll
+    {
+        readonly CfgSelectedFolderDal cfgSelectedFolderDal = new CfgSelectedFolderDal();
+
+        public CfgSelectedFolder get(int id)
+        {
+            CfgSelectedFolder cfgSelectedFolder = cfgSelectedFolderDal.get(id);
+            return cfgSelectedFolder;
+        }
+
+        public CfgSelectedFolder update(CfgSelectedFolder cfgSelectedFolder)
+        {
+            // The row count is discarded; the caller gets its own object back.
+            int count = cfgSelectedFolderDal.update(cfgSelectedFolder);
+            return cfgSelectedFolder;
+        }
+    }
+}

@@ -1,0 +1,92 @@
+namespace Bll
+{
+    using System.Collections.Generic;
+    using Model;
+    using Dal;
+
+    /// <summary>
+    /// Serial-port messages attached to a display control, each holding its own port name and line
+    /// settings.
+    /// </summary>
+    public class DControlSerialPortBll
+    {
+        DControlSerialPortDal dControlSerialPortDal = new DControlSerialPortDal();
+
+        public List<DControlSerialPort> getByDControlId(int dControlId)
+        {
+            List<DControlSerialPort> list = dControlSerialPortDal.getByDControlId(dControlId);
+            return list;
+        }
+
+        /// <summary>
+        /// Narrows the rows to those whose related parameter matches, as well as the control id.
+        /// </summary>
+        public List<DControlSerialPort> getByDControlIdRelatedParam(int dControlId, int relatedParam)
+        {
+            List<DControlSerialPort> list = dControlSerialPortDal.getByDControlIdRelatedParam(dControlId, relatedParam);
+            return list;
+        }
+
+        public DControlSerialPort update(DControlSerialPort dControlSerialPort)
+        {
+            int count = dControlSerialPortDal.update(dControlSerialPort);
+            return dControlSerialPort;
+        }
+
+        public DControlSerialPort get(int id)
+        {
+            return dControlSerialPortDal.get(id);
+        }
+
+        public DControlSerialPort insert(DControlSerialPort dControlSerialPort)
+        {
+            return dControlSerialPortDal.insert(dControlSerialPort);
+        }
+
+        /// <summary>
+        /// Internal so that only code in this assembly can remove every serial-port row of a
+        /// control at once.
+        /// </summary>
+        internal int deleteByDControlId(int dControlId)
+        {
+            return dControlSerialPortDal.deleteByDControlId(dControlId);
+        }
+
+        public int delete(int id)
+        {
+            return dControlSerialPortDal.delete(id);
+        }
+
+        /// <summary>
+        /// 从一个控件拷贝出其相关的事件
+        /// </summary>
+        /// <param name="fromControlId"></param>
+        /// <param name="toControlId"></param>
+        internal void copyFromDControlId(int fromControlId, int toControlId)
+        {
+            List<DControlSerialPort> list = getByDControlId(fromControlId);
+            foreach (DControlSerialPort de in list)
+            {
+                insertByCopy(de, toControlId);//复制
+            }
+        }
+
+        /// <summary>
+        /// Builds a fresh entity so that the source id is not carried over; the port name, baud
+        /// rate, data bits, parity, stop bits, hex flag and message code are copied.
+        /// </summary>
+        private void insertByCopy(DControlSerialPort de, int toControlId)
+        {
+            DControlSerialPort newEntity = new DControlSerialPort();
+            newEntity.dControlId = toControlId;
+            newEntity.name = de.name;
+            newEntity.baudRate = de.baudRate;
+            newEntity.dataBit = de.dataBit;
+            newEntity.parity = de.parity;
+            newEntity.stopBits = de.stopBits;
+            newEntity.isHex = de.isHex;
+            newEntity.messageCode = de.messageCode;
+            insert(newEntity);
+        }
+    }
+}

@@ -1,0 +1,84 @@
+namespace Bll
+{
+    using System.Collections.Generic;
+    using Model;
+    using Dal;
+
+    /// <summary>
+    /// UDP messages attached to a display control, stored with the same fields as the TCP rows.
+    /// </summary>
+    public class DControlUDPBll
+    {
+        DControlUDPDal dControlUDPDal = new DControlUDPDal();
+
+        public List<DControlUDP> getByDControlId(int dControlId)
+        {
+            List<DControlUDP> list = dControlUDPDal.getByDControlId(dControlId);
+            return list;
+        }
+
+        public DControlUDP update(DControlUDP dControlUDP)
+        {
+            int count = dControlUDPDal.update(dControlUDP);
+            return dControlUDP;
+        }
+
+        public DControlUDP get(int id)
+        {
+            return dControlUDPDal.get(id);
+        }
+
+        public DControlUDP insert(DControlUDP dControlUDP)
+        {
+            return dControlUDPDal.insert(dControlUDP);
+        }
+
+        /// <summary>
+        /// Internal so that only code in this assembly can remove every UDP row of a control at
+        /// once.
+        /// </summary>
+        internal int deleteByDControlId(int dControlId)
+        {
+            return dControlUDPDal.deleteByDControlId(dControlId);
+        }
+
+        public int delete(int id)
+        {
+            return dControlUDPDal.delete(id);
+        }
+
+        /// <summary>
+        /// 从一个控件拷贝出其相关的事件
+        /// </summary>
+        /// <param name="fromControlId"></param>
+        /// <param name="toControlId"></param>
+        internal void copyFromDControlId(int fromControlId, int toControlId)
+        {
+            List<DControlUDP> list = getByDControlId(fromControlId);
+            foreach (DControlUDP de in list)
+            {
+                insertByCopy(de, toControlId);//复制
+            }
+        }
+
+        /// <summary>
+        /// Builds a fresh entity so that the id of the source row is not carried over; only the
+        /// listed fields are copied.
+        /// </summary>
+        private void insertByCopy(DControlUDP de, int toControlId)
+        {
+            DControlUDP newEntity = new DControlUDP();
+            newEntity.dControlId = toControlId;
+            newEntity.ip = de.ip;
+            newEntity.port = de.port;
+            newEntity.isHex = de.isHex;
+            newEntity.messageCode = de.messageCode;
+            insert(newEntity);
+        }
+
+        public List<DControlUDP> getByDControlIdRelatedParam(int dControlId, int relatedParam)
+        {
+            return dControlUDPDal.getByDControlIdRelatedParam(dControlId, relatedParam);
+        }
+    }
+}

@@ -1,0 +1,312 @@
+using Bll;
+using Model;
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using TQuestionDesigner.manage;
+
+namespace TQuestionDesigner.ManageWin {
+    public partial class EditTextBoxWindow : Window {
+        Bll.DPageBll dPageBll = new Bll.DPageBll();
+
+        Bll.DControlBll dControlBll = new Bll.DControlBll();
+
+        private readonly FrameworkElement currElement;
+
+        private DControl currDControl;
+
+        /// <summary>
+        /// Edits the attribute name and text style of a text-input control; font changes preview on
+        /// the canvas at once, and closing restores the TextBox from currDControl.
+        /// </summary>
+        public EditTextBoxWindow(Common.Transitions.TransitionPresenter mainFrame, FrameworkElement currElement) {
+            this.InitializeComponent();
+            base.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            this.currElement = currElement;
+            this.currDControl = (DControl)currElement.Tag;
+            // Handlers are attached at the end of loadPageData, so filling the fields and picking
+            // the stored alignment do not fire the live preview.
+            this.loadPageData();
+            // Runs on every close, saved or not: without saving, currDControl is still the record
+            // read at open, so all previewed changes are undone.
+            base.Closed += new EventHandler(this.This_Close);
+        }
+
+        private void loadPageData() {
+            this.initFontFamily();
+            this.attrName.Text = this.currDControl.attrName;
+            this.fontSize.Text = this.currDControl.fontSize.ToString() + "像素";
+            this.fontFamily.Text = this.currDControl.fontFamily;
+            // The line-height list shows items like "36像素", so the stored number gets the suffix
+            // to match one.
+            this.fontLineHeight.Text = this.currDControl.fontLineHeight.ToString() + "像素";
+            if (string.IsNullOrWhiteSpace(this.currDControl.fontColor)) {
+                // An empty stored colour shows as black; the Tag holds the six hex digits without
+                // the leading #.
+                this.fontColor.Tag = "000000";
+                this.fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#000000"));
+            } else {
+                this.fontColor.Tag = this.currDControl.fontColor;
+                this.fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + this.currDControl.fontColor));
+            }
+            if (this.currDControl.fontWeight == "Bold") {
+                this.fontWeight.IsChecked = true;
+            } else {
+                this.fontWeight.IsChecked = false;
+            }
+            // Selects the item whose Tag equals the stored number, 0 left, 1 centre, 2 right; a
+            // value outside these leaves nothing selected.
+            this.initfontTextAlignmentCombox(this.currDControl.fontTextAlignment);
+            this.fontSize.SelectionChanged += new SelectionChangedEventHandler(this.fontSize_SelectionChanged);
+            this.fontFamily.SelectionChanged += new SelectionChangedEventHandler(this.fontFamily_SelectionChanged);
+            this.fontLineHeight.SelectionChanged += new SelectionChangedEventHandler(this.fontLineHeight_SelectionChanged);
+            // Click, not Checked, so only user toggles trigger the preview.
+            this.fontWeight.Click += new RoutedEventHandler(this.fontWeight_Checked);
+            this.fontTextAlignment.SelectionChanged += new SelectionChangedEventHandler(this.fontTextAlignment_SelectionChanged);
+        }
+
+        private void fontTextAlignment_SelectionChanged(object sender, SelectionChangedEventArgs e) {
+            ComboBox combox = (ComboBox)sender;
+            ComboBoxItem item = (ComboBoxItem)combox.SelectedItem;
+            if (item == null) {
+                return;
+            }
+            object obj = item.Tag;
+            // An item without a Tag counts as 0.
+            int tagVal = 0;
+            if (obj != null) {
+                tagVal = Convert.ToInt32(obj);
+            }
+            TextBox control = (TextBox)this.currElement;
+            control.TextAlignment = Common.util.FontUtil.getFontTextAlignment(tagVal);
+        }
+
+        private void initfontTextAlignmentCombox(int currFontTextAlignment) {
+            foreach (ComboBoxItem one in this.fontTextAlignment.Items) {
+                int val = Convert.ToInt32(one.Tag);
+                if (val == currFontTextAlignment) {
+                    one.IsSelected = true;
+                }
+            }
+        }
+
+        private void This_Close(object sender, EventArgs e) {
+            this.currElement.Tag = this.currDControl;
+            TextBox t = (TextBox)this.currElement;
+            // The second argument of each FontUtil call is the fallback: size 24, font "宋体",
+            // colour black and line height 36.
+            t.FontSize = (double)Common.util.FontUtil.getFontSize(this.currDControl.fontSize, 24);
+            t.FontFamily = Common.util.FontUtil.getFontFamily(this.currDControl.fontFamily, "宋体");
+            t.Foreground = Common.util.FontUtil.getFontColor(this.currDControl.fontColor, "000000");
+            t.FontWeight = Common.util.FontUtil.getFontWeight(this.currDControl.fontWeight);
+            t.TextAlignment = Common.util.FontUtil.getFontTextAlignment(this.currDControl.fontTextAlignment);
+            // Line height is set through TextBlock's attached property, which the TextBox reads.
+            TextBlock.SetLineHeight(t, (double)Common.util.FontUtil.getFontLineHeight(this.currDControl.fontLineHeight, 36));
+        }
+
+        private void fontWeight_Checked(object sender, RoutedEventArgs e) {
+            bool temp = this.fontWeight.IsChecked.Value;
+            TextBox control = (TextBox)this.currElement;
+            string val = "Normal";
+            if (temp) {
+                val = "Bold";
+            }
+            control.FontWeight = Common.util.FontUtil.getFontWeight(val);
+        }
+
+        private void fontLineHeight_SelectionChanged(object sender, SelectionChangedEventArgs e) {
+            ComboBox cbx = (ComboBox)sender;
+            object obj = cbx.SelectedValue;
+            if (obj == null) {
+                return;
+            }
+            ComboBoxItem select = (ComboBoxItem)obj;
+            string txt = select.Content.ToString();
+            // The suffix is stripped before parsing; if the text has no suffix or does not parse,
+            // 24 is used, e.g. "48像素" gives 48.
+            int val = 24;
+            if (txt != null && txt.EndsWith("像素")) {
+                txt = txt.Replace("像素", "");
+                try {
+                    val = int.Parse(txt);
+                } catch (Exception) {
+                }
+            }
+            TextBox control = (TextBox)this.currElement;
+            TextBlock.SetLineHeight(control, (double)Common.util.FontUtil.getFontLineHeight(val, 36));
+        }
+
+        private void fontFamily_SelectionChanged(object sender, SelectionChangedEventArgs e) {
+            ComboBox cbx = (ComboBox)sender;
+            object obj = cbx.SelectedValue;
+            if (obj == null) {
+                return;
+            }
+            ComboBoxItem select = (ComboBoxItem)obj;
+            string txt = select.Content.ToString();
+            string val = txt;
+            TextBox tb = (TextBox)this.currElement;
+            tb.FontFamily = Common.util.FontUtil.getFontFamily(val, "宋体");
+        }
+
+        private void fontSize_SelectionChanged(object sender, RoutedEventArgs e) {
+            ComboBox cbx = (ComboBox)sender;
+            object obj = cbx.SelectedValue;
+            if (obj == null) {
+                return;
+            }
+            ComboBoxItem select = (ComboBoxItem)obj;
+            string txt = select.Content.ToString();
+            int val = 24;
+            if (txt != null && txt.EndsWith("像素")) {
+                txt = txt.Replace("像素", "");
+                try {
+                    val = int.Parse(txt);
+                } catch (Exception) {
+                }
+            }
+            TextBox tb = (TextBox)this.currElement;
+            tb.FontSize = (double)Common.util.FontUtil.getFontSize(val, 24);
+        }
+
+        private void fontColor_TextChanged(string fontColorVal) {
+            TextBox tb = (TextBox)this.currElement;
+            tb.Foreground = Common.util.FontUtil.getFontColor(fontColorVal, "000000");
+        }
+
+        /// <summary>
+        /// Reads the final values from the controls; size and line height fall back to 24 when the
+        /// text does not parse.
+        /// </summary>
+        private void Submit_Button_Click(object sender, RoutedEventArgs e) {
+            string txt1 = this.fontSize.Text;
+            int val = 24;
+            if (txt1 != null && txt1.EndsWith("像素")) {
+                txt1 = txt1.Replace("像素", "");
+                try {
+                    val = int.Parse(txt1);
+                } catch (Exception) {
+                }
+            }
+            string txt2 = this.fontLineHeight.Text;
+            // The fallback here is 24, while the preview and This_Close use 36 when FontUtil
+            // rejects a value.
+            int val6 = 24;
+            if (txt2 != null && txt2.EndsWith("像素")) {
+                txt2 = txt2.Replace("像素", "");
+                try {
+                    val6 = int.Parse(txt2);
+                } catch (Exception) {
+                }
+            }
+            string val2 = this.fontFamily.Text;
+            string val3 = "Normal";
+            if (this.fontWeight.IsChecked.Value) {
+                val3 = "Bold";
+            }
+            object obj = this.fontColor.Tag;
+            // Fallback only when the Tag is empty; loadPageData and the colour picker always put
+            // hex digits there.
+            string val4 = "ff000000";
+            if (obj != null) {
+                string temp = obj.ToString();
+                if (!string.IsNullOrWhiteSpace(temp)) {
+                    val4 = temp;
+                }
+            }
+            // With no alignment item selected, 0 is stored.
+            int val5 = 0;
+            ComboBoxItem item = (ComboBoxItem)this.fontTextAlignment.SelectedItem;
+            if (item != null) {
+                object tag = item.Tag;
+                if (tag != null) {
+                    val5 = Convert.ToInt32(tag);
+                }
+            }
+            // The record is reloaded by id so fields this dialog does not edit keep their stored
+            // values.
+            DControl currDControl = this.dControlBll.get(this.currDControl.id);
+            // The attribute name box is editable, so any typed text is stored as it is.
+            currDControl.attrName = this.attrName.Text;
+            currDControl.fontFamily = val2;
+            currDControl.fontSize = val;
+            currDControl.fontLineHeight = val6;
+            currDControl.fontColor = val4;
+            currDControl.fontWeight = val3;
+            currDControl.fontTextAlignment = val5;
+            this.dControlBll.update(currDControl);
+            // Set before Close so This_Close applies the saved values instead of the ones from
+            // opening.
+            this.currDControl = currDControl;
+            base.Close();
+        }
+
+        private void fontColor_Click(object sender, RoutedEventArgs e) {
+            // The colour dialog is shared through App, so these settings are set again on every
+            // open.
+            System.Windows.Forms.ColorDialog c = App.colorDialog;
+            c.AllowFullOpen = true;
+            c.FullOpen = true;
+            c.ShowHelp = true;
+            c.Color = System.Drawing.Color.Pink;
+            // Cancel leaves colour, Tag and preview as they were.
+            if (c.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) {
+                return;
+            }
+            System.Drawing.Color color = c.Color;
+            // Builds RRGGBB without alpha, e.g. R=0, G=128, B=255 gives "0080FF".
+            string str = this.toHex((int)color.R) + this.toHex((int)color.G) + this.toHex((int)color.B);
+            this.fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + str));
+            this.fontColor.Tag = str;
+            this.fontColor_TextChanged(str);
+        }
+
+        /// <summary>
+        /// Pads to two upper-case hex digits: 10 gives "0A", 255 gives "FF".
+        /// </summary>
+        public string toHex(int digit) {
+            string x = digit.ToString("X");
+            if (x.Length == 1) {
+                x = "0" + x;
+            }
+            return x;
+        }
+
+        /// <summary>
+        /// Lists fonts with a zh-cn family name first, by that name, then the rest by en-us name; a
+        /// font with neither name is left out.
+        /// </summary>
+        private void initFontFamily() {
+            List<string> zhFonts = new List<string>();
+            List<string> enFonts = new List<string>();
+            foreach (System.Windows.Media.FontFamily one in Fonts.SystemFontFamilies) {
+                LanguageSpecificStringDictionary stringDictionaryVal = one.FamilyNames;
+                if (stringDictionaryVal.ContainsKey(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"))) {
+                    string zhVal;
+                    if (stringDictionaryVal.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"), out zhVal)) {
+                        zhFonts.Add(zhVal);
+                    }
+                } else {
+                    string enVal;
+                    if (stringDictionaryVal.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("en-us"), out enVal)) {
+                        enFonts.Add(enVal);
+                    }
+                }
+            }
+            foreach (string fontStr in zhFonts) {
+                ComboBoxItem item = new ComboBoxItem();
+                item.Content = fontStr;
+                item.Tag = fontStr;
+                this.fontFamily.Items.Add(item);
+            }
+            foreach (string fontStr in enFonts) {
+                ComboBoxItem item = new ComboBoxItem();
+                item.Content = fontStr;
+                item.Tag = fontStr;
+                this.fontFamily.Items.Add(item);
+            }
+        }
+    }
+}
