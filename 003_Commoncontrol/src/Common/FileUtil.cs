@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+
+namespace Common
+{
+    public class FileUtil
+    {
+        /// <summary>
+        /// The folder of the named project under the application folder, without a trailing separator.
+        /// </summary>
+        public static string getFullProjectPath(string projectName)
+        {
+            return AppDomain.CurrentDomain.BaseDirectory + "myproject\\" + projectName;
+        }
+
+        public static void createDirectoryIfNotExits(string path)
+        {
+            if (!Directory.Exists(path))
+            {
+                Directory.CreateDirectory(path);
+            }
+        }
+
+        public static bool directoryIsExits(string path)
+        {
+            return Directory.Exists(path);
+        }
+
+        /// <summary>
+        /// Copies a file, overwriting the target.
+        /// </summary>
+        public static void copyTo(string fromFullPath, string toFullPath)
+        {
+            File.Copy(fromFullPath, toFullPath, true);
+        }
+
+        /// <summary>
+        /// Gives the folder oldDir the name newName beside it; false when that fails.
+        /// </summary>
+        public static bool renameDir(string oldDir, string newName)
+        {
+            try
+            {
+                string dir = oldDir.TrimEnd('\\', '/');
+                Directory.Move(dir, getDirectory(dir) + newName);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static void deleteFolder(string path)
+        {
+            if (Directory.Exists(path))
+            {
+                Directory.Delete(path, true);
+            }
+        }
+
+        /// <summary>
+        /// The part of a path up to and including its last separator.
+        /// </summary>
+        public static string getDirectory(string path)
+        {
+            int i = path.LastIndexOfAny(new char[] { '\\', '/' });
+            return i < 0 ? "" : path.Substring(0, i + 1);
+        }
+
+        /// <summary>
+        /// The file name of a path, with its extension.
+        /// </summary>
+        public static string getFilename(string path)
+        {
+            return path.Substring(getDirectory(path).Length);
+        }
+
+        /// <summary>
+        /// The file name of a path without its extension.
+        /// </summary>
+        public static string getFilenameTitle(string path)
+        {
+            string filename = getFilename(path);
+            int i = filename.LastIndexOf('.');
+            return i < 0 ? filename : filename.Substring(0, i);
+        }
+
+        public static bool imageIsExists(string fullPath)
+        {
+            return File.Exists(fullPath);
+        }
+
+        /// <summary>
+        /// The path when that file exists, else the default.
+        /// </summary>
+        public static string notExistsShowDefault(string fullPath, string defaultFullPath)
+        {
+            return File.Exists(fullPath) ? fullPath : defaultFullPath;
+        }
+    }
+}
