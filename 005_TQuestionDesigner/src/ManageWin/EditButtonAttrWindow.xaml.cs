@@ -1,7 +1,6 @@
 using Bll;
 using Common;
 using Common.Data;
-using Common.eumn;
 using Common.util;
 using Model;
 using System;
@@ -216,8 +215,6 @@ namespace TQuestionDesigner.ManageWin
                 MessageBox.Show(@"请填写宽度；");
                 return;
             }
-            // Opacity and rotation are not checked in this dialog, yet int.Parse below throws on
-            // blank or non-integer text in those fields.
             if (!DataUtil.isInt(width.Text.ToString()))
             {
                 MessageBox.Show(@"宽度必须是整数；");
@@ -301,8 +298,8 @@ namespace TQuestionDesigner.ManageWin
             dbDControl.height = int.Parse(height.Text);
             dbDControl.left = int.Parse(left.Text);
             dbDControl.top = int.Parse(top.Text);
-            dbDControl.opacity = int.Parse(this.opacity.Text);
-            dbDControl.rotateAngle = int.Parse(this.rotateAngle.Text);
+            dbDControl.opacity = opacity;
+            dbDControl.rotateAngle = rotateAngle;
 
             dbDControl.clip = clip.Text;
             dbDControl.isFlyScreen = isFlyScreen.IsChecked.Value;
@@ -337,9 +334,7 @@ namespace TQuestionDesigner.ManageWin
         {
             // 修改页面控件
             var button = (Button)currElement;
-            // Content comes from the textbox, not currDControl, so text typed and then cancelled
-            // still stays on the canvas.
-            button.Content = content.Text;
+            button.Content = currDControl.content;
             button.FontSize = FontUtil.getFontSize(currDControl.fontSize, 24);
             button.FontFamily = FontUtil.getFontFamily(currDControl.fontFamily, "宋体");
             button.Foreground = FontUtil.getFontColor(currDControl.fontColor, "000000");

@@ -50,7 +50,7 @@ namespace TQuestionDesigner.ManageWin {
             tabControlTmp1.VerticalAlignment = VerticalAlignment.Top;
             for (int i = 0; i < listScreenCfg.Count; i++) {
                 Model.ScreenCfg sc = listScreenCfg[i];
-                Model.DControlEvent dce = dControlEventBll.getByScreenCfgIdRelatedParam(currDControl.id, sc.id);
+                Model.DControlEvent dce = dControlEventBll.getByScreenCfgIdRelatedParam(currDControl.id, sc.id, 0);
                 TabItem tabItemCfgTmp1 = new TabItem();
                 tabItemCfgTmp1.Header = sc.diyName;
                 tabItemCfgTmp1.Tag = sc.id;
@@ -196,7 +196,7 @@ namespace TQuestionDesigner.ManageWin {
                         }
                     }
                     // 数据库操作
-                    Model.DControlEvent dce = dControlEventBll.getByScreenCfgIdRelatedParam(currDControl.id, screenCfgId);
+                    Model.DControlEvent dce = dControlEventBll.getByScreenCfgIdRelatedParam(currDControl.id, screenCfgId, 0);
                     if (dce != null) {
                         dce.linkToPageId = linktoPageId;
                         dce.showInWhichCFrame = showInWhichCFrame;

@@ -69,6 +69,7 @@ namespace TQuestionDesigner.ManageWin
             idx.Content = currDControl.idx.ToString();
             //初始化父页面自定义的 conbobox下拉的下拉树
             initTextbox_linkToPageId(mainGrid, pageId, cloneDControlPageId);
+            mainGrid.MouseDown += this_PreviewMouseDown;
             //初始化 页面 克隆目标控件的下拉数据
             initComboxSelected(cloneDControlId, cloneDControlPageId, currDControl.cloneDControlId);
             isMirror.IsChecked = currDControl.isMirror;
@@ -337,7 +338,7 @@ namespace TQuestionDesigner.ManageWin
             // any other type makes this unboxing cast throw.
             int selfId = (int)currItem.Tag;
             int pageSize = 15;
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, pageSize, selfId, Top.Common.Admin.Entity.YN.Y, null);
+            List<DPage> dpageList = dPageBll.getNextPage(currPage, pageSize, selfId, 2);
             if (dpageList == null)
             {
                 return null;
@@ -356,7 +357,7 @@ namespace TQuestionDesigner.ManageWin
             }
 
             //获取总数
-            int totalCount = dPageBll.getPageCount(pageSize, selfId, null);
+            int totalCount = dPageBll.getPageCount(pageSize, selfId);
 
             //只有在查询出来的内容数量大于1时才会显示  上一页 下一页 结束等的按钮
             if (totalCount > 1)
@@ -471,7 +472,7 @@ namespace TQuestionDesigner.ManageWin
             PaginationDto paginationDto = (PaginationDto)pageNum.Tag;
             // The page count is read again here, not taken from the stored pageCount, so the last
             // page reflects the current number of pages.
-            int pageCount = dPageBll.getPageCount(paginationDto.pageSize, paginationDto.parentId, null);
+            int pageCount = dPageBll.getPageCount(paginationDto.pageSize, paginationDto.parentId);
             //获取末页的页码
             int currPage = pageCount;
             paginationDto.currPage = currPage;
@@ -479,7 +480,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, Top.Common.Admin.Entity.YN.Y, null);
+            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             // The page list is rebuilt with the requested page number. The getNextPage result on
             // the previous line is not used.
             getTreeViewItemChildren(treeViewItem, currPage);
@@ -498,7 +499,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, Top.Common.Admin.Entity.YN.Y, null);
+            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         void previousButton_Click(object sender, RoutedEventArgs e)
@@ -518,7 +519,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, Top.Common.Admin.Entity.YN.Y, null);
+            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         void nextButton_Click(object sender, RoutedEventArgs e)
@@ -540,7 +541,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, Top.Common.Admin.Entity.YN.Y, null);
+            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         #endregion

@@ -119,7 +119,7 @@ namespace TQuestionDesigner.ManageWin
         {
             currElement.Tag = currDControl;
             var targetElement = (System.Windows.Controls.TextBox)currElement;
-            targetElement.Text = content.Text;
+            targetElement.Text = currDControl.content;
             targetElement.FontSize = Common.util.FontUtil.getFontSize(currDControl.fontSize, 24);
             targetElement.FontFamily = Common.util.FontUtil.getFontFamily(currDControl.fontFamily, "宋体");
             targetElement.Foreground = Common.util.FontUtil.getFontColor(currDControl.fontColor, "000000");

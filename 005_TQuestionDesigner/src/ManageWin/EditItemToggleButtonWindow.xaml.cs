@@ -22,7 +22,7 @@ namespace TQuestionDesigner.ManageWin
         /// Opens bound to an ItemToggleButton whose Tag holds its DControl; both casts below fail
         /// for any other element.
         /// </summary>
-        public EditItemToggleButtonWindow(TQuestionDesigner.Common.Transitions.TransitionPresenter mainFrame, FrameworkElement currElement)
+        public EditItemToggleButtonWindow(Common.Transitions.TransitionPresenter mainFrame, FrameworkElement currElement)
         {
             InitializeComponent();
             WindowStartupLocation = WindowStartupLocation.CenterScreen;//设置窗口居中显示
@@ -77,7 +77,7 @@ namespace TQuestionDesigner.ManageWin
         {
             //更新原来的元素
             currElement.Tag = currDControl;
-            TQuestionDesigner.Common.control.ItemToggleButton toggleButton = (TQuestionDesigner.Common.control.ItemToggleButton)currElement;
+            Common.control.ItemToggleButton toggleButton = (Common.control.ItemToggleButton)currElement;
             toggleButton.updateElemnet(currDControl);
 
         }
@@ -89,11 +89,11 @@ namespace TQuestionDesigner.ManageWin
             // IsChecked is only null for a three-state box; this one is two-state, so the cast
             // holds.
             bool isSelected = (bool)this.fontWeight.IsChecked;
-            TQuestionDesigner.Common.control.ItemToggleButton toggleButton = (TQuestionDesigner.Common.control.ItemToggleButton)currElement;
+            Common.control.ItemToggleButton toggleButton = (Common.control.ItemToggleButton)currElement;
             string val = "Normal";
             if (isSelected)
                 val = "Bold";
-            toggleButton.updateElementFontWeight(TQuestionDesigner.Common.util.FontUtil.getFontWeight(val));
+            toggleButton.updateElementFontWeight(Common.util.FontUtil.getFontWeight(val));
         }
 
         /// <summary>
@@ -114,8 +114,8 @@ namespace TQuestionDesigner.ManageWin
             ComboBoxItem currSelItem = (ComboBoxItem)currSelObj;
             string currSelVal = currSelItem.Content.ToString();
             string val = currSelVal;
-            TQuestionDesigner.Common.control.ItemToggleButton toggleButton = (TQuestionDesigner.Common.control.ItemToggleButton)currElement;
-            toggleButton.updateElementFontFamily(TQuestionDesigner.Common.util.FontUtil.getFontFamily(val, "宋体"));
+            Common.control.ItemToggleButton toggleButton = (Common.control.ItemToggleButton)currElement;
+            toggleButton.updateElementFontFamily(Common.util.FontUtil.getFontFamily(val, "宋体"));
         }
 
         /// <summary>
@@ -148,8 +148,8 @@ namespace TQuestionDesigner.ManageWin
                     //捕捉为整
                 }
             }
-            TQuestionDesigner.Common.control.ItemToggleButton toggleButton = (TQuestionDesigner.Common.control.ItemToggleButton)currElement;
-            toggleButton.updateElementFontSize(TQuestionDesigner.Common.util.FontUtil.getFontSize(val, 24));
+            Common.control.ItemToggleButton toggleButton = (Common.control.ItemToggleButton)currElement;
+            toggleButton.updateElementFontSize(Common.util.FontUtil.getFontSize(val, 24));
         }
 
         /// <summary>
@@ -158,8 +158,8 @@ namespace TQuestionDesigner.ManageWin
         /// <param name="fontColorVal">颜色值.</param>
         private void fontColor_TextChanged(string fontColorVal)
         {
-            TQuestionDesigner.Common.control.ItemToggleButton toggleButton = (TQuestionDesigner.Common.control.ItemToggleButton)currElement;
-            toggleButton.updateElementFontColor(TQuestionDesigner.Common.util.FontUtil.getFontColor(fontColorVal, "000000"));
+            Common.control.ItemToggleButton toggleButton = (Common.control.ItemToggleButton)currElement;
+            toggleButton.updateElementFontColor(Common.util.FontUtil.getFontColor(fontColorVal, "000000"));
 
         }
 

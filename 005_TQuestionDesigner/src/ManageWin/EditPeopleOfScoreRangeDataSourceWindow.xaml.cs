@@ -22,7 +22,7 @@ namespace TQuestionDesigner.ManageWin
         ExamBll examBll = new ExamBll();
         private readonly FrameworkElement currElement;
         private DControl currDControl;
-        public EditPeopleOfScoreRangeDataSourceWindow(TQuestionDesigner.Common.Transitions.TransitionPresenter mainFrame, FrameworkElement currElement)
+        public EditPeopleOfScoreRangeDataSourceWindow(Common.Transitions.TransitionPresenter mainFrame, FrameworkElement currElement)
         {
             InitializeComponent();
             WindowStartupLocation = WindowStartupLocation.CenterScreen;//设置窗口居中显示

@@ -715,7 +715,7 @@ namespace TQuestionDesigner.ManageWin
         }
 
         /// <summary>
-        /// The alignment sent is the selected item's Tag: 0 left, 1 right, 2 centre. An item
+        /// The alignment sent is the selected item's Tag: 0 left, 1 centre, 2 right. An item
         /// without a Tag counts as 0.
         /// </summary>
         private void fontTextAlignment_SelectionChanged(object sender, SelectionChangedEventArgs e, string fieldname)

@@ -76,11 +76,11 @@ namespace TQuestionDesigner.ManageWin
             timerTask.Width = width;
             timerTask.Height = height;
             timerTask.Margin = new Thickness(left, top, right, bottom);
-            timerTask.Clip = TQuestionDesigner.Common.util.GeometryUtil.getClip("", radius, width, height);
+            timerTask.Clip = Common.util.GeometryUtil.getClip("", radius, width, height);
             //旋转角度
             TransformGroup transformGroup = new TransformGroup();
             //旋转控件
-            RotateTransform rotateTransform = TQuestionDesigner.Common.util.TransformGroupUtil.GetRotateTransform(transformGroup);
+            RotateTransform rotateTransform = Common.util.TransformGroupUtil.GetRotateTransform(transformGroup);
             rotateTransform.Angle = rotateAngle;
             timerTask.RenderTransform = transformGroup;
             timerTask.RenderTransformOrigin = new Point(0.5, 0.5);//按中心旋转
@@ -104,11 +104,11 @@ namespace TQuestionDesigner.ManageWin
             //透明度
             timerTask.Opacity = currDControl.opacity / 100.0;
             //裁剪路径
-            timerTask.Clip = TQuestionDesigner.Common.util.GeometryUtil.getClip(currDControl.clip, currDControl.radius, currDControl.width, currDControl.height);
+            timerTask.Clip = Common.util.GeometryUtil.getClip(currDControl.clip, currDControl.radius, currDControl.width, currDControl.height);
             //旋转角度
             TransformGroup transformGroup = (TransformGroup)timerTask.RenderTransform;
             //旋转控件
-            RotateTransform rotateTransform = TQuestionDesigner.Common.util.TransformGroupUtil.GetRotateTransform(transformGroup);
+            RotateTransform rotateTransform = Common.util.TransformGroupUtil.GetRotateTransform(transformGroup);
             rotateTransform.Angle = currDControl.rotateAngle;
             timerTask.RenderTransform = transformGroup;
             timerTask.RenderTransformOrigin = new Point(0.5, 0.5);//按中心旋转
@@ -163,7 +163,7 @@ namespace TQuestionDesigner.ManageWin
             }
             else
             {
-                int rotateAngle = TQuestionDesigner.Common.util.FontUtil.getRotateAngleOfTextBox(this.rotateAngle);
+                int rotateAngle = Common.util.FontUtil.getRotateAngleOfTextBox(this.rotateAngle);
                 DControl dControl = dControlBll.get(currDControl.id);
                 dControl.width = int.Parse(width.Text);
                 dControl.height = int.Parse(height.Text);

@@ -2,7 +2,6 @@ using Bll;
 using Common;
 using Common.control;
 using Model;
-using Model.enums;
 using Model.dto;
 using System;
 using System.Collections.Generic;
@@ -103,8 +102,8 @@ namespace TQuestionDesigner.ManageWin
             int rotateAngle = Common.util.FontUtil.getRotateAngleOfTextBox(this.rotateAngle);
             bool isLocked = this.isLocked.IsChecked.Value;
             int rowNum = DataUtil.ToInt(this.rowNum.Text.ToString());
-            // Preview clamps visible count to at least 3, e.g. typing 1 previews with 3. Submit
-            // does not apply this clamp to the saved value.
+            // Preview clamps visible count to at least 3, e.g. typing 1 previews with 3, as Submit
+            // saves it.
             if (rowNum < 3) rowNum = 3;
             int heightWidthPercent = DataUtil.ToInt(this.heightWidthPercent.Text.ToString());
             // Height-width ratio is kept at 1 or more so the preview never gets 0 or a negative
@@ -239,8 +238,6 @@ namespace TQuestionDesigner.ManageWin
 
             int opacity = Common.util.FontUtil.getOpacityOfTextBox(this.opacity);
             int rotateAngle = Common.util.FontUtil.getRotateAngleOfTextBox(this.rotateAngle);
-            // rowNum is clamped to 3 here, but model.rowNum below parses the raw text, so a typed
-            // 2 is saved as 2.
             int rowNum = DataUtil.ToInt(this.rowNum.Text.ToString());
             if (rowNum < 3)
             {
@@ -261,7 +258,7 @@ namespace TQuestionDesigner.ManageWin
             model.left = int.Parse(this.left.Text);
             model.top = int.Parse(this.top.Text);
             model.opacity = opacity;
-            model.rowNum = int.Parse(this.rowNum.Text);
+            model.rowNum = rowNum;
             model.heightWidthPercent = heightWidthPercent;
             model.isClickShow = this.isClickShow.IsChecked.Value;
             model.isDialogFlyScreen = this.isDialogFlyScreen.IsChecked.Value;
