@@ -2,7 +2,6 @@ using Bll;
 using Common;
 using Common.control;
 using Model;
-using Model.enums;
 using Model.dto;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using Bll;
 using Common;
 using Common.Data;
-using Common.eumn;
 using Common.util;
 using Model;
 using System;

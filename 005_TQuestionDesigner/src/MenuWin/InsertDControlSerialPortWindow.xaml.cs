@@ -5,7 +5,6 @@ using Common;
 using Common.util;
 using Bll;
 using Model;
-using Common.model;
 
 namespace TQuestionDesigner.MenuWin {
     /// <summary>

@@ -8,7 +8,6 @@ using Model;
 using Common.util;
 using System.Windows.Threading;
 
-using Bll.udp;
 using Common;
 
 namespace TQuestionDesigner.MenuWin {
