@@ -99,6 +99,7 @@ namespace Bll
             DControlComboBox newEntity = new DControlComboBox();
             newEntity.dControlId = toDControlId;
             newEntity.name = de.name;
+            newEntity.val = de.val;
             newEntity.isSelected = de.isSelected;
             newEntity.idx = de.idx;  
             dControlComboBoxDal.insert(newEntity);

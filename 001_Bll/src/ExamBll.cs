@@ -8,6 +8,7 @@ namespace Bll
         private Dal.ExamDal examDal = new Dal.ExamDal();
         private Dal.QuestionRadioDal questionRadioDal = new Dal.QuestionRadioDal();
         private Dal.QuestionCheckboxDal questionCheckboxDal = new Dal.QuestionCheckboxDal();
+        private Dal.QuestionTfDal questionTfDal = new Dal.QuestionTfDal();
         private Dal.ResultsDal resultsDal = new Dal.ResultsDal();
 
         public Exam get(int id)
@@ -34,6 +35,7 @@ namespace Bll
         {
              int a=questionRadioDal.deleteByExamId(id);
              int b=questionCheckboxDal.deleteByExamId(id);
+            int e = questionTfDal.deleteByExamId(id);
             int d = resultsDal.deleteByExamId(id);
             int c = examDal.delete(id);
             return c;

@@ -31,9 +31,8 @@ namespace Bll
         public User update(User entity)
         {
 
-            var modelInDb = get(entity.id);
-            int count = userDal.update(modelInDb);
-            return modelInDb;
+            int count = userDal.update(entity);
+            return entity;
 
         }
         public List<User> getNextPage(int currPage, int pageSize, int dataSourcePageId, int orderByType, PageQueryString pageQueryString)

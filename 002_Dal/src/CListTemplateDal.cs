@@ -13,9 +13,7 @@ namespace Dal
     public class CListTemplateDal
     {
         /// <summary>
-        /// Returns the template row for a display control. dt.Rows[0] is read with no row-count
-        /// check, so a control with no saved template throws instead of returning null, unlike
-        /// UserDal.get.
+        /// Returns the template row for a display control, or null when it has no saved template.
         /// </summary>
         public CListTemplate get(int dControlId)
         {
@@ -28,6 +26,7 @@ namespace Dal
             ps[0].Value = dControlId;
 
             DataTable dt = SQLiteHelper.ExecuteQuery(sql, ps);
+            if (dt.Rows.Count == 0) return null;
             // FillModel maps columns onto CListTemplate by the shape of the row, so the select
             // must keep returning every column the model expects.
             CListTemplate model = DataToEntity<CListTemplate>.FillModel(dt.Rows[0]);

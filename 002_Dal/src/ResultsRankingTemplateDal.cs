@@ -17,8 +17,7 @@ namespace Dal
     {
         /// <summary>
         /// Loads the settings row for one control and maps its columns onto a
-        /// ResultsRankingTemplate by name. The caller must make sure a row exists: with no match,
-        /// dt.Rows[0] throws instead of returning null.
+        /// ResultsRankingTemplate by name; null when the control has no row.
         /// </summary>
         public Model.ResultsRankingTemplate get(int dControlId)
         {
@@ -30,6 +29,7 @@ namespace Dal
 			};
             parameters[0].Value = dControlId;
             DataTable dt = SQLiteHelper.ExecuteQuery(sqlText, parameters);
+            if (dt.Rows.Count == 0) return null;
             // Only the first returned row is used. If several rows share a dControlId, the rest
             // are ignored and which one comes first is not fixed by the query.
             ResultsRankingTemplate results = DataToEntity<ResultsRankingTemplate>.FillModel(dt.Rows[0]);
