@@ -20,7 +20,7 @@ namespace Bll
         
         public List<DControlEvent> getByDControlIdRelatedParam(int dControlId, int relatedParam)
         {
-            List<DControlEvent> list = dControlEventDal.getByRelatedParam(dControlId, relatedParam);
+            List<DControlEvent> list = dControlEventDal.getByDControlIdRelatedParam(dControlId, relatedParam);
             return list;
         }
 
