@@ -1,4 +1,11 @@
+using Bll;
+using Model;
+using Model.dto;
 using System.Windows;
+using System.Windows.Controls;
+using TQuestionDesigner.MenuWin;
+using TQuestionDesigner.PageWin;
+using TQuestionDesigner.util;
 
 namespace TQuestionDesigner
 {
@@ -7,9 +14,98 @@ namespace TQuestionDesigner
     /// </summary>
     public partial class MainWindow : Window
     {
+        private readonly MyprojectBll myprojectBll = new MyprojectBll();
+        private readonly StorageFileBll storageFileBll = new StorageFileBll();
+        private readonly CfgBll cfgBll = new CfgBll();
+
         public MainWindow()
         {
             InitializeComponent();
+            Loaded += MainWindow_Loaded;
+        }
+
+        private void MainWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            reloadWindow();
+            // Closing the prompt without the right password closes this window too.
+            if (App.localStorage.cfg.isEnabledDesignerPassword)
+            {
+                new EnterDesignerPasswordWindow(this).ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Opens the current project again and redraws the window from it.
+        /// </summary>
+        public void reloadWindow()
+        {
+            CurrentProjectUtil.initCurrentProject(myprojectBll, storageFileBll, cfgBll);
+            loadProjectMenu();
+        }
+
+        /// <summary>
+        /// "New project", then one item per project (the current one checked) with edit and delete.
+        /// </summary>
+        private void loadProjectMenu()
+        {
+            projectMenu.Items.Clear();
+            MenuItem newItem = new MenuItem { Header = "新建项目" };
+            newItem.Click += New_Project_Click;
+            projectMenu.Items.Add(newItem);
+            projectMenu.Items.Add(new Separator());
+
+            foreach (MyprojectDto dto in myprojectBll.findAllDto())
+            {
+                MenuItem item = new MenuItem { Header = dto.name, IsChecked = dto.isCurrent };
+                MenuItem editItem = new MenuItem { Header = "编辑", Tag = dto.id };
+                editItem.Click += Edit_Project_Click;
+                MenuItem deleteItem = new MenuItem { Header = "删除", Tag = dto.id };
+                deleteItem.Click += Delete_Project_Click;
+                item.Items.Add(editItem);
+                item.Items.Add(deleteItem);
+                projectMenu.Items.Add(item);
+            }
+        }
+
+        private void New_Project_Click(object sender, RoutedEventArgs e)
+        {
+            // InputBox gives "" on cancel as well.
+            string name = Microsoft.VisualBasic.Interaction.InputBox("项目名称", "新建项目", "");
+            if (string.IsNullOrWhiteSpace(name)) return;
+            if (myprojectBll.getByName(name) != null)
+            {
+                MessageBox.Show("项目名称已存在，请更换！");
+                return;
+            }
+            myprojectBll.insertProject(new Myproject { name = name });
+            reloadWindow();
+        }
+
+        private void Edit_Project_Click(object sender, RoutedEventArgs e)
+        {
+            new EditProjectWindow((int)((MenuItem)sender).Tag).ShowDialog();
+            reloadWindow();
+        }
+
+        private void Delete_Project_Click(object sender, RoutedEventArgs e)
+        {
+            new DeleteProjectWindow((int)((MenuItem)sender).Tag).ShowDialog();
+            reloadWindow();
+        }
+
+        private void DesignerPassword_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new DesignerPasswordWindow().ShowDialog();
+        }
+
+        private void HowExit_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new HowExitWindow().ShowDialog();
+        }
+
+        private void LeaveUsedImage_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new LeaveUsedImage().ShowDialog();
         }
     }
 }
