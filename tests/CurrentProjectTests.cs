@@ -1,0 +1,54 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using Bll;
+using TQuestionDesigner.util;
+using Xunit;
+
+/// <summary>
+/// The start's data path: a project folder with its own db\showbox.db, synced with the template
+/// at BaseDirectory + "Resources\showbox.db".
+/// </summary>
+public class CurrentProjectTests : IDisposable
+{
+    private readonly string projectPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+    private readonly TablesBll tablesBll = new TablesBll();
+
+    public CurrentProjectTests()
+    {
+        string template = AppDomain.CurrentDomain.BaseDirectory + "Resources\\showbox.db";
+        Directory.CreateDirectory(Path.GetDirectoryName(template));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "showbox.db"), template, true);
+        Directory.CreateDirectory(Path.GetDirectoryName(projectPath + "db\\showbox.db"));
+    }
+
+    public void Dispose()
+    {
+        SQLiteConnection.ClearAllPools();
+        Directory.Delete(projectPath, true);
+    }
+
+    [Fact]
+    public void DbIsExistLooksForDbShowboxDb()
+    {
+        Assert.False(CurrentProjectUtil.dbIsExist(projectPath));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "showbox.db"), projectPath + "db\\showbox.db");
+        Assert.True(CurrentProjectUtil.dbIsExist(projectPath));
+    }
+
+    [Fact]
+    public void TableSyncAddsMissingTableAndColumnAndKeepsRows()
+    {
+        string db = projectPath + "db\\showbox.db";
+        string connStr = "data source=" + db;
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "showbox.db"), db);
+        tablesBll.executeSql("drop table exam; alter table cfg drop column cameraWH; update cfg set password='135790' where id=1;", connStr);
+
+        CurrentProjectUtil.tableSync(projectPath, tablesBll);
+
+        Assert.Contains(tablesBll.findAll(connStr), t => t.tbl_name == "exam");
+        Assert.Contains(tablesBll.getFields("cfg", connStr), f => f.name == "cameraWH");
+        Assert.Equal(1, tablesBll.executeScalar("select count(*) from cfg where id=1 and password='135790'", connStr));
+    }
+}
