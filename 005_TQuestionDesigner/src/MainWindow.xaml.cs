@@ -56,7 +56,7 @@ namespace TQuestionDesigner
 
             foreach (MyprojectDto dto in myprojectBll.findAllDto())
             {
-                MenuItem item = new MenuItem { Header = dto.name, IsChecked = dto.isCurrent };
+                MenuItem item = new MenuItem { Header = dto.name, IsChecked = dto.id == App.localStorage.currentProject.id };
                 MenuItem editItem = new MenuItem { Header = "编辑", Tag = dto.id };
                 editItem.Click += Edit_Project_Click;
                 MenuItem deleteItem = new MenuItem { Header = "删除", Tag = dto.id };
