@@ -1,5 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
 
 namespace Common
 {
@@ -97,6 +102,69 @@ namespace Common
         public static string notExistsShowDefault(string fullPath, string defaultFullPath)
         {
             return File.Exists(fullPath) ? fullPath : defaultFullPath;
+        }
+
+        /// <summary>
+        /// An image read whole into memory, so the file stays free to move or delete.
+        /// </summary>
+        public static BitmapImage readImage(string fullPath)
+        {
+            return readImage2(fullPath, 0);
+        }
+
+        /// <summary>
+        /// The same, decoded to the given pixel width (0: its own width).
+        /// </summary>
+        public static BitmapImage readImage2(string fullPath, int width)
+        {
+            BitmapImage image = new BitmapImage();
+            using (FileStream stream = File.OpenRead(fullPath))
+            {
+                image.BeginInit();
+                image.CacheOption = BitmapCacheOption.OnLoad;
+                image.DecodePixelWidth = width;
+                image.StreamSource = stream;
+                image.EndInit();
+            }
+            image.Freeze();
+            return image;
+        }
+
+        /// <summary>
+        /// Sets the image as the button's background.
+        /// </summary>
+        public static void readImage2Button(Button button, string fullPath, int width, Stretch stretch)
+        {
+            button.Background = new ImageBrush { ImageSource = readImage2(fullPath, width), Stretch = stretch };
+        }
+
+        /// <summary>
+        /// Sets the image as the Image element's source.
+        /// </summary>
+        public static void readImage2Image(Image image, string fullPath, int width, Stretch stretch)
+        {
+            image.Source = readImage2(fullPath, width);
+            image.Stretch = stretch;
+        }
+
+        /// <summary>
+        /// The pixel width and height of an image file.
+        /// </summary>
+        public static Size getImageInfo(string fullPath)
+        {
+            using (FileStream stream = File.OpenRead(fullPath))
+            {
+                BitmapFrame frame = BitmapFrame.Create(stream, BitmapCreateOptions.DelayCreation, BitmapCacheOption.None);
+                return new Size(frame.PixelWidth, frame.PixelHeight);
+            }
+        }
+
+        /// <summary>
+        /// Opens a file with its program, or a folder in the file browser.
+        /// </summary>
+        public static void openFile(string path)
+        {
+            Process.Start(path);
         }
     }
 }

@@ -16,7 +16,6 @@ using System.Diagnostics;
 using Common.Data;
 using Model;
 using Bll;
-using Vlc.DotNet.Core;
 using System.Windows.Markup;
 
 namespace TQuestionDesigner.ManageWin
