@@ -1,0 +1,118 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using Model;
+
+namespace Common.control
+{
+    /// <summary>
+    /// An animated GIF tip that shows another GIF while it is pressed. The GIF plays in a
+    /// MediaElement and starts again each time it ends.
+    /// </summary>
+    public partial class TipGif : UserControl
+    {
+        /// <summary>
+        /// 当前元素
+        /// </summary>
+        private DControl currDControl = null;
+        /// <summary>
+        /// 是否在设计的编辑状态
+        /// </summary>
+        bool isDesign = true;
+        /// <summary>
+        /// Full paths of the picture and of the picture while pressed; empty shows nothing.
+        /// </summary>
+        string url = "";
+        string mouseDownUrl = "";
+
+        public TipGif(string url, string mouseDownUrl, bool isDesign)
+        {
+            this.url = url;
+            this.mouseDownUrl = mouseDownUrl;
+            this.isDesign = isDesign;
+            InitializeComponent();
+            gif.MediaEnded += gif_MediaEnded;
+            PreviewMouseLeftButtonDown += TipGif_PreviewMouseLeftButtonDown;
+            PreviewMouseLeftButtonUp += TipGif_Released;
+            MouseLeave += TipGif_Released;
+            show(url);
+        }
+
+        private void show(string fullPath)
+        {
+            if (string.IsNullOrWhiteSpace(fullPath))
+            {
+                gif.Stop();
+                gif.Source = null;
+                return;
+            }
+            gif.Source = new Uri(fullPath, UriKind.Absolute);
+            gif.Play();
+        }
+
+        private void gif_MediaEnded(object sender, RoutedEventArgs e)
+        {
+            gif.Position = TimeSpan.FromMilliseconds(1);
+            gif.Play();
+        }
+
+        /// <summary>
+        /// In the designer a press selects the element, so the pressed picture shows only outside
+        /// it.
+        /// </summary>
+        private void TipGif_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            if (!isDesign && !string.IsNullOrWhiteSpace(mouseDownUrl))
+            {
+                show(mouseDownUrl);
+            }
+        }
+
+        private void TipGif_Released(object sender, MouseEventArgs e)
+        {
+            if (!isDesign && !string.IsNullOrWhiteSpace(mouseDownUrl))
+            {
+                show(url);
+            }
+        }
+
+        /// <summary>
+        /// Shows another picture.
+        /// </summary>
+        public void updateElement(string url, bool isDesign)
+        {
+            this.url = url;
+            this.isDesign = isDesign;
+            show(url);
+        }
+
+        /// <summary>
+        /// Applies size, place, opacity and rotation from the DControl.
+        /// </summary>
+        public void updateElementAttr(DControl dControl, bool isDesign)
+        {
+            currDControl = dControl;
+            this.isDesign = isDesign;
+            Width = currDControl.width;
+            Height = currDControl.height;
+            Margin = new Thickness(currDControl.left, currDControl.top, 0, 0);
+            // Stored opacity runs from 0 to 100.
+            Opacity = currDControl.opacity / 100d;
+            TransformGroup transformGroup = new TransformGroup();
+            transformGroup.Children.Add(new RotateTransform(currDControl.rotateAngle));
+            RenderTransform = transformGroup;
+            RenderTransformOrigin = new Point(0.5, 0.5);
+        }
+
+        /// <summary>
+        /// Removes the picture.
+        /// </summary>
+        public void clean()
+        {
+            url = "";
+            show(url);
+        }
+    }
+}
