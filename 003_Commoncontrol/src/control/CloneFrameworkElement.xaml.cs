@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Common.util;
 using Model;
 
 namespace Common.control
@@ -31,7 +32,7 @@ namespace Common.control
             InitializeComponent();
             // EditCloneFrameworkElementAttrWindow reads the rotation back from this TransformGroup.
             TransformGroup transformGroup = new TransformGroup();
-            transformGroup.Children.Add(new RotateTransform(currDControl.rotateAngle));
+            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
             RenderTransform = transformGroup;
             RenderTransformOrigin = new Point(0.5, 0.5);
             // The elements of the page are all there once this one is loaded.

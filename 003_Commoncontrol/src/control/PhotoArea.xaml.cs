@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Common.util;
 using Model;
 
 namespace Common.control
@@ -45,11 +46,12 @@ namespace Common.control
             Margin = new Thickness(currDControl.left, currDControl.top, right, bottom);
             // Stored opacity runs from 0 to 100.
             Opacity = currDControl.opacity / 100d;
-            TransformGroup transformGroup = new TransformGroup();
-            transformGroup.Children.Add(new RotateTransform(currDControl.rotateAngle));
+            // The rotation goes into the element's TransformGroup, or a new one.
+            TransformGroup transformGroup = RenderTransform as TransformGroup ?? new TransformGroup();
+            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
             RenderTransform = transformGroup;
             RenderTransformOrigin = new Point(0.5, 0.5);
-            Clip = new RectangleGeometry(new Rect(0, 0, currDControl.width, currDControl.height), currDControl.radius, currDControl.radius);
+            Clip = GeometryUtil.getClip(currDControl.clip, currDControl.radius, currDControl.width, currDControl.height);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using Common.util;
 using Model;
 
 namespace Common.control
@@ -100,8 +101,9 @@ namespace Common.control
             Margin = new Thickness(currDControl.left, currDControl.top, 0, 0);
             // Stored opacity runs from 0 to 100.
             Opacity = currDControl.opacity / 100d;
-            TransformGroup transformGroup = new TransformGroup();
-            transformGroup.Children.Add(new RotateTransform(currDControl.rotateAngle));
+            // The rotation goes into the element's TransformGroup, or a new one.
+            TransformGroup transformGroup = RenderTransform as TransformGroup ?? new TransformGroup();
+            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
             RenderTransform = transformGroup;
             RenderTransformOrigin = new Point(0.5, 0.5);
         }
