@@ -88,8 +88,8 @@ public class ElementTests : DbFixture
         events.insert(new DControlEvent { dControlId = 5, screenCfgId = 2, relatedParam = 3 });
         Assert.Equal(2, events.getByDControlIdRelatedParam(5, 3).Single().screenCfgId);
         Assert.Equal(pass.id, events.getByScreenCfgIdRelatedParam(5, 1, 0, 60).id);
-        Assert.Equal("any", events.getByScreenCfgIdRelatedParam(5, 1).messageCode);
-        Assert.Null(events.getByScreenCfgIdRelatedParam(5, 9));
+        Assert.Equal("any", events.getByScreenCfgIdRelatedParam(5, 1, 0).messageCode);
+        Assert.Null(events.getByScreenCfgIdRelatedParam(5, 9, 0));
         pass.messageCodeOut = "out";
         events.update(pass);
         Assert.Equal("out", events.getByScreenCfgIdRelatedParam(5, 1, 0, 60).messageCodeOut);

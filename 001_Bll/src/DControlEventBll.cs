@@ -36,10 +36,10 @@ namespace Bll
         }
 
         /// <summary>
-        /// A relatedParam and endScore of 0 are the defaults when the caller passes none; they are
-        /// forwarded to the data layer unchanged.
+        /// An endScore of 0 is the default when the caller passes none; it is forwarded to the data
+        /// layer unchanged.
         /// </summary>
-        public DControlEvent getByScreenCfgIdRelatedParam(int dControlId,int screenCfgId, int relatedParam = 0,int endScore = 0)
+        public DControlEvent getByScreenCfgIdRelatedParam(int dControlId,int screenCfgId, int relatedParam,int endScore = 0)
         {
             return dControlEventDal.getByScreenCfgIdRelatedParam( dControlId, screenCfgId, relatedParam,endScore);
         }
