@@ -118,7 +118,7 @@ namespace TQuestionDesigner.ManageWin
             isManyTouch.IsChecked = ctl.isManyTouch;
             isTransparent.IsChecked = ctl.isTransparent;
             bindKey.IsChecked = ctl.bindKey;
-            url.PreviewMouseLeftButtonUp += url_PreviewMouseLeftButtonUp;
+            this.url.PreviewMouseLeftButtonUp += url_PreviewMouseLeftButtonUp;
 
             // Live preview: each left press anywhere in this window reapplies the current field
             // values to the canvas button, before the click reaches its target.

@@ -2,7 +2,7 @@ using Bll;
 using Model;
 using System.Windows;
 using System.Windows.Controls;
-using TQuestionDesigner.manage;
+using TQuestionDesigner.util;
 
 namespace TQuestionDesigner.ManageWin
 {
@@ -63,7 +63,7 @@ namespace TQuestionDesigner.ManageWin
         /// </summary>
         private static void addPages(ComboBox comboBox, int parentId, string indent, int currVal)
         {
-            foreach (DPage dPage in PageSurface.getChildren(parentId))
+            foreach (DPage dPage in PageUtil.getChildren(parentId))
             {
                 comboBox.Items.Add(new ComboBoxItem { Content = indent + dPage.name, Tag = dPage.id, IsSelected = dPage.id == currVal });
                 addPages(comboBox, dPage.id, indent + "　", currVal);

@@ -13,6 +13,7 @@ using System.Windows.Media;
 using TQuestionDesigner.control;
 using TQuestionDesigner.ManageWin;
 using TQuestionDesigner.MenuWin;
+using TQuestionDesigner.util;
 
 namespace TQuestionDesigner.manage
 {
@@ -65,24 +66,9 @@ namespace TQuestionDesigner.manage
             addPages(pageTree.Items, 0);
         }
 
-        /// <summary>
-        /// All children of parentId, read a list page at a time as the page pickers read them.
-        /// </summary>
-        public static List<DPage> getChildren(int parentId)
-        {
-            DPageBll dPageBll = new DPageBll();
-            List<DPage> list = new List<DPage>();
-            int pageCount = dPageBll.getPageCount(15, parentId);
-            for (int i = 1; i <= pageCount; i++)
-            {
-                list.AddRange(dPageBll.getNextPage(i, 15, parentId, 2));
-            }
-            return list;
-        }
-
         private void addPages(ItemCollection items, int parentId)
         {
-            foreach (DPage dPage in getChildren(parentId))
+            foreach (DPage dPage in PageUtil.getChildren(parentId))
             {
                 TreeViewItem item = new TreeViewItem { Header = dPage.name, Tag = dPage, IsExpanded = true, ContextMenu = new ContextMenu() };
                 addMenuItem(item.ContextMenu, "考试", () => new EditPageExamWindow(dPageBll.get(dPage.id)));
