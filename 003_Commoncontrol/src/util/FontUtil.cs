@@ -8,7 +8,7 @@ namespace Common.util
     /// <summary>
     /// Font and look attributes of an element: read from the attribute windows' fields and turned
     /// into WPF values. Colours are hex without '#' (RRGGBB or AARRGGBB); sizes are whole pixels;
-    /// alignment is 1 left, 2 centre, 3 right; weight is "Bold" or "Normal".
+    /// alignment is 0 left, 1 centre, 2 right; weight is "Bold" or "Normal".
     /// </summary>
     public class FontUtil
     {
@@ -66,9 +66,9 @@ namespace Common.util
         {
             switch (fontTextAlignment)
             {
-                case 2:
+                case 1:
                     return TextAlignment.Center;
-                case 3:
+                case 2:
                     return TextAlignment.Right;
                 default:
                     return TextAlignment.Left;
@@ -139,6 +139,7 @@ namespace Common.util
                     break;
                 default:
                     texts = new string[] { "左对齐", "居中对齐", "右对齐" };
+                    first = 0;
                     break;
             }
             comboBox.Items.Clear();
