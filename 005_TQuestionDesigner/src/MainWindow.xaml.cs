@@ -3,6 +3,7 @@ using Model;
 using Model.dto;
 using System.Windows;
 using System.Windows.Controls;
+using TQuestionDesigner.ManageWin;
 using TQuestionDesigner.MenuWin;
 using TQuestionDesigner.PageWin;
 using TQuestionDesigner.util;
@@ -17,6 +18,7 @@ namespace TQuestionDesigner
         private readonly MyprojectBll myprojectBll = new MyprojectBll();
         private readonly StorageFileBll storageFileBll = new StorageFileBll();
         private readonly CfgBll cfgBll = new CfgBll();
+        private readonly CfgCertTitleBll cfgCertTitleBll = new CfgCertTitleBll();
 
         public MainWindow()
         {
@@ -41,6 +43,7 @@ namespace TQuestionDesigner
         {
             CurrentProjectUtil.initCurrentProject(myprojectBll, storageFileBll, cfgBll);
             loadProjectMenu();
+            loadCertTitleMenu();
         }
 
         /// <summary>
@@ -65,6 +68,28 @@ namespace TQuestionDesigner
                 item.Items.Add(deleteItem);
                 projectMenu.Items.Add(item);
             }
+        }
+
+        /// <summary>
+        /// The certificate titles, each with delete.
+        /// </summary>
+        private void loadCertTitleMenu()
+        {
+            certTitleMenu.Items.Clear();
+            foreach (CfgCertTitle cfgCertTitle in cfgCertTitleBll.findAll())
+            {
+                MenuItem item = new MenuItem { Header = cfgCertTitle.title + " (" + cfgCertTitle.startScore + "-" + cfgCertTitle.endScore + ")" };
+                MenuItem deleteItem = new MenuItem { Header = "删除", Tag = cfgCertTitle.id };
+                deleteItem.Click += Delete_CertTitle_Click;
+                item.Items.Add(deleteItem);
+                certTitleMenu.Items.Add(item);
+            }
+        }
+
+        private void Delete_CertTitle_Click(object sender, RoutedEventArgs e)
+        {
+            new DeleteCfgCertTitleWindow((int)((MenuItem)sender).Tag).ShowDialog();
+            loadCertTitleMenu();
         }
 
         private void New_Project_Click(object sender, RoutedEventArgs e)
