@@ -110,7 +110,7 @@ namespace TQuestionDesigner
 						string path = projectPath + tmpUrl;
 						System.Console.WriteLine(path);
 						FileUtil.createDirectoryIfNotExits(path);
-						FileUtil.copyTo(fullurl, path);
+						FileUtil.copyTo(projectPath + origurl, path);
 					}
 				}
 			}

@@ -63,7 +63,7 @@ namespace TQuestionDesigner.MenuWin {
 			int stopBitsInt=FontUtil.getFontTextAlignmentOfComboBox(stopBits);
 
 			int receiveBitsPerTimesInt=DataUtil.ToInt(receiveBitsPerTimes.Text);
-			if(dataBitInt<=0) {
+			if(receiveBitsPerTimesInt<=0) {
 				receiveBitsPerTimesInt=0;
 			}
 

@@ -64,7 +64,6 @@ namespace TQuestionDesigner.MenuWin
             this.storageImageIdLabel.PreviewMouseLeftButtonUp += StorageImageIdLabel_PreviewMouseLeftButtonUp;
 
             loadStorageVideoId(question);
-            this.storageImageIdLabel.PreviewMouseLeftButtonUp += StorageImageIdLabel_PreviewMouseLeftButtonUp;
 
             // A storageFileId of 0 or less means no file is attached, and the selector goes back
             // to its prompt text with an empty Tag.

@@ -62,7 +62,6 @@ namespace TQuestionDesigner.MenuWin
             this.storageImageIdLabel.PreviewMouseLeftButtonUp += StorageImageIdLabel_PreviewMouseLeftButtonUp;
 
             loadStorageVideoId(question);
-            this.storageImageIdLabel.PreviewMouseLeftButtonUp += StorageImageIdLabel_PreviewMouseLeftButtonUp;
 
             // A value of 0 or less means no attached file; the label then shows its prompt and the
             // Tag is empty.

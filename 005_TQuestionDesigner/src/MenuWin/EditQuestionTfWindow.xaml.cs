@@ -77,7 +77,6 @@ namespace TQuestionDesigner.MenuWin
             storageImageIdLabel.PreviewMouseLeftButtonUp += storageImageIdLabel_PreviewMouseLeftButtonUp;
 
             loadStorageVideoId(item);
-            storageImageIdLabel.PreviewMouseLeftButtonUp += storageImageIdLabel_PreviewMouseLeftButtonUp;
 
 
             // An id of 0 or below means no background music is set, so the selector shows the

@@ -21,7 +21,6 @@ namespace TQuestionDesigner.MenuWin {
             loadStorageImageId();
             storageImageIdLabel.PreviewMouseLeftButtonUp += storageImageIdLabel_PreviewMouseLeftButtonUp;
             loadStorageVideoId();
-            storageImageIdLabel.PreviewMouseLeftButtonUp += storageImageIdLabel_PreviewMouseLeftButtonUp;
             Open_storageFileId_Selector.PreviewMouseLeftButtonUp += Open_storageFileId_Selector_Click;
             storageFileIdUrl.PreviewMouseLeftButtonUp += storageFileIdUrl_PreviewMouseLeftButtonUp;
         }
@@ -64,8 +63,7 @@ namespace TQuestionDesigner.MenuWin {
                 MessageBox.Show("请填写选项B；");
                 return;
             }
-            // Validation sees the trimmed, upper-cased text. The stored answer below is trimmed
-            // only, so it keeps the case as typed.
+            // Validation sees the trimmed, upper-cased text, and that text is what is stored.
             string answerTemp = answer.Text?.Trim().ToUpper();
             string answerErrorMsg = Common.util.AnswerValidUtil.checkbox(answerTemp);
             if (!string.IsNullOrWhiteSpace(answerErrorMsg)) {
@@ -99,7 +97,7 @@ namespace TQuestionDesigner.MenuWin {
             insertVo.itemB = itemB.Text;
             insertVo.itemC = itemC.Text;
             insertVo.itemD = itemD.Text;
-            insertVo.answer = answer.Text.Trim();
+            insertVo.answer = answerTemp;
             insertVo.analysis = analysis.Text;
             insertVo.storageImageId = storageImage_id;
             insertVo.itemE = itemE.Text;

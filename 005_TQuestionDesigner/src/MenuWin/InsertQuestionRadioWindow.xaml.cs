@@ -43,8 +43,6 @@ namespace TQuestionDesigner.MenuWin
             //背景视频
             loadStorageVideoId();
 
-            storageImageIdLabel.PreviewMouseLeftButtonUp += storageImageIdLabel_PreviewMouseLeftButtonUp;
-
             Open_storageFileId_Selector.PreviewMouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(Open_storageFileId_Selector_Click);
             storageFileIdUrl.PreviewMouseLeftButtonUp += storageFileIdUrl_PreviewMouseLeftButtonUp;
         }
@@ -163,9 +161,7 @@ namespace TQuestionDesigner.MenuWin
             qr.itemB = itemB.Text;
             qr.itemC = itemC.Text;
             qr.itemD = itemD.Text;
-            // The stored answer is trimmed but keeps the typed case, unlike the copy that was
-            // validated. " b " passes as "B" but is saved as "b".
-            qr.answer = answer.Text.Trim();
+            qr.answer = sz_answer;
             qr.analysis = analysis.Text;
             qr.storageImageId = storageImageIdInt;
             qr.itemE = itemE.Text;

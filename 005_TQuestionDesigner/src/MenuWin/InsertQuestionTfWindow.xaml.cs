@@ -39,8 +39,6 @@ namespace TQuestionDesigner.MenuWin
 
             //背景视频
             loadStorageVideoId();
-
-            storageImageIdLabel.PreviewMouseLeftButtonUp += storageImageIdLabel_PreviewMouseLeftButtonUp;
             Open_storageFileId_Selector.PreviewMouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(Open_storageFileId_Selector_Click);
             storageFileIdUrl.PreviewMouseLeftButtonUp += storageFileIdUrl_PreviewMouseLeftButtonUp;
         }
@@ -145,9 +143,7 @@ namespace TQuestionDesigner.MenuWin
             qr.title = title.Text;
             qr.itemA = itemA.Text;
             qr.itemB = itemB.Text;
-            // The answer is saved trimmed but not upper-cased. " a " is checked as "A" and saved
-            // as "a".
-            qr.answer = answer.Text.Trim();
+            qr.answer = sz_answer;
             qr.analysis = analysis.Text;
             qr.storageImageId = storageImageIdInt;
 

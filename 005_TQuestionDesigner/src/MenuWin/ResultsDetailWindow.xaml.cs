@@ -34,8 +34,7 @@ namespace TQuestionDesigner.MenuWin
             this.sex.Text = data.sex;
             this.age.Text = data.age.ToString();
             this.mobile.Text = data.mobile;
-            // scoreList may be null, and in that case the score shows as empty.
-            this.score.Text = data.scoreList?.ToString();
+            this.score.Text = data.score.ToString();
             this.startTime.Text = DateUtil.timestamp2date(data.startTime, "yyyy-MM-dd HH:mm");
             this.takeTime.Text = data.takeTime.ToString();
             // The stored headimg path is relative to the current project's folder.

@@ -204,6 +204,9 @@ namespace TQuestionDesigner.MenuWin
             if (this.currPage <= this.pageCount) {
                 list = this.resultsBll.getNextPage(this.currPage, pageSize, this.examId);
             }
+            foreach (var item in list) {
+                item.startTimeStr = DateUtil.timestamp2date(item.startTime, "yyyy-MM-dd HH:mm");
+            }
             this.dataGrid.ItemsSource = list;
         }
     }
