@@ -61,6 +61,7 @@ public class StorageTests : DbFixture
         Assert.Equal("bb", folders.get(b.id).name);
         foreach (int folderId in new[] { a1.id, b.id, b.id })
             SQLiteHelper.ExecuteNonQuery("insert into storageModel3D(url,folderId) values('/m.obj'," + folderId + ")", null);
+        Assert.Equal(new[] { 2, 3 }, models.getByFolderId(b.id).Select(m => m.id));
         StorageModel3D moved = models.get(3);
         moved.folderId = a1.id;
         models.update(moved);
@@ -86,6 +87,8 @@ public class StorageTests : DbFixture
         Assert.Empty(bll.getNextPage(1, 10, 1, "none"));
         Assert.Empty(bll.getNextPage(2, 10, 1, ""));
         Assert.Equal(2, bll.findAll().Count);
+        Assert.Equal(1, bll.delete(gif));
+        Assert.Null(bll.get(gif.id));
         var folders = new StorageImageFolderBll();
         SQLiteHelper.ExecuteNonQuery("insert into storageImageFolder(name,parentId,idx) values('b',1,2),('a',1,1)", null);
         Assert.Equal("根目录", folders.get(1).name);

@@ -48,5 +48,13 @@ namespace Bll
             storageImage.folderId = folderId;
             return storageImageDal.insert(storageImage);
         }
+
+        /// <summary>
+        /// Deletes the image's row; returns the count of rows deleted.
+        /// </summary>
+        public int delete(StorageImage storageImage)
+        {
+            return storageImageDal.delete(storageImage.id);
+        }
     }
 }

@@ -1,5 +1,6 @@
 namespace Bll
 {
+    using System.Collections.Generic;
     using Model;
     using Dal;
 
@@ -13,6 +14,14 @@ namespace Bll
         public StorageModel3D get(int id)
         {
             return storageModel3DDal.get(id);
+        }
+
+        /// <summary>
+        /// The models kept in one folder.
+        /// </summary>
+        public List<StorageModel3D> getByFolderId(int folderId)
+        {
+            return storageModel3DDal.getByFolderId(folderId);
         }
 
         public StorageModel3D update(StorageModel3D storageModel3D)

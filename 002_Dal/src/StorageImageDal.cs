@@ -55,5 +55,12 @@ namespace Dal
             entity.id = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
+
+        public int delete(int id)
+        {
+            string sql = "delete from storageImage where id=@id";
+            SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@id", id) };
+            return SQLiteHelper.ExecuteNonQuery(sql, parameters);
+        }
     }
 }

@@ -1,6 +1,7 @@
 namespace Dal
 {
     using Model;
+    using System.Collections.Generic;
     using System.Data;
     using System.Data.SQLite;
 
@@ -22,6 +23,14 @@ namespace Dal
                 return DataToEntity<StorageModel3D>.FillModel(tb.Rows[0]);
             }
             return null;
+        }
+
+        public List<StorageModel3D> getByFolderId(int folderId)
+        {
+            string sql = "select * from storageModel3D where folderId=@folderId order by id asc";
+            SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@folderId", folderId) };
+            DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
+            return DataToEntity<StorageModel3D>.FillModel(tb);
         }
 
         public int update(StorageModel3D entity)
