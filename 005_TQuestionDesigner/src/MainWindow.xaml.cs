@@ -107,5 +107,65 @@ namespace TQuestionDesigner
         {
             new LeaveUsedImage().ShowDialog();
         }
+
+        private void Exam_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new ExamWindow(this).ShowDialog();
+        }
+
+        private void StorageManager_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new ManageWin.StorageManagerWindow("imageItem").ShowDialog();
+        }
+
+        /// <summary>
+        /// Lists the current project's screens under "多屏设置"; not again when that submenu itself opens.
+        /// </summary>
+        private void Tool_MenuItem_SubmenuOpened(object sender, RoutedEventArgs e)
+        {
+            if (e.OriginalSource != sender) return;
+            moreScreenMenu.Items.Clear();
+            foreach (ScreenCfg screenCfg in new ScreenCfgBll().findAll())
+            {
+                MenuItem item = new MenuItem { Header = screenCfg.diyName, Tag = screenCfg.id };
+                item.Click += MoreScreen_MenuItem_Click;
+                moreScreenMenu.Items.Add(item);
+            }
+        }
+
+        private void MoreScreen_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new EditMoreScreenWindow((int)((MenuItem)sender).Tag).ShowDialog();
+        }
+
+        private void CfgSerialPort_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new CfgSerialPortListWindow().ShowDialog();
+        }
+
+        private void CfgMessageTranslate_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new CfgMessageTranslateWindow().ShowDialog();
+        }
+
+        private void CfgBigScreen_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new CfgBigScreenWindow().ShowDialog();
+        }
+
+        private void ButtonAudio_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new EditButtonAudioWindow(this).ShowDialog();
+        }
+
+        private void CfgPrinter_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new TSignDesigner.MenuWin.CfgPrinterWindow(this).ShowDialog();
+        }
+
+        private void OperationDocument_MenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            new OperationDocumentWindow().ShowDialog();
+        }
     }
 }
