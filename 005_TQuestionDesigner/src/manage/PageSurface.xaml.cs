@@ -99,7 +99,7 @@ namespace TQuestionDesigner.manage
                 FrameworkElement fe = createElement(dc, cfg);
                 if (fe == null) continue;
                 place(fe, dc, cfg);
-                // Any button selects, so the context menu opens on the selected element.
+                // Any mouse button selects, so the context menu opens on the selected element.
                 fe.PreviewMouseDown += (sender, e) => editing.select(fe);
                 fe.ContextMenu = createContextMenu(fe, cfg);
                 pageGrid.Children.Add(fe);
