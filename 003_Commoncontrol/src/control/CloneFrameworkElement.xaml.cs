@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Common.util;
 using Model;
 
 namespace Common.control
@@ -30,11 +29,7 @@ namespace Common.control
             this.isDesign = isDesign;
             this.pageCfg = pageCfg;
             InitializeComponent();
-            // EditCloneFrameworkElementAttrWindow reads the rotation back from this TransformGroup.
-            TransformGroup transformGroup = new TransformGroup();
-            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
-            RenderTransform = transformGroup;
-            RenderTransformOrigin = new Point(0.5, 0.5);
+            ElementUtil.rotate(this, currDControl.rotateAngle);
             // The elements of the page are all there once this one is loaded.
             Loaded += (sender, e) => loadClone();
         }
@@ -73,13 +68,7 @@ namespace Common.control
         {
             currDControl = dControl;
             this.isDesign = isDesign;
-            Width = currDControl.width;
-            Height = currDControl.height;
-            int right = pageCfg.screenWidth - currDControl.left - currDControl.width;
-            int bottom = pageCfg.screenHeight - currDControl.top - currDControl.height;
-            Margin = new Thickness(currDControl.left, currDControl.top, right, bottom);
-            // Stored opacity runs from 0 to 100.
-            Opacity = currDControl.opacity / 100d;
+            ElementUtil.place(this, currDControl, pageCfg);
             loadClone();
         }
     }

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Common.util;
 using Model;
 
 namespace Common.control
@@ -37,10 +36,7 @@ namespace Common.control
         {
             currDControl = dControl;
             content.Text = currDControl.content;
-            updateElementFontColor(FontUtil.getFontColor(currDControl.fontColor, "000000"));
-            updateElementFontSize(FontUtil.getFontSize(currDControl.fontSize, 24));
-            updateElementFontFamily(FontUtil.getFontFamily(currDControl.fontFamily, "宋体"));
-            updateElementFontWeight(FontUtil.getFontWeight(currDControl.fontWeight));
+            ElementUtil.setFont(currDControl, toggleButton.SetValue);
         }
 
         public void updateElementFontColor(Brush fontColor)

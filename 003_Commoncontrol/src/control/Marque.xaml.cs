@@ -1,10 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
-using System.Windows.Media;
-using System.Windows.Shapes;
 using Common.util;
 using Model;
 using Model.dto;
@@ -42,66 +38,25 @@ namespace Common.control
             this.isDesign = isDesign;
             this.pageCfg = pageCfg;
             InitializeComponent();
-            motion = new MarqueMotion(strip, Canvas.LeftProperty, points);
-            PreviewMouseLeftButtonDown += Marque_PreviewMouseLeftButtonDown;
-            PreviewMouseLeftButtonUp += Marque_PreviewMouseLeftButtonUp;
-            Unloaded += (sender, e) => motion.pause();
-            Loaded += (sender, e) => motion.resume();
+            motion = new MarqueMotion(this, strip, points, false);
             loadImages();
         }
 
         /// <summary>
-        /// Outside the designer the carousel stands still while it is pressed; in the designer a
-        /// press selects the element.
-        /// </summary>
-        private void Marque_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-        {
-            if (!isDesign) motion.pause();
-        }
-
-        private void Marque_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
-        {
-            if (!isDesign) motion.resume();
-        }
-
-        /// <summary>
-        /// Builds the strip and the dots from the images and the DControl, and starts it moving.
+        /// Builds the carousel anew: a cell per image, with its title when isShowImagesTitle.
         /// </summary>
         private void loadImages()
         {
-            strip.Children.Clear();
-            points.Children.Clear();
-            int rowNum = Math.Max(1, currDControl.rowNum);
-            double cellWidth = Math.Max(1, (currDControl.width - currDControl.spacing * (rowNum - 1)) / (double)rowNum);
-            List<TurnPictureImagesDto> cells = new List<TurnPictureImagesDto>(images);
-            // With loop, copies of the first images follow the last, so the strip can start over
-            // where it began.
-            if (currDControl.loop && images.Count > rowNum)
-            {
-                cells.AddRange(images.GetRange(0, rowNum));
-            }
-            foreach (TurnPictureImagesDto dto in cells)
-            {
-                strip.Children.Add(createCell(dto, cellWidth));
-            }
-            if (!currDControl.isNotShowImagesPoint)
-            {
-                foreach (TurnPictureImagesDto dto in images)
-                {
-                    points.Children.Add(new Ellipse { Width = 10, Height = 10, Margin = new Thickness(4), Fill = Brushes.White });
-                }
-            }
-            motion.start(images.Count, rowNum, cellWidth + currDControl.spacing, currDControl, false);
+            motion.load(images, currDControl, isDesign, createCell);
         }
 
         private Grid createCell(TurnPictureImagesDto dto, double cellWidth)
         {
             Grid cell = new Grid { Width = cellWidth, Height = currDControl.height, Margin = new Thickness(0, 0, currDControl.spacing, 0) };
-            string url = FileUtil.notExistsShowDefault(dto.url, AppDomain.CurrentDomain.BaseDirectory + Data.Params.ImageNotExists);
             cell.Children.Add(new Border
             {
                 CornerRadius = new CornerRadius(currDControl.radius),
-                Background = new ImageBrush { ImageSource = FileUtil.readImage2(url, (int)cellWidth), Stretch = Stretch.UniformToFill }
+                Background = ElementUtil.imageBrush(dto.url, (int)cellWidth)
             });
             if (currDControl.isShowImagesTitle)
             {
@@ -112,12 +67,9 @@ namespace Common.control
                     // Clear of the dots.
                     Margin = new Thickness(0, 0, 0, currDControl.isNotShowImagesPoint ? 0 : 30),
                     TextWrapping = TextWrapping.Wrap,
-                    Foreground = FontUtil.getFontColor(currDControl.fontColor, "000000"),
-                    FontSize = FontUtil.getFontSize(currDControl.fontSize, 24),
-                    FontFamily = FontUtil.getFontFamily(currDControl.fontFamily, "宋体"),
-                    FontWeight = FontUtil.getFontWeight(currDControl.fontWeight),
                     TextAlignment = FontUtil.getFontTextAlignment(currDControl.fontTextAlignment)
                 };
+                ElementUtil.setFont(currDControl, title.SetValue);
                 TextBlock.SetLineHeight(title, FontUtil.getFontLineHeight(currDControl.fontLineHeight, 36));
                 cell.Children.Add(title);
             }
@@ -140,18 +92,8 @@ namespace Common.control
         {
             currDControl = dControl;
             this.isDesign = isDesign;
-            Width = currDControl.width;
-            Height = currDControl.height;
-            int right = pageCfg.screenWidth - currDControl.left - currDControl.width;
-            int bottom = pageCfg.screenHeight - currDControl.top - currDControl.height;
-            Margin = new Thickness(currDControl.left, currDControl.top, right, bottom);
-            // Stored opacity runs from 0 to 100.
-            Opacity = currDControl.opacity / 100d;
-            // The rotation goes into the element's TransformGroup, or a new one.
-            TransformGroup transformGroup = RenderTransform as TransformGroup ?? new TransformGroup();
-            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
-            RenderTransform = transformGroup;
-            RenderTransformOrigin = new Point(0.5, 0.5);
+            ElementUtil.place(this, currDControl, pageCfg);
+            ElementUtil.rotate(this, currDControl.rotateAngle);
             loadImages();
         }
     }

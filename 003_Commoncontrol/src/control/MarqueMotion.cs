@@ -1,26 +1,40 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 using System.Windows.Media.Animation;
+using System.Windows.Shapes;
 using System.Windows.Threading;
 using Model;
+using Model.dto;
 
 namespace Common.control
 {
     /// <summary>
-    /// Moves the image strip of Marque and MarqueVertical by one image every turnPictureSpeed
-    /// seconds and lights the dot of the first image in view. With loop the strip ends with copies
-    /// of its first images, so the last step shows the same as the first and the strip starts over.
+    /// Fills the image strip of Marque and MarqueVertical and moves it by one image every
+    /// turnPictureSpeed seconds, lighting the dot of the first image in view. With loop the strip
+    /// ends with copies of its first images, so the last step shows the same as the first and the
+    /// strip starts over.
     /// </summary>
     internal class MarqueMotion
     {
-        readonly FrameworkElement strip;
+        readonly Panel strip;
         /// <summary>
         /// Canvas.LeftProperty for a strip moving sideways, Canvas.TopProperty for one moving up or down.
         /// </summary>
         readonly DependencyProperty offsetProperty;
         readonly Panel points;
+        /// <summary>
+        /// MarqueVertical's strip: its cells share the element's height, and it moves down when
+        /// isScrollDown.
+        /// </summary>
+        readonly bool vertical;
         readonly DispatcherTimer timer = new DispatcherTimer();
+        /// <summary>
+        /// 是否在设计的编辑状态
+        /// </summary>
+        bool isDesign = true;
         int count;
         int visible;
         double step;
@@ -32,19 +46,59 @@ namespace Common.control
         /// </summary>
         int position;
 
-        public MarqueMotion(FrameworkElement strip, DependencyProperty offsetProperty, Panel points)
+        public MarqueMotion(FrameworkElement host, Panel strip, Panel points, bool vertical)
         {
             this.strip = strip;
-            this.offsetProperty = offsetProperty;
+            this.offsetProperty = vertical ? Canvas.TopProperty : Canvas.LeftProperty;
             this.points = points;
+            this.vertical = vertical;
             timer.Tick += (sender, e) => next();
+            // Outside the designer the strip stands still while it is pressed; in the designer a
+            // press selects the element.
+            host.PreviewMouseLeftButtonDown += (sender, e) => { if (!isDesign) pause(); };
+            host.PreviewMouseLeftButtonUp += (sender, e) => { if (!isDesign) resume(); };
+            host.Unloaded += (sender, e) => pause();
+            host.Loaded += (sender, e) => resume();
+        }
+
+        /// <summary>
+        /// Builds the strip and the dots from the images and the DControl, and starts it moving:
+        /// rowNum cells in view, spacing apart, share the element's width (height when vertical);
+        /// createCell makes the cell of an image at that size.
+        /// </summary>
+        public void load(List<TurnPictureImagesDto> images, DControl dc, bool isDesign, Func<TurnPictureImagesDto, double, UIElement> createCell)
+        {
+            this.isDesign = isDesign;
+            strip.Children.Clear();
+            points.Children.Clear();
+            int rowNum = Math.Max(1, dc.rowNum);
+            double cellSize = Math.Max(1, ((vertical ? dc.height : dc.width) - dc.spacing * (rowNum - 1)) / (double)rowNum);
+            List<TurnPictureImagesDto> cells = new List<TurnPictureImagesDto>(images);
+            // With loop, copies of the first images follow the last, so the strip can start over
+            // where it began.
+            if (dc.loop && images.Count > rowNum)
+            {
+                cells.AddRange(images.GetRange(0, rowNum));
+            }
+            foreach (TurnPictureImagesDto dto in cells)
+            {
+                strip.Children.Add(createCell(dto, cellSize));
+            }
+            if (!dc.isNotShowImagesPoint)
+            {
+                foreach (TurnPictureImagesDto dto in images)
+                {
+                    points.Children.Add(new Ellipse { Width = 10, Height = 10, Margin = new Thickness(4), Fill = Brushes.White });
+                }
+            }
+            start(images.Count, rowNum, cellSize + dc.spacing, dc, vertical && dc.isScrollDown);
         }
 
         /// <summary>
         /// Starts from the first image: count images, visible of them in view, step pixels apart.
         /// reverse moves the other way (right or down); without loop it starts from the last ones.
         /// </summary>
-        public void start(int count, int visible, double step, DControl dc, bool reverse)
+        private void start(int count, int visible, double step, DControl dc, bool reverse)
         {
             timer.Stop();
             this.count = count;

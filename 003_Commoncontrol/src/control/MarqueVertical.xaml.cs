@@ -1,11 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
-using System.Windows.Media;
-using System.Windows.Shapes;
-using Common.util;
 using Model;
 using Model.dto;
 
@@ -42,64 +37,23 @@ namespace Common.control
             this.isDesign = isDesign;
             this.pageCfg = pageCfg;
             InitializeComponent();
-            motion = new MarqueMotion(strip, Canvas.TopProperty, points);
-            PreviewMouseLeftButtonDown += MarqueVertical_PreviewMouseLeftButtonDown;
-            PreviewMouseLeftButtonUp += MarqueVertical_PreviewMouseLeftButtonUp;
-            Unloaded += (sender, e) => motion.pause();
-            Loaded += (sender, e) => motion.resume();
+            motion = new MarqueMotion(this, strip, points, true);
             loadImages();
         }
 
         /// <summary>
-        /// Outside the designer the column stands still while it is pressed; in the designer a
-        /// press selects the element.
-        /// </summary>
-        private void MarqueVertical_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-        {
-            if (!isDesign) motion.pause();
-        }
-
-        private void MarqueVertical_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
-        {
-            if (!isDesign) motion.resume();
-        }
-
-        /// <summary>
-        /// Builds the column and the dots from the images and the DControl, and starts it moving.
+        /// Builds the column anew: a rounded image per image, spacing apart.
         /// </summary>
         private void loadImages()
         {
-            strip.Children.Clear();
-            points.Children.Clear();
-            int rowNum = Math.Max(1, currDControl.rowNum);
-            double cellHeight = Math.Max(1, (currDControl.height - currDControl.spacing * (rowNum - 1)) / (double)rowNum);
-            List<TurnPictureImagesDto> cells = new List<TurnPictureImagesDto>(images);
-            // With loop, copies of the first images follow the last, so the column can start over
-            // where it began.
-            if (currDControl.loop && images.Count > rowNum)
+            motion.load(images, currDControl, isDesign, (dto, cellHeight) => new Border
             {
-                cells.AddRange(images.GetRange(0, rowNum));
-            }
-            foreach (TurnPictureImagesDto dto in cells)
-            {
-                string url = FileUtil.notExistsShowDefault(dto.url, AppDomain.CurrentDomain.BaseDirectory + Data.Params.ImageNotExists);
-                strip.Children.Add(new Border
-                {
-                    Width = currDControl.width,
-                    Height = cellHeight,
-                    Margin = new Thickness(0, 0, 0, currDControl.spacing),
-                    CornerRadius = new CornerRadius(currDControl.radius),
-                    Background = new ImageBrush { ImageSource = FileUtil.readImage2(url, currDControl.width), Stretch = Stretch.UniformToFill }
-                });
-            }
-            if (!currDControl.isNotShowImagesPoint)
-            {
-                foreach (TurnPictureImagesDto dto in images)
-                {
-                    points.Children.Add(new Ellipse { Width = 10, Height = 10, Margin = new Thickness(4), Fill = Brushes.White });
-                }
-            }
-            motion.start(images.Count, rowNum, cellHeight + currDControl.spacing, currDControl, currDControl.isScrollDown);
+                Width = currDControl.width,
+                Height = cellHeight,
+                Margin = new Thickness(0, 0, 0, currDControl.spacing),
+                CornerRadius = new CornerRadius(currDControl.radius),
+                Background = ElementUtil.imageBrush(dto.url, currDControl.width)
+            });
         }
 
         /// <summary>
@@ -109,18 +63,8 @@ namespace Common.control
         {
             currDControl = dControl;
             this.isDesign = isDesign;
-            Width = currDControl.width;
-            Height = currDControl.height;
-            int right = pageCfg.screenWidth - currDControl.left - currDControl.width;
-            int bottom = pageCfg.screenHeight - currDControl.top - currDControl.height;
-            Margin = new Thickness(currDControl.left, currDControl.top, right, bottom);
-            // Stored opacity runs from 0 to 100.
-            Opacity = currDControl.opacity / 100d;
-            // The rotation goes into the element's TransformGroup, or a new one.
-            TransformGroup transformGroup = RenderTransform as TransformGroup ?? new TransformGroup();
-            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
-            RenderTransform = transformGroup;
-            RenderTransformOrigin = new Point(0.5, 0.5);
+            ElementUtil.place(this, currDControl, pageCfg);
+            ElementUtil.rotate(this, currDControl.rotateAngle);
             loadImages();
         }
     }

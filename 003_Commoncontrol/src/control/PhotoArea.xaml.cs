@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using Common.util;
 using Model;
 
@@ -39,18 +38,8 @@ namespace Common.control
         public void updateElemenAttr(DControl dControl)
         {
             currDControl = dControl;
-            Width = currDControl.width;
-            Height = currDControl.height;
-            int right = pageCfg.screenWidth - currDControl.left - currDControl.width;
-            int bottom = pageCfg.screenHeight - currDControl.top - currDControl.height;
-            Margin = new Thickness(currDControl.left, currDControl.top, right, bottom);
-            // Stored opacity runs from 0 to 100.
-            Opacity = currDControl.opacity / 100d;
-            // The rotation goes into the element's TransformGroup, or a new one.
-            TransformGroup transformGroup = RenderTransform as TransformGroup ?? new TransformGroup();
-            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
-            RenderTransform = transformGroup;
-            RenderTransformOrigin = new Point(0.5, 0.5);
+            ElementUtil.place(this, currDControl, pageCfg);
+            ElementUtil.rotate(this, currDControl.rotateAngle);
             Clip = GeometryUtil.getClip(currDControl.clip, currDControl.radius, currDControl.width, currDControl.height);
         }
     }

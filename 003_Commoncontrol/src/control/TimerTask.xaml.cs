@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
-using Common.util;
 using Model;
 
 namespace Common.control
@@ -26,11 +24,7 @@ namespace Common.control
             currDControl = ctl;
             this.isDesign = isDesign;
             InitializeComponent();
-            // EditTimerTaskAttrWindow reads the rotation back from this TransformGroup.
-            TransformGroup transformGroup = new TransformGroup();
-            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
-            RenderTransform = transformGroup;
-            RenderTransformOrigin = new Point(0.5, 0.5);
+            ElementUtil.rotate(this, currDControl.rotateAngle);
             mark.Visibility = isDesign ? Visibility.Visible : Visibility.Hidden;
         }
     }

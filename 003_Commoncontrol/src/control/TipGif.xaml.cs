@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.Windows.Media;
-using Common.util;
 using Model;
 
 namespace Common.control
@@ -96,16 +94,8 @@ namespace Common.control
         {
             currDControl = dControl;
             this.isDesign = isDesign;
-            Width = currDControl.width;
-            Height = currDControl.height;
-            Margin = new Thickness(currDControl.left, currDControl.top, 0, 0);
-            // Stored opacity runs from 0 to 100.
-            Opacity = currDControl.opacity / 100d;
-            // The rotation goes into the element's TransformGroup, or a new one.
-            TransformGroup transformGroup = RenderTransform as TransformGroup ?? new TransformGroup();
-            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
-            RenderTransform = transformGroup;
-            RenderTransformOrigin = new Point(0.5, 0.5);
+            ElementUtil.place(this, currDControl, 0, 0);
+            ElementUtil.rotate(this, currDControl.rotateAngle);
         }
 
         /// <summary>

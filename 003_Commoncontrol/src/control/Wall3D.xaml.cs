@@ -81,8 +81,7 @@ namespace Common.control
             Model3DGroup group = new Model3DGroup();
             for (int i = 0; i < slots && images.Count > 0; i++)
             {
-                string url = FileUtil.notExistsShowDefault(images[i % images.Count].url, AppDomain.CurrentDomain.BaseDirectory + Data.Params.ImageNotExists);
-                ImageBrush brush = new ImageBrush { ImageSource = FileUtil.readImage2(url, Math.Max(1, currDControl.width / rowNum)), Stretch = Stretch.UniformToFill };
+                ImageBrush brush = ElementUtil.imageBrush(images[i % images.Count].url, Math.Max(1, currDControl.width / rowNum));
                 group.Children.Add(createPanel(i * angle, radius, panelWidth, panelHeight, brush));
             }
             wall.Content = group;
@@ -165,18 +164,8 @@ namespace Common.control
         {
             currDControl = dControl;
             this.isDesign = isDesign;
-            Width = currDControl.width;
-            Height = currDControl.height;
-            int right = pageCfg.screenWidth - currDControl.left - currDControl.width;
-            int bottom = pageCfg.screenHeight - currDControl.top - currDControl.height;
-            Margin = new Thickness(currDControl.left, currDControl.top, right, bottom);
-            // Stored opacity runs from 0 to 100.
-            Opacity = currDControl.opacity / 100d;
-            // The rotation goes into the element's TransformGroup, or a new one.
-            TransformGroup transformGroup = RenderTransform as TransformGroup ?? new TransformGroup();
-            TransformGroupUtil.GetRotateTransform(transformGroup).Angle = currDControl.rotateAngle;
-            RenderTransform = transformGroup;
-            RenderTransformOrigin = new Point(0.5, 0.5);
+            ElementUtil.place(this, currDControl, pageCfg);
+            ElementUtil.rotate(this, currDControl.rotateAngle);
             Clip = GeometryUtil.getClip(currDControl.clip, currDControl.radius, currDControl.width, currDControl.height);
             loadWall();
         }
