@@ -18,11 +18,15 @@ namespace Common
             return AppDomain.CurrentDomain.BaseDirectory + "myproject\\" + projectName;
         }
 
+        /// <summary>
+        /// Creates the folder a path lies in (its part up to the last separator) when missing.
+        /// </summary>
         public static void createDirectoryIfNotExits(string path)
         {
-            if (!Directory.Exists(path))
+            string directory = getDirectory(path);
+            if (!Directory.Exists(directory))
             {
-                Directory.CreateDirectory(path);
+                Directory.CreateDirectory(directory);
             }
         }
 
