@@ -227,7 +227,11 @@ namespace TQuestionDesigner.manage
             TransformGroupUtil.GetRotateTransform(transformGroup).Angle = dc.rotateAngle;
             fe.RenderTransform = transformGroup;
             fe.RenderTransformOrigin = new Point(0.5, 0.5);
-            fe.Clip = GeometryUtil.getClip(dc.clip, dc.radius, dc.width, dc.height);
+            // A carousel's radius rounds its images, not the element, and its windows set no clip.
+            if (!(fe is Marque || fe is MarqueVertical))
+            {
+                fe.Clip = GeometryUtil.getClip(dc.clip, dc.radius, dc.width, dc.height);
+            }
             Panel.SetZIndex(fe, dc.idx);
         }
 
