@@ -1,4 +1,5 @@
 using Bll;
+using Common;
 using Model;
 using Model.dto;
 using System.Windows;
@@ -72,11 +73,15 @@ namespace TQuestionDesigner
         }
 
         /// <summary>
-        /// The certificate titles, each with delete.
+        /// "New certificate title", then the certificate titles, each with delete.
         /// </summary>
         private void loadCertTitleMenu()
         {
             certTitleMenu.Items.Clear();
+            MenuItem newItem = new MenuItem { Header = "新建证书称号" };
+            newItem.Click += New_CertTitle_Click;
+            certTitleMenu.Items.Add(newItem);
+            certTitleMenu.Items.Add(new Separator());
             foreach (CfgCertTitle cfgCertTitle in cfgCertTitleBll.findAll())
             {
                 MenuItem item = new MenuItem { Header = cfgCertTitle.title + " (" + cfgCertTitle.startScore + "-" + cfgCertTitle.endScore + ")" };
@@ -85,6 +90,21 @@ namespace TQuestionDesigner
                 item.Items.Add(deleteItem);
                 certTitleMenu.Items.Add(item);
             }
+        }
+
+        private void New_CertTitle_Click(object sender, RoutedEventArgs e)
+        {
+            string title = Microsoft.VisualBasic.Interaction.InputBox("称号", "新建证书称号", "");
+            if (string.IsNullOrWhiteSpace(title)) return;
+            string startScore = Microsoft.VisualBasic.Interaction.InputBox("起始分数", "新建证书称号", "");
+            string endScore = Microsoft.VisualBasic.Interaction.InputBox("终止分数", "新建证书称号", "");
+            if (!DataUtil.isInt(startScore) || !DataUtil.isInt(endScore))
+            {
+                MessageBox.Show("分数必须是整数；");
+                return;
+            }
+            cfgCertTitleBll.insert(new CfgCertTitle { title = title, startScore = DataUtil.ToInt(startScore), endScore = DataUtil.ToInt(endScore) });
+            loadCertTitleMenu();
         }
 
         private void Delete_CertTitle_Click(object sender, RoutedEventArgs e)
@@ -98,7 +118,8 @@ namespace TQuestionDesigner
             // InputBox gives "" on cancel as well.
             string name = Microsoft.VisualBasic.Interaction.InputBox("项目名称", "新建项目", "");
             if (string.IsNullOrWhiteSpace(name)) return;
-            if (myprojectBll.getByName(name) != null)
+            // A kept folder of a deleted project counts as taken: the new project would overwrite its database.
+            if (myprojectBll.getByName(name) != null || FileUtil.directoryIsExits(FileUtil.getFullProjectPath(name) + "\\"))
             {
                 MessageBox.Show("项目名称已存在，请更换！");
                 return;
