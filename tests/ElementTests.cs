@@ -130,6 +130,16 @@ public class ElementTests : DbFixture
     }
 
     [Fact]
+    public void InsertedRankingGetsItsTemplateAndAPageItsParent()
+    {
+        DControl ranking = bll.insert(new DControl { pageId = 1, name = "ResultsRanking", type = "ResultsRanking" });
+        Assert.Equal("ResultsRanking", bll.get(ranking.id).type);
+        Assert.NotNull(new ResultsRankingTemplateBll().get(ranking.id));
+        DPage child = new DPageBll().insert(new DPage { name = "child", parentId = 1 });
+        Assert.Equal(child.id, new DPageBll().getNextPage(1, 15, 1, 2).Single().id);
+    }
+
+    [Fact]
     public void ScreensAreListedAndUpdated()
     {
         var screens = new ScreenCfgBll();

@@ -38,6 +38,20 @@ namespace Bll
             return dControlDal.getByType("CFrame");
         }
 
+        /// <summary>
+        /// Inserts a new element and returns it with its id; a ResultsRanking gets its template row,
+        /// which its element and its template window read.
+        /// </summary>
+        public DControl insert(DControl dControl)
+        {
+            dControlDal.insert(dControl);
+            if (dControl.type == "ResultsRanking")
+            {
+                resultsRankingTemplateBll.insert(new ResultsRankingTemplate { dControlId = dControl.id });
+            }
+            return dControl;
+        }
+
         public DControl update(DControl dControl)
         {
             int count = dControlDal.update(dControl);

@@ -73,7 +73,7 @@ namespace Bll
 
         /// <summary>
         /// Builds a fresh entity so that the source id is not carried over; the port name, baud
-        /// rate, data bits, parity, stop bits, hex flag and message code are copied.
+        /// rate, data bits, parity, stop bits, hex flag, message code and delay are copied.
         /// </summary>
         private void insertByCopy(DControlSerialPort de, int toControlId)
         {
@@ -86,6 +86,7 @@ namespace Bll
             newEntity.stopBits = de.stopBits;
             newEntity.isHex = de.isHex;
             newEntity.messageCode = de.messageCode;
+            newEntity.delayMs = de.delayMs;
             insert(newEntity);
         }
     }

@@ -63,8 +63,8 @@ namespace Bll
         }
 
         /// <summary>
-        /// Builds a fresh entity so that the id of the source row is not carried over; only the
-        /// listed fields are copied.
+        /// Builds a fresh entity so that the id of the source row is not carried over; the ip,
+        /// port, hex flag, message code and delay are copied.
         /// </summary>
         private void insertByCopy(DControlTCP de, int toControlId)
         {
@@ -74,6 +74,7 @@ namespace Bll
             newEntity.port = de.port;
             newEntity.isHex = de.isHex;
             newEntity.messageCode = de.messageCode;
+            newEntity.delayMs = de.delayMs;
             insert(newEntity); 
         }
 

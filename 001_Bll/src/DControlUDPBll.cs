@@ -62,8 +62,8 @@ namespace Bll
         }
 
         /// <summary>
-        /// Builds a fresh entity so that the id of the source row is not carried over; only the
-        /// listed fields are copied.
+        /// Builds a fresh entity so that the id of the source row is not carried over; the ip,
+        /// port, hex flag, message code and delay are copied.
         /// </summary>
         private void insertByCopy(DControlUDP de, int toControlId)
         {
@@ -73,6 +73,7 @@ namespace Bll
             newEntity.port = de.port;
             newEntity.isHex = de.isHex;
             newEntity.messageCode = de.messageCode;
+            newEntity.delayMs = de.delayMs;
             insert(newEntity);
         }
 

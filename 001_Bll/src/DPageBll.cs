@@ -17,6 +17,11 @@ namespace Bll
             return dPageDal.get(id);
         }
 
+        public DPage insert(DPage dPage)
+        {
+            return dPageDal.insert(dPage);
+        }
+
         public DPage update(DPage dPage)
         {
             int count = dPageDal.update(dPage);

@@ -26,6 +26,18 @@ namespace Dal
             return null;
         }
 
+        /// <summary>
+        /// Inserts a page and writes the new rowid back into entity.id.
+        /// </summary>
+        public DPage insert(DPage entity)
+        {
+            string sql = "insert into dPage(name,parentId,examId) values(@name,@parentId,@examId);select last_insert_rowid();";
+            SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@name", entity.name), new SQLiteParameter("@parentId", entity.parentId), new SQLiteParameter("@examId", entity.examId) };
+            DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
+            entity.id = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
+            return entity;
+        }
+
         public int update(DPage entity)
         {
             string sql = "update dPage set name=@name,parentId=@parentId,examId=@examId where id=@id";

@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 using TQuestionDesigner.control;
 using TQuestionDesigner.ManageWin;
@@ -72,6 +73,16 @@ namespace TQuestionDesigner.manage
             {
                 TreeViewItem item = new TreeViewItem { Header = dPage.name, Tag = dPage, IsExpanded = true, ContextMenu = new ContextMenu() };
                 addMenuItem(item.ContextMenu, "考试", () => new EditPageExamWindow(dPageBll.get(dPage.id)));
+                MenuItem newPageItem = new MenuItem { Header = "新建子页面" };
+                newPageItem.Click += (sender, e) =>
+                {
+                    // InputBox gives "" on cancel as well.
+                    string name = Microsoft.VisualBasic.Interaction.InputBox("页面名称", "新建子页面", "");
+                    if (string.IsNullOrWhiteSpace(name)) return;
+                    dPageBll.insert(new DPage { name = name, parentId = dPage.id });
+                    reload();
+                };
+                item.ContextMenu.Items.Add(newPageItem);
                 items.Add(item);
                 addPages(item.Items, dPage.id);
             }
@@ -87,13 +98,14 @@ namespace TQuestionDesigner.manage
 
         /// <summary>
         /// Draws the current page: a grid of the screen's size holding one element per DControl of
-        /// a kind that a window edits.
+        /// a kind that ControlUtil manages.
         /// </summary>
         private void showPage()
         {
             Cfg cfg = App.localStorage.cfg;
             Grid pageGrid = new Grid { Width = cfg.screenWidth, Height = cfg.screenHeight, Background = Brushes.White, ClipToBounds = true };
             editing = new Editing(pageGrid);
+            pageGrid.ContextMenu = createPageMenu(pageGrid);
             foreach (DControl dc in dControlBll.getByPageId(currDPage.id))
             {
                 FrameworkElement fe = createElement(dc, cfg);
@@ -108,8 +120,34 @@ namespace TQuestionDesigner.manage
         }
 
         /// <summary>
+        /// 添加控件 with one item per element name ControlUtil manages; the chosen one is inserted on
+        /// the current page where the menu was opened, after the page's last element.
+        /// </summary>
+        private ContextMenu createPageMenu(Grid pageGrid)
+        {
+            Point at = new Point();
+            pageGrid.ContextMenuOpening += (sender, e) => at = Mouse.GetPosition(pageGrid);
+            MenuItem addItem = new MenuItem { Header = "添加控件" };
+            foreach (string name in ControlUtil.elementNames)
+            {
+                MenuItem item = new MenuItem { Header = name };
+                item.Click += (sender, e) =>
+                {
+                    List<DControl> dControls = dControlBll.getByPageId(currDPage.id);
+                    int idx = dControls.Count == 0 ? 0 : dControls[dControls.Count - 1].idx + 1;
+                    dControlBll.insert(new DControl { pageId = currDPage.id, type = name, name = name, left = (int)at.X, top = (int)at.Y, width = 200, height = 100, opacity = 100, idx = idx });
+                    showPage();
+                };
+                addItem.Items.Add(item);
+            }
+            ContextMenu menu = new ContextMenu();
+            menu.Items.Add(addItem);
+            return menu;
+        }
+
+        /// <summary>
         /// The element of the DControl's type, its media resolved to full paths; null for a type
-        /// that no window edits.
+        /// that ControlUtil does not manage.
         /// </summary>
         private FrameworkElement createElement(DControl dc, Cfg cfg)
         {
@@ -134,6 +172,13 @@ namespace TQuestionDesigner.manage
             {
                 TextBox textBox = new TextBox { Text = dc.content };
                 setFont(textBox, dc);
+                // What is typed on the surface is kept as the element's content.
+                textBox.LostFocus += (sender, e) =>
+                {
+                    DControl dControl = (DControl)textBox.Tag;
+                    dControl.content = textBox.Text;
+                    dControlBll.update(dControl);
+                };
                 return textBox;
             }
             switch (type)
@@ -166,10 +211,51 @@ namespace TQuestionDesigner.manage
                     return new ResultsRanking(dc, true);
                 case "CList":
                     // A plain frame: only its link window edits a CList.
-                    return new CList { Background = Brushes.Transparent, BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1) };
+                    return frame(new CList(), dc);
+                case "Word":
+                    return frame(new CDocument(), dc);
+                case "TurnPicture":
+                    return frame(new TurnPicture(), dc);
+                case "MarqueLayer":
+                    return frame(new MarqueLayer(), dc);
+                case "Video":
+                    return frame(new CVideo(), dc);
+                case "VideoForm":
+                    return frame(new CVideoForm(), dc);
+                case "CFrame":
+                    return frame(new CFrame(), dc);
+                case "Gif":
+                    return frame(new Gif(), dc);
+                case "CCalendar":
+                    return frame(new CCalendar(), dc);
+                case "CAudio":
+                    return frame(new CAudio(), dc);
+                case "StarAround":
+                    return frame(new StarAround(), dc);
+                case "CPassTime":
+                    return frame(new CPassTime(), dc);
+                case "CVideoSlider":
+                    return frame(new CVideoSlider(), dc);
+                case "CBook":
+                    return frame(new CBook(), dc);
+                case "ComboBox":
+                    return new ComboBox { ItemsSource = new[] { dc.name }, SelectedIndex = 0 };
                 default:
                     return null;
             }
+        }
+
+        /// <summary>
+        /// A plain frame for a kind that has no look of its own here: a border with the element's
+        /// name.
+        /// </summary>
+        private UserControl frame(UserControl control, DControl dc)
+        {
+            control.Background = Brushes.Transparent;
+            control.BorderBrush = Brushes.Gray;
+            control.BorderThickness = new Thickness(1);
+            control.Content = dc.name;
+            return control;
         }
 
         private string projectPath()

@@ -471,15 +471,11 @@ namespace TQuestionDesigner.util
         }
 
         /// <summary>
-        /// Tells whether fe.Name is one of the element names this designer manages. An element with
-        /// the default empty Name always returns false.
+        /// The element names this designer manages. This list must hold exactly the names that
+        /// setStatus handles. A name added in only one of the two places is either never selectable
+        /// or is recognised without its state being set.
         /// </summary>
-        public static bool isControl(FrameworkElement fe)
-        {
-            // This list must hold exactly the names that setStatus handles. A name added in only
-            // one of the two places is either never selectable or is recognised without its state
-            // being set.
-            string[] elementNames = new string[] {
+        public static readonly string[] elementNames = new string[] {
                 "Image",
                 "TextBlock",
                 "Button",
@@ -569,6 +565,12 @@ namespace TQuestionDesigner.util
                 "TipGif"
             };
 
+        /// <summary>
+        /// Tells whether fe.Name is one of the element names this designer manages. An element with
+        /// the default empty Name always returns false.
+        /// </summary>
+        public static bool isControl(FrameworkElement fe)
+        {
             bool isExists = false;
             foreach (string name in elementNames)
             {
