@@ -104,4 +104,36 @@ public class StorageTests : DbFixture
         Assert.Equal(3, new StorageVideoBll().get(1).storageImageId);
         Assert.Single(new StorageVideoBll().findAll());
     }
+
+    [Fact]
+    public void UploadedSoundIsListedAndDeleted()
+    {
+        var bll = new StorageFileBll();
+        string file = Path.Combine(Path.GetTempPath(), "ding.wav");
+        File.WriteAllBytes(file, new byte[8]);
+        string project = Common.FileUtil.getFullProjectPath("upload-test");
+        try
+        {
+            StorageFile sound = bll.insert(file, Common.util.UploadUtil.upload(file, "upload-test", "file"), 1);
+            StorageFile read = bll.findAll().Single();
+            Assert.Equal(("ding.wav", ".wav", 8, 1), (read.origFilename, read.ext, read.size, read.folderId));
+            Assert.StartsWith("/upload/file/", read.url);
+            Assert.True(File.Exists(project + read.url));
+            Assert.Equal(1, bll.delete(sound));
+            Assert.Empty(bll.findAll());
+        }
+        finally
+        {
+            File.Delete(file);
+            Directory.Delete(project, true);
+        }
+    }
+
+    [Fact]
+    public void UploadedModelIsListedInItsFolder()
+    {
+        StorageModel3DFolder folder = new StorageModel3DFolderBll().insertChild(new StorageModel3DFolder { name = "a", parentId = 1 });
+        StorageModel3D model = new StorageModel3DBll().insert("C:\\models\\cube.obj", "/upload/model3D/x.obj", folder.id);
+        Assert.Equal(new[] { (model.id, "cube.obj", "/upload/model3D/x.obj") }, new StorageModel3DBll().getByFolderId(folder.id).Select(m => (m.id, m.origFilename, m.url)));
+    }
 }

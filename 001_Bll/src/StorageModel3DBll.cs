@@ -1,5 +1,6 @@
 namespace Bll
 {
+    using System;
     using System.Collections.Generic;
     using Model;
     using Dal;
@@ -22,6 +23,20 @@ namespace Bll
         public List<StorageModel3D> getByFolderId(int folderId)
         {
             return storageModel3DDal.getByFolderId(folderId);
+        }
+
+        /// <summary>
+        /// Records an uploaded model: filename is the file the user picked (its name is kept),
+        /// url where the upload put it in the project.
+        /// </summary>
+        public StorageModel3D insert(string filename, string url, int folderId)
+        {
+            StorageModel3D storageModel3D = new StorageModel3D();
+            storageModel3D.origFilename = Common.FileUtil.getFilename(filename);
+            storageModel3D.url = url;
+            storageModel3D.createTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            storageModel3D.folderId = folderId;
+            return storageModel3DDal.insert(storageModel3D);
         }
 
         public StorageModel3D update(StorageModel3D storageModel3D)

@@ -33,6 +33,18 @@ namespace Dal
             return DataToEntity<StorageModel3D>.FillModel(tb);
         }
 
+        /// <summary>
+        /// Inserts a model and writes the new rowid back into entity.id.
+        /// </summary>
+        public StorageModel3D insert(StorageModel3D entity)
+        {
+            string sql = "insert into storageModel3D(origFilename,url,createTime,folderId) values(@origFilename,@url,@createTime,@folderId);select last_insert_rowid();";
+            SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@origFilename", entity.origFilename), new SQLiteParameter("@url", entity.url), new SQLiteParameter("@createTime", entity.createTime), new SQLiteParameter("@folderId", entity.folderId) };
+            DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
+            entity.id = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
+            return entity;
+        }
+
         public int update(StorageModel3D entity)
         {
             string sql = "update storageModel3D set origFilename=@origFilename,url=@url,createTime=@createTime,folderId=@folderId where id=@id";

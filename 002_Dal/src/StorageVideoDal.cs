@@ -31,5 +31,24 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, new SQLiteParameter[0]);
             return DataToEntity<StorageVideo>.FillModel(tb);
         }
+
+        /// <summary>
+        /// Inserts a video and writes the new rowid back into entity.id.
+        /// </summary>
+        public StorageVideo insert(StorageVideo entity)
+        {
+            string sql = "insert into storageVideo(origFilename,url,size,ext,createTime,duration,storageImageId,folderId,idx) values(@origFilename,@url,@size,@ext,@createTime,@duration,@storageImageId,@folderId,@idx);select last_insert_rowid();";
+            SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@origFilename", entity.origFilename), new SQLiteParameter("@url", entity.url), new SQLiteParameter("@size", entity.size), new SQLiteParameter("@ext", entity.ext), new SQLiteParameter("@createTime", entity.createTime), new SQLiteParameter("@duration", entity.duration), new SQLiteParameter("@storageImageId", entity.storageImageId), new SQLiteParameter("@folderId", entity.folderId), new SQLiteParameter("@idx", entity.idx) };
+            DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
+            entity.id = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
+            return entity;
+        }
+
+        public int delete(int id)
+        {
+            string sql = "delete from storageVideo where id=@id";
+            SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@id", id) };
+            return SQLiteHelper.ExecuteNonQuery(sql, parameters);
+        }
     }
 }

@@ -11,7 +11,15 @@ namespace Common.util
         /// </summary>
         public static string uploadImage(string filename, string projectName)
         {
-            string url = "/upload/image/" + Guid.NewGuid().ToString("N") + Path.GetExtension(filename);
+            return upload(filename, projectName, "image");
+        }
+
+        /// <summary>
+        /// As uploadImage, under the upload folder of that kind: "file", "video", "model3D" or "image".
+        /// </summary>
+        public static string upload(string filename, string projectName, string kind)
+        {
+            string url = "/upload/" + kind + "/" + Guid.NewGuid().ToString("N") + Path.GetExtension(filename);
             string fullPath = FileUtil.getFullProjectPath(projectName) + url;
             FileUtil.createDirectoryIfNotExits(FileUtil.getDirectory(fullPath));
             FileUtil.copyTo(filename, fullPath);

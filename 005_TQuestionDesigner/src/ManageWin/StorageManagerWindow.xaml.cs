@@ -13,18 +13,20 @@ using TQuestionDesigner.FolderWin;
 namespace TQuestionDesigner.ManageWin
 {
     /// <summary>
-    /// The project's media store: images (upload, delete) and 3D models in folders.
+    /// The project's media store: images, files (sounds), videos (upload, delete) and 3D models in folders.
     /// </summary>
     public partial class StorageManagerWindow : Window
     {
         private readonly StorageImageBll storageImageBll = new StorageImageBll();
+        private readonly StorageFileBll storageFileBll = new StorageFileBll();
+        private readonly StorageVideoBll storageVideoBll = new StorageVideoBll();
         private readonly StorageModel3DBll storageModel3DBll = new StorageModel3DBll();
         private readonly StorageModel3DFolderBll storageModel3DFolderBll = new StorageModel3DFolderBll();
         private int currPage = 0;
         private readonly int pageSize = 20;
-        private readonly int folderId = 1;                      //images go to the root image folder
+        private readonly int folderId = 1;                      //images, files and videos go to the root folder
 
-        /// <param name="item">name of the tab to open on: "imageItem" or "model3DItem"</param>
+        /// <param name="item">name of the tab to open on: "imageItem", "fileItem", "videoItem" or "model3DItem"</param>
         public StorageManagerWindow(string item)
         {
             InitializeComponent();
@@ -34,6 +36,10 @@ namespace TQuestionDesigner.ManageWin
                 tabItem.IsSelected = true;
             }
             loadNextImagePage();
+            foreach (StorageFile storageFile in storageFileBll.findAll())
+                fileListWrap.Children.Insert(0, initOneTile(storageFile.origFilename, () => storageFileBll.delete(storageFile)));
+            foreach (StorageVideo storageVideo in storageVideoBll.findAll())
+                videoListWrap.Children.Insert(0, initOneTile(storageVideo.origFilename, () => storageVideoBll.delete(storageVideo)));
             initFolderTree();
         }
 
@@ -50,22 +56,30 @@ namespace TQuestionDesigner.ManageWin
         }
 
         /// <summary>
-        /// A tile: the thumbnail, its name and a delete button in the corner.
+        /// A tile with the image's thumbnail above its name.
         /// </summary>
         private Canvas initOneImage(StorageImage storageImage)
         {
             string dir = FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
             string url = FileUtil.notExistsShowDefault(dir + storageImage.url, AppDomain.CurrentDomain.BaseDirectory + Params.ImageNotExists);
-            Canvas imageCanvas = new Canvas() { Width = 100, Height = 100, Margin = new Thickness(10) };
-            imageCanvas.Children.Add(new Image() { Width = 100, Height = 75, Source = FileUtil.readImage2(url, 200), Stretch = Stretch.Uniform });
-            Label nameLabel = new Label() { Width = 100, Height = 25, Content = storageImage.origFilename, ToolTip = storageImage.origFilename };
+            Canvas imageCanvas = initOneTile(storageImage.origFilename, () => storageImageBll.delete(storageImage));
+            imageCanvas.Children.Insert(0, new Image() { Width = 100, Height = 75, Source = FileUtil.readImage2(url, 200), Stretch = Stretch.Uniform });
+            return imageCanvas;
+        }
+
+        /// <summary>
+        /// A tile: the name and a delete button in the corner, which asks, deletes through delete and drops the tile.
+        /// </summary>
+        private Canvas initOneTile(string name, Action delete)
+        {
+            Canvas canvas = new Canvas() { Width = 100, Height = 100, Margin = new Thickness(10) };
+            Label nameLabel = new Label() { Width = 100, Height = 25, Content = name, ToolTip = name };
             nameLabel.SetValue(Canvas.BottomProperty, 0d);
-            imageCanvas.Children.Add(nameLabel);
+            canvas.Children.Add(nameLabel);
             Button deleteButton = new Button()
             {
                 Width = 16,
                 Height = 16,
-                Tag = storageImage,
                 BorderThickness = new Thickness(0),
                 Background = new ImageBrush()
                 {
@@ -75,9 +89,16 @@ namespace TQuestionDesigner.ManageWin
             };
             deleteButton.SetValue(Canvas.RightProperty, -8d);
             deleteButton.SetValue(Canvas.TopProperty, -8d);
-            deleteButton.Click += Delete_Image_Click;
-            imageCanvas.Children.Add(deleteButton);
-            return imageCanvas;
+            deleteButton.Click += (sender, e) =>
+            {
+                if (MessageBox.Show("确定要删除 " + name + " 吗？", "删除", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+                {
+                    delete();
+                    ((Panel)canvas.Parent).Children.Remove(canvas);
+                }
+            };
+            canvas.Children.Add(deleteButton);
+            return canvas;
         }
 
         private void More_Image_Click(object sender, RoutedEventArgs e)
@@ -87,11 +108,9 @@ namespace TQuestionDesigner.ManageWin
 
         private void Upload_Image_Click(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.OpenFileDialog dlg = new System.Windows.Forms.OpenFileDialog();
-            dlg.Filter = "图片|*.jpg;*.jpeg;*.png;*.gif;*.bmp";
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            string filename = chooseFile("图片|*.jpg;*.jpeg;*.png;*.gif;*.bmp");
+            if (filename != null)
             {
-                string filename = dlg.FileName;
                 System.Drawing.Image image = System.Drawing.Image.FromFile(filename);
                 string url = UploadUtil.uploadImage(filename, App.localStorage.currentProject.name);
                 StorageImage storageImage = storageImageBll.insert(filename, url, image.Width, image.Height, folderId);
@@ -99,14 +118,37 @@ namespace TQuestionDesigner.ManageWin
             }
         }
 
-        private void Delete_Image_Click(object sender, RoutedEventArgs e)
+        /// <summary>
+        /// The file the user picks through the filter, null when cancelled.
+        /// </summary>
+        private string chooseFile(string filter)
         {
-            Button button = (Button)sender;
-            StorageImage storageImage = (StorageImage)button.Tag;
-            if (MessageBox.Show("确定要删除 " + storageImage.origFilename + " 吗？", "删除", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+            System.Windows.Forms.OpenFileDialog dlg = new System.Windows.Forms.OpenFileDialog();
+            dlg.Filter = filter;
+            return dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dlg.FileName : null;
+        }
+        #endregion
+
+        #region 文件和视频
+        private void Upload_File_Click(object sender, RoutedEventArgs e)
+        {
+            string filename = chooseFile("声音|*.mp3;*.wav;*.wma|所有文件|*.*");
+            if (filename != null)
             {
-                storageImageBll.delete(storageImage);
-                imageListWrap.Children.Remove((Canvas)VisualTreeHelper.GetParent(button));
+                string url = UploadUtil.upload(filename, App.localStorage.currentProject.name, "file");
+                StorageFile storageFile = storageFileBll.insert(filename, url, folderId);
+                fileListWrap.Children.Insert(0, initOneTile(storageFile.origFilename, () => storageFileBll.delete(storageFile)));
+            }
+        }
+
+        private void Upload_Video_Click(object sender, RoutedEventArgs e)
+        {
+            string filename = chooseFile("视频|*.mp4;*.avi;*.wmv;*.mov;*.mkv;*.flv");
+            if (filename != null)
+            {
+                string url = UploadUtil.upload(filename, App.localStorage.currentProject.name, "video");
+                StorageVideo storageVideo = storageVideoBll.insert(filename, url, folderId);
+                videoListWrap.Children.Insert(0, initOneTile(storageVideo.origFilename, () => storageVideoBll.delete(storageVideo)));
             }
         }
         #endregion
@@ -171,6 +213,11 @@ namespace TQuestionDesigner.ManageWin
 
         private void New_Folder_Click(object sender, RoutedEventArgs e)
         {
+            if (selectedFolderId() == 0)
+            {
+                MessageBox.Show("请选择文件夹");
+                return;
+            }
             new StorageModel3DNewFolderWindow(folderTreeColumn, selectedFolderId()).ShowDialog();
         }
 
@@ -191,8 +238,27 @@ namespace TQuestionDesigner.ManageWin
                 MessageBox.Show("请选择文件夹");
                 return;
             }
+            if (selectedFolderId() == 1)
+            {
+                MessageBox.Show("根目录不能删除");
+                return;
+            }
             new StorageModel3DDeleteFolderWindow(folderTreeColumn, selectedFolderId()).ShowDialog();
             loadModel3DList();
+        }
+
+        /// <summary>
+        /// Copies a model file into the project and stores it in the selected folder, the root when none is selected.
+        /// </summary>
+        private void Upload_Model3D_Click(object sender, RoutedEventArgs e)
+        {
+            string filename = chooseFile("3D模型|*.obj");
+            if (filename != null)
+            {
+                string url = UploadUtil.upload(filename, App.localStorage.currentProject.name, "model3D");
+                storageModel3DBll.insert(filename, url, selectedFolderId() == 0 ? 1 : selectedFolderId());
+                loadModel3DList();
+            }
         }
 
         private void Move_Model3D_Click(object sender, RoutedEventArgs e)
