@@ -44,11 +44,17 @@ public class CurrentProjectTests : IDisposable
         string connStr = "data source=" + db;
         File.Copy(Path.Combine(AppContext.BaseDirectory, "showbox.db"), db);
         tablesBll.executeSql("drop table exam; alter table cfg drop column cameraWH; update cfg set password='135790' where id=1;", connStr);
+        // columns SQLite can add only without their NOT NULL or PRIMARY KEY
+        tablesBll.executeSql("create table extra(id integer); create table extra2(id integer);", connStr);
+        tablesBll.executeSql("create table extra(id integer, title text not null); create table extra2(id integer, code text primary key);",
+            "data source=" + AppDomain.CurrentDomain.BaseDirectory + "Resources\\showbox.db");
 
         CurrentProjectUtil.tableSync(projectPath, tablesBll);
 
         Assert.Contains(tablesBll.findAll(connStr), t => t.tbl_name == "exam");
         Assert.Contains(tablesBll.getFields("cfg", connStr), f => f.name == "cameraWH");
+        Assert.Contains(tablesBll.getFields("extra", connStr), f => f.name == "title");
+        Assert.Contains(tablesBll.getFields("extra2", connStr), f => f.name == "code");
         Assert.Equal(1, tablesBll.executeScalar("select count(*) from cfg where id=1 and password='135790'", connStr));
     }
 }

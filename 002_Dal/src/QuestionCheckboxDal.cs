@@ -61,8 +61,11 @@ namespace Dal
 
             DataTable dt = SQLiteHelper.ExecuteQuery(sql, pas);
 
-            // Unlike the exam lookup there is no row check, so an unknown id throws on Rows[0]
-            // instead of returning null.
+            // As in getByMaxIdx, an unknown id gives null.
+            if (dt == null || dt.Rows.Count <= 0)
+            {
+                return null;
+            }
             QuestionCheckbox entity = DataToEntity<QuestionCheckbox>.FillModel( dt.Rows[0]);
             return entity;
         }

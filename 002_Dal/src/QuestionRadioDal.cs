@@ -67,8 +67,8 @@ namespace Dal
 			};
 			param[0].Value = id;
 			var ds = SQLiteHelper.ExecuteQuery(sql, param);
-			// Rows[0] is read without a row check, so an id with no matching row throws here
-			// instead of returning null.
+			// An id with no matching row gives null.
+			if (ds == null || ds.Rows.Count <= 0) return null;
 			var entity = DataToEntity<QuestionRadio>.FillModel(ds.Rows[0]);
 			return entity;
 		}

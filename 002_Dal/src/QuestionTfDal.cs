@@ -54,7 +54,8 @@ namespace Dal
 			};
 			param[0].Value = id;
 			var ds = SQLiteHelper.ExecuteQuery(sql, param);
-			// There is no row check, so an unknown id throws when Rows[0] is read.
+			// An unknown id gives null, as in getByMaxIdx.
+			if (ds == null || ds.Rows.Count <= 0) return null;
 			var entity = DataToEntity<QuestionTf>.FillModel(ds.Rows[0]);
 			return entity;
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -44,11 +45,6 @@ namespace Common.control
             this.pageCfg = pageCfg;
             InitializeComponent();
             this.Loading2();
-            viewport.PreviewMouseRightButtonDown += _3dControl_PreviewMouseRightButtonDown;
-            viewport.PreviewMouseRightButtonUp += _3dControl_PreviewMouseRightButtonUp;
-            viewport.PreviewTouchDown += _3dControl_PreviewTouchDown;
-            viewport.PreviewTouchUp += _3dControl_PreviewTouchUp;
-            this.MouseMove += Model3D_MouseMove;
             this.Loaded += Model3D_Loaded;
             this.Unloaded += Model3D_Unloaded;
         }
@@ -58,15 +54,21 @@ namespace Common.control
         /// </summary>
         private void Model3D_MouseMove(object sender, MouseEventArgs e)
         {
-            // These strings are what loadCameraInfo parses back by splitting on ','.
-            currDControl.lookDirection = this.pCamera.LookDirection.ToString();
-            currDControl.upDirection = this.pCamera.UpDirection.ToString();
-            currDControl.position = this.pCamera.Position.ToString();
+            // These strings are what loadCameraInfo parses back by splitting on ','; the invariant
+            // culture keeps ',' as the separator and '.' as the decimal point in every culture.
+            currDControl.lookDirection = this.pCamera.LookDirection.ToString(CultureInfo.InvariantCulture);
+            currDControl.upDirection = this.pCamera.UpDirection.ToString(CultureInfo.InvariantCulture);
+            currDControl.position = this.pCamera.Position.ToString(CultureInfo.InvariantCulture);
             this.Tag = currDControl;
         }
 
         private void Model3D_Loaded(object sender, RoutedEventArgs e)
         {
+            viewport.PreviewMouseRightButtonDown += _3dControl_PreviewMouseRightButtonDown;
+            viewport.PreviewMouseRightButtonUp += _3dControl_PreviewMouseRightButtonUp;
+            viewport.PreviewTouchDown += _3dControl_PreviewTouchDown;
+            viewport.PreviewTouchUp += _3dControl_PreviewTouchUp;
+            this.MouseMove += Model3D_MouseMove;
             // The camera controller never takes keyboard focus.
             this.viewport.CameraController.Focusable = false;
             if (this.isDesign)
@@ -125,9 +127,9 @@ namespace Common.control
                 string[] arr = currDControl.lookDirection.Split(',');
                 if (arr.Length == 3)
                 {
-                    pCamera.LookDirection = new Vector3D(Convert.ToDouble(arr[0]),
-                        Convert.ToDouble(arr[1]),
-                        Convert.ToDouble(arr[2]));
+                    pCamera.LookDirection = new Vector3D(Convert.ToDouble(arr[0], CultureInfo.InvariantCulture),
+                        Convert.ToDouble(arr[1], CultureInfo.InvariantCulture),
+                        Convert.ToDouble(arr[2], CultureInfo.InvariantCulture));
                 }
             }
             if (!string.IsNullOrWhiteSpace(currDControl.upDirection))
@@ -135,7 +137,7 @@ namespace Common.control
                 string[] arr = currDControl.upDirection.Split(',');
                 if (arr.Length == 3)
                 {
-                    pCamera.UpDirection = new Vector3D(Convert.ToDouble(arr[0]), Convert.ToDouble(arr[1]), Convert.ToDouble(arr[2]));
+                    pCamera.UpDirection = new Vector3D(Convert.ToDouble(arr[0], CultureInfo.InvariantCulture), Convert.ToDouble(arr[1], CultureInfo.InvariantCulture), Convert.ToDouble(arr[2], CultureInfo.InvariantCulture));
                 }
             }
             if (!string.IsNullOrWhiteSpace(currDControl.position))
@@ -143,7 +145,7 @@ namespace Common.control
                 string[] arr = currDControl.position.Split(',');
                 if (arr.Length == 3)
                 {
-                    pCamera.Position = new Point3D(Convert.ToDouble(arr[0]), Convert.ToDouble(arr[1]), Convert.ToDouble(arr[2]));
+                    pCamera.Position = new Point3D(Convert.ToDouble(arr[0], CultureInfo.InvariantCulture), Convert.ToDouble(arr[1], CultureInfo.InvariantCulture), Convert.ToDouble(arr[2], CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -204,9 +206,8 @@ namespace Common.control
             viewport.PreviewTouchDown -= _3dControl_PreviewTouchDown;
             viewport.PreviewTouchUp -= _3dControl_PreviewTouchUp;
             this.MouseMove -= Model3D_MouseMove;
-            this.Loaded -= Model3D_Loaded;
-            // Loaded is unhooked here, so if the control is loaded again the model, camera and
-            // lights are not rebuilt.
+            // Loaded stays hooked: loading the control again rehooks the handlers above and
+            // rebuilds the model, camera and lights.
             this.model3D.Content = null;
             sb.Children.Clear();
             sb.Stop();
@@ -244,7 +245,9 @@ namespace Common.control
             {
                 // The group is created inside the callback, so it belongs to the same dispatcher
                 // as model3D and can be assigned as its content.
-                Model3DGroup model3DGroup = import.Load(md.objFullPath);
+                // The path is read when the callback runs, so a model set by updateElement in the
+                // meantime is the one loaded.
+                Model3DGroup model3DGroup = import.Load(this.objFullPath);
                 md.model3D.Content = model3DGroup;
                 // Once frozen the content is read-only; any later change to this group would
                 // throw.

@@ -1565,6 +1565,55 @@ namespace TQuestionDesigner.ManageWin
             }
 
 
+            // The score's place and size are checked like the other items' before they are parsed.
+            if (string.IsNullOrWhiteSpace(scoreWidth.Text))
+            {
+                MessageBox.Show("请填写成绩宽度；");
+                return;
+            }
+
+            if (!DataUtil.isInt(scoreWidth.Text.ToString()))
+            {
+                MessageBox.Show("成绩宽度必须是整数；");
+                return;
+            }
+
+            if (string.IsNullOrWhiteSpace(scoreHeight.Text))
+            {
+                MessageBox.Show("请填写成绩高度；");
+                return;
+            }
+
+            if (!DataUtil.isInt(scoreHeight.Text.ToString()))
+            {
+                MessageBox.Show("成绩高度必须是整数；");
+                return;
+            }
+
+            if (string.IsNullOrWhiteSpace(scoreLeft.Text))
+            {
+                MessageBox.Show("请填写成绩左边距；");
+                return;
+            }
+
+            if (!DataUtil.isInt(scoreLeft.Text.ToString()))
+            {
+                MessageBox.Show("成绩左边距请填写整数；");
+                return;
+            }
+
+            if (string.IsNullOrWhiteSpace(scoreTop.Text))
+            {
+                MessageBox.Show("请填写成绩上边距；");
+                return;
+            }
+
+            if (!DataUtil.isInt(scoreTop.Text.ToString()))
+            {
+                MessageBox.Show("成绩上边距请填写整数；");
+                return;
+            }
+
             // The score's size, colour, line height, weight and alignment are converted with the
             // same defaults as the other items.
             string scoreFontSizeValue = scoreFontSize.Text;

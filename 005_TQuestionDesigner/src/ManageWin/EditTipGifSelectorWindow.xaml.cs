@@ -60,6 +60,8 @@ namespace TQuestionDesigner.ManageWin
                 initImageList();
                 isLoading = false;
             }
+            // init runs again on every folder click, so the handler is taken off before it is added.
+            imageListScrollViewer.ScrollChanged -= new ScrollChangedEventHandler(imageListScrollViewerChanged);
             imageListScrollViewer.ScrollChanged += new ScrollChangedEventHandler(imageListScrollViewerChanged);
         }
 
@@ -112,6 +114,8 @@ namespace TQuestionDesigner.ManageWin
 
         private void ImageListWrapControlAdd(Model.StorageImage storageImage)
         {
+            // A tile still queued from a folder that is no longer shown is dropped.
+            if (storageImage.folderId != folderId) return;
             Canvas item = initOneImage(storageImage);
             imageListWrap.Children.Add(item);       //这里实际是添加了一个标签图元素。
         }
@@ -332,6 +336,7 @@ namespace TQuestionDesigner.ManageWin
                     string url = UploadUtil.uploadImage(filename, App.localStorage.currentProject.name);   //上传图片，如果移动文件失败，会在缓存文件夹里删除（不需要再来一次删除操作）
                     // The new record is saved in the folder currently being viewed.
                     StorageImage queStorageImage = storageImageBll.insert(filename, url, image.Width, image.Height, folderId); //保存到数据库
+                    image.Dispose();                                                          //释放本地文件
                     Canvas res = initOneImage(queStorageImage);
                     // Insert at index 0 so the upload shows first, ahead of the paged results.
                     imageListWrap.Children.Insert(0, res);

@@ -114,6 +114,7 @@ namespace TQuestionDesigner.ManageWin
                 System.Drawing.Image image = System.Drawing.Image.FromFile(filename);
                 string url = UploadUtil.uploadImage(filename, App.localStorage.currentProject.name);
                 StorageImage storageImage = storageImageBll.insert(filename, url, image.Width, image.Height, folderId);
+                image.Dispose();
                 imageListWrap.Children.Insert(0, initOneImage(storageImage));
             }
         }

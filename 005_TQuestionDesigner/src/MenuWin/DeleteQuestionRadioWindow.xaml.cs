@@ -36,6 +36,11 @@ namespace TQuestionDesigner.MenuWin {
         }
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e) {
+            // With no question loaded, confirming just closes without a DialogResult.
+            if(questionRadio==null) {
+                Close();
+                return;
+            }
             int rc = questionRadioBll.delete(questionRadio.id);
 
             // Setting DialogResult only works when the window was opened with ShowDialog.

@@ -35,6 +35,11 @@ namespace TQuestionDesigner.MenuWin {
         }
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e) {
+            // With no question loaded, confirming just closes without a DialogResult.
+            if(questionTf==null) {
+                Close();
+                return;
+            }
             int rc=questionTfBll.delete(questionTf.id);
 
             // True tells the caller that a delete was sent, so it can reload its list.

@@ -37,6 +37,11 @@ namespace TQuestionDesigner.MenuWin {
         }
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e) {
+            // With no score record loaded, confirming just closes without a DialogResult.
+            if(results==null) {
+                Close();
+                return;
+            }
             int rc = resultsBll.delete(results.id);
 
             // Requires the window to have been opened with ShowDialog.

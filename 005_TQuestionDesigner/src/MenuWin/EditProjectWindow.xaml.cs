@@ -63,8 +63,8 @@ namespace TQuestionDesigner.MenuWin
                     return;
                 }
                 // On a rename the folder is moved first, and the record is only updated
-                // afterwards. If the target folder already exists or the rename fails, the dialog
-                // returns and nothing is saved.
+                // afterwards. If the target folder already exists, the folder has no database or
+                // the rename fails, the dialog returns and nothing is saved.
                 if (name.Text != myproject.name)//修改了名称
                 {
                     string oldDir = FileUtil.getFullProjectPath(myproject.name) + "\\";
@@ -72,6 +72,13 @@ namespace TQuestionDesigner.MenuWin
                     if (FileUtil.directoryIsExits(newDir))
                     {
                         MessageBox.Show("项目名称已存在，请更换！");
+                        return;
+                    }
+                    // A folder without its database is not renamed, so the record and the folder
+                    // keep the same name.
+                    if (!CurrentProjectUtil.dbIsExist(oldDir))
+                    {
+                        MessageBox.Show("项目文件夹下没有db/showbox.db");
                         return;
                     }
                     bool f = FileUtil.renameDir(oldDir, name.Text);
@@ -89,7 +96,7 @@ namespace TQuestionDesigner.MenuWin
             projectpath += "\\";
             bool dbIsExist = CurrentProjectUtil.dbIsExist(projectpath);
             // A project without its database file in the folder can be neither saved nor
-            // activated. A rename done above is already applied on disk at this point.
+            // activated. A rename above is done only when the folder holds its database.
             if (!dbIsExist)
             {
                 MessageBox.Show("项目文件夹下没有db/showbox.db");

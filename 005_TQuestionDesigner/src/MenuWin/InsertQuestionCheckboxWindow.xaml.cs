@@ -21,6 +21,7 @@ namespace TQuestionDesigner.MenuWin {
             loadStorageImageId();
             storageImageIdLabel.PreviewMouseLeftButtonUp += storageImageIdLabel_PreviewMouseLeftButtonUp;
             loadStorageVideoId();
+            storageVideoIdLabel.PreviewMouseLeftButtonUp += storageVideoIdLabel_PreviewMouseLeftButtonUp;
             Open_storageFileId_Selector.PreviewMouseLeftButtonUp += Open_storageFileId_Selector_Click;
             storageFileIdUrl.PreviewMouseLeftButtonUp += storageFileIdUrl_PreviewMouseLeftButtonUp;
         }
@@ -155,6 +156,18 @@ namespace TQuestionDesigner.MenuWin {
             }
             string directory = Common.FileUtil.getDirectory(url);
             Common.FileUtil.openFile(directory);
+        }
+
+        /// <summary>
+        /// Opens the chosen video's folder; with no video chosen, or its file gone, nothing opens.
+        /// </summary>
+        private void storageVideoIdLabel_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
+            var retData = this.storageVideoId.Tag as Model.StorageVideo;
+            if (retData == null) return;
+            string url = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name) + retData.url;
+            if (Common.FileUtil.imageIsExists(url)) {
+                Common.FileUtil.openFile(Common.FileUtil.getDirectory(url));
+            }
         }
 
 

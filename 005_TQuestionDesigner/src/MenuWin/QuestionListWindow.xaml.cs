@@ -235,10 +235,12 @@ namespace TQuestionDesigner.MenuWin
             if (fdlg.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
                 string fname = fdlg.FileName;
                 if (fname != "" || fname != null) {
+                    FileStream fileStream = null;
+                    StreamReader streamReader = null;
                     try {
                         Encoding encoding = Encoding.ASCII;
-                        FileStream fileStream = new FileStream(fname, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                        StreamReader streamReader = new StreamReader(fileStream, encoding);
+                        fileStream = new FileStream(fname, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                        streamReader = new StreamReader(fileStream, encoding);
 
                         var rowNum = 0; // 一共多少行
 
@@ -287,14 +289,14 @@ namespace TQuestionDesigner.MenuWin
                         // 表示导入成功了
                         Thread th = new Thread(new ParameterizedThreadStart(writeToDBSuccessThread));
                         th.Start(rowNum);
-
-                        //关闭此流和释放资源
-                        streamReader.Close();
-                        fileStream.Close();
                     } catch (IOException ie) {
                         MessageBox.Show("文件被别的程序打开，请关闭后，重试；\r\n" + ie.Message);
                     } catch (Exception ex) {
                         MessageBox.Show("异常信息：\r\n" + ex.Message);
+                    } finally {
+                        //关闭此流和释放资源
+                        streamReader?.Close();
+                        fileStream?.Close();
                     }
                 }
             }
@@ -324,7 +326,13 @@ namespace TQuestionDesigner.MenuWin
             var rowData = (RowData) obj;
             Thread.Sleep(200 * rowData.idx);
 
-            writeToDB(rowData.row, rowData.fieldPosition);
+            // An exception left on this raw thread would end the whole program, so it is shown instead.
+            try {
+                writeToDB(rowData.row, rowData.fieldPosition);
+            } catch (Exception ex) {
+                Dispatcher.BeginInvoke(new Action(() => MessageBox.Show("异常信息：\r\n" + ex.Message)));
+                return;
+            }
 
             Dispatcher.BeginInvoke(new Action(() => {
                 writing.Content = "正在导入题目，请勿关闭：" + rowData.idx;

@@ -522,6 +522,8 @@ namespace TQuestionDesigner.control
             {
                 Image fe = Common.util.FrameworkElementUtil.GetChildObject<Image>(oneCanvas, feName);
                 fe.Width = imgWidth;
+                // A rounded avatar's clip follows its new size.
+                if (fe.Clip is RectangleGeometry clip) clip.Rect = new Rect(0, 0, imgWidth, clip.Rect.Height);
             }
         }
 
@@ -531,6 +533,8 @@ namespace TQuestionDesigner.control
             {
                 Image fe = Common.util.FrameworkElementUtil.GetChildObject<Image>(oneCanvas, feName);
                 fe.Height = imgHeight;
+                // A rounded avatar's clip follows its new size.
+                if (fe.Clip is RectangleGeometry clip) clip.Rect = new Rect(0, 0, clip.Rect.Width, imgHeight);
             }
         }
 

@@ -137,11 +137,9 @@ namespace TQuestionDesigner.util
                                 alterSql += "ALTER TABLE " + tSource.tbl_name + " ADD COLUMN " + fSource.name;
                                 alterSql += " " + fSource.type;
 
-                                if (fSource.pk)
-                                {
-                                    alterSql += " PRIMARY KEY";
-                                }
-                                if (fSource.notnull)
+                                // SQLite adds no PRIMARY KEY column and no NOT NULL column without a
+                                // default, so such a column is added without that constraint.
+                                if (fSource.notnull && !string.IsNullOrWhiteSpace(fSource.dflt_value))
                                 {
                                     alterSql += " NOT NULL";
                                 }

@@ -52,7 +52,10 @@ namespace TSignDesigner.MenuWin
 					item.IsSelected = true;
 				}
 				printerName.Items.Add(item);
+				printQueue.Dispose();
 			}
+			printQueuesOnLocalMachine.Dispose();
+			server.Dispose();
 		}
 		/// <summary>
 		/// This selects the item whose Tag converts to the stored value. A null Tag converts to 0.
