@@ -14,10 +14,10 @@ public class CurrentProjectTests : IDisposable
 {
     private readonly string projectPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
     private readonly TablesBll tablesBll = new TablesBll();
+    private readonly string template = AppDomain.CurrentDomain.BaseDirectory + "Resources\\showbox.db";
 
     public CurrentProjectTests()
     {
-        string template = AppDomain.CurrentDomain.BaseDirectory + "Resources\\showbox.db";
         Directory.CreateDirectory(Path.GetDirectoryName(template));
         File.Copy(Path.Combine(AppContext.BaseDirectory, "showbox.db"), template, true);
         Directory.CreateDirectory(Path.GetDirectoryName(projectPath + "db\\showbox.db"));
@@ -47,7 +47,7 @@ public class CurrentProjectTests : IDisposable
         // columns SQLite can add only without their NOT NULL or PRIMARY KEY
         tablesBll.executeSql("create table extra(id integer); create table extra2(id integer);", connStr);
         tablesBll.executeSql("create table extra(id integer, title text not null); create table extra2(id integer, code text primary key);",
-            "data source=" + AppDomain.CurrentDomain.BaseDirectory + "Resources\\showbox.db");
+            "data source=" + template);
 
         CurrentProjectUtil.tableSync(projectPath, tablesBll);
 
