@@ -22,7 +22,7 @@ namespace Bll
         public CListTemplate update(CListTemplate entity)
         {
 
-            int count = cListTemplateDal.update(entity);
+            cListTemplateDal.update(entity);
             return entity;
         }
 

@@ -22,7 +22,7 @@ namespace Bll
         /// </summary>
         public CfgBigScreen update(CfgBigScreen cfgBigScreen)
         {
-            int count = cfgBigScreenDal.update(cfgBigScreen);
+            cfgBigScreenDal.update(cfgBigScreen);
             return cfgBigScreen;
         }
     }

@@ -17,7 +17,7 @@ namespace Bll
 
         public Cfg update(Cfg cfg)
         {
-            int count = cfgDal.update(cfg);
+            cfgDal.update(cfg);
             return cfg;
         }
     }

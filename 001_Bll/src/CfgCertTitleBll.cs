@@ -22,7 +22,7 @@ namespace Bll
         {
             // The affected row count is dropped, so callers cannot tell whether any row matched
             // the id.
-            int count = cfgCertTitleDal.update(cfgCertTitle);
+            cfgCertTitleDal.update(cfgCertTitle);
             return cfgCertTitle;
         }
 

@@ -20,7 +20,7 @@ namespace Bll
         public CfgMessageTranslate update(CfgMessageTranslate cfgMessageTranslate)
         {
             // The row count is discarded; the caller gets back its own object unchanged.
-            int count = cfgMessageTranslateDal.update(cfgMessageTranslate);
+            cfgMessageTranslateDal.update(cfgMessageTranslate);
             return cfgMessageTranslate;
         }
 

@@ -24,7 +24,7 @@ namespace Bll
         public CfgPrinter update(CfgPrinter cfgPrinter)
         {
             // The row count is ignored, so an update that matches no row still returns the object.
-            int count = cfgPrinterDal.update(cfgPrinter);
+            cfgPrinterDal.update(cfgPrinter);
             return cfgPrinter;
         }
     }

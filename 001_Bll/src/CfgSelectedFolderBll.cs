@@ -19,7 +19,7 @@ namespace Bll
         public CfgSelectedFolder update(CfgSelectedFolder cfgSelectedFolder)
         {
             // The row count is discarded; the caller gets its own object back.
-            int count = cfgSelectedFolderDal.update(cfgSelectedFolder);
+            cfgSelectedFolderDal.update(cfgSelectedFolder);
             return cfgSelectedFolder;
         }
     }

@@ -20,7 +20,7 @@ namespace Bll
         public CfgSerialPort update(CfgSerialPort cfgSerialPort)
         {
             // The row count is ignored, so an update that matches no row still returns the object.
-            int count = cfgSerialPortDal.update(cfgSerialPort);
+            cfgSerialPortDal.update(cfgSerialPort);
             return cfgSerialPort;
         }
 

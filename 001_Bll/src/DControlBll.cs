@@ -54,7 +54,7 @@ namespace Bll
 
         public DControl update(DControl dControl)
         {
-            int count = dControlDal.update(dControl);
+            dControlDal.update(dControl);
             return dControl;
         }
 

@@ -26,7 +26,7 @@ namespace Bll
 
         public DControlEvent update(DControlEvent dControlEvent)
         {
-            int count = dControlEventDal.update(dControlEvent);
+            dControlEventDal.update(dControlEvent);
             return dControlEvent;
         }
 

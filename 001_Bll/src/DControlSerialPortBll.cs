@@ -29,7 +29,7 @@ namespace Bll
 
         public DControlSerialPort update(DControlSerialPort dControlSerialPort)
         {
-            int count = dControlSerialPortDal.update(dControlSerialPort);
+            dControlSerialPortDal.update(dControlSerialPort);
             return dControlSerialPort;
         }
 

@@ -20,7 +20,7 @@ namespace Bll
 
         public DControlTCP update(DControlTCP dControlTCP)
         {
-            int count = dControlTCPDal.update(dControlTCP);
+            dControlTCPDal.update(dControlTCP);
             return dControlTCP;
         }
 

@@ -19,7 +19,7 @@ namespace Bll
 
         public DControlUDP update(DControlUDP dControlUDP)
         {
-            int count = dControlUDPDal.update(dControlUDP);
+            dControlUDPDal.update(dControlUDP);
             return dControlUDP;
         }
 

@@ -24,7 +24,7 @@ namespace Bll
 
         public DPage update(DPage dPage)
         {
-            int count = dPageDal.update(dPage);
+            dPageDal.update(dPage);
             return dPage;
         }
 

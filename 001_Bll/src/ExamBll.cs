@@ -19,7 +19,7 @@ namespace Bll
 
         public Exam update(Exam exam)
         {
-            int count = examDal.update(exam);
+            examDal.update(exam);
             return exam;
         }
 
@@ -33,12 +33,11 @@ namespace Bll
         /// </summary>
         public int delete(int id)
         {
-             int a=questionRadioDal.deleteByExamId(id);
-             int b=questionCheckboxDal.deleteByExamId(id);
-            int e = questionTfDal.deleteByExamId(id);
-            int d = resultsDal.deleteByExamId(id);
-            int c = examDal.delete(id);
-            return c;
+             questionRadioDal.deleteByExamId(id);
+             questionCheckboxDal.deleteByExamId(id);
+            questionTfDal.deleteByExamId(id);
+            resultsDal.deleteByExamId(id);
+            return examDal.delete(id);
         }
 
         public List<Exam> findAll()

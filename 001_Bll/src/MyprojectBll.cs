@@ -27,7 +27,7 @@ namespace Bll
             {
                 myprojectDal.setAllIsNotCurrent();
             }
-            int count = myprojectDal.update(myproject);
+            myprojectDal.update(myproject);
             return myproject;
         }
 
@@ -66,7 +66,7 @@ namespace Bll
         /// </summary>
         public Myproject insert(Myproject myproject)
         {
-            int a = myprojectDal.setAllIsNotCurrent();
+            myprojectDal.setAllIsNotCurrent();
             myproject.isCurrent = true;
             myproject = myprojectDal.insert(myproject);
             return myproject;

@@ -73,7 +73,7 @@ namespace Bll
 
         public Results update(Results results)
         {
-            int count = resultsDal.update(results);
+            resultsDal.update(results);
             return results;
         }
 

@@ -17,7 +17,7 @@ namespace Bll
 
         public ResultsRankingTemplate update(ResultsRankingTemplate entity)
         {
-            int count = resultsRankingTemplateDal.update(entity);
+            resultsRankingTemplateDal.update(entity);
             return entity;
         }
 

@@ -23,7 +23,7 @@ namespace Bll
 
         public ScreenCfg update(ScreenCfg screenCfg)
         {
-            int count = screenCfgDal.update(screenCfg);
+            screenCfgDal.update(screenCfg);
             return screenCfg;
         }
     }

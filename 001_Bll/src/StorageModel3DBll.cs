@@ -41,7 +41,7 @@ namespace Bll
 
         public StorageModel3D update(StorageModel3D storageModel3D)
         {
-            int count = storageModel3DDal.update(storageModel3D);
+            storageModel3DDal.update(storageModel3D);
             return storageModel3D;
         }
 

@@ -45,7 +45,7 @@ namespace Bll
 
         public StorageModel3DFolder update(StorageModel3DFolder folder)
         {
-            int count = storageModel3DFolderDal.update(folder);
+            storageModel3DFolderDal.update(folder);
             return folder;
         }
 

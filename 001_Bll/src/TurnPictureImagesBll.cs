@@ -28,7 +28,7 @@ namespace Bll
 
         public TurnPictureImages update(TurnPictureImages entity)
         {
-            int count = turnPictureImagesDal.update(entity);
+            turnPictureImagesDal.update(entity);
             return entity;
         }
 

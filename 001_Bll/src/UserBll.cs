@@ -31,7 +31,7 @@ namespace Bll
         public User update(User entity)
         {
 
-            int count = userDal.update(entity);
+            userDal.update(entity);
             return entity;
 
         }
