@@ -35,8 +35,7 @@ namespace Bll
         public int delete(int dControlId)
         {
 
-            int count = cListTemplateDal.delete(dControlId);
-            return count;
+            return cListTemplateDal.delete(dControlId);
         }
 
         /// <summary>

@@ -12,8 +12,7 @@ namespace Bll
 
         public CfgBigScreen get(int id)
         {
-            CfgBigScreen cfgBigScreen = cfgBigScreenDal.get(id);
-            return cfgBigScreen;
+            return cfgBigScreenDal.get(id);
         }
 
         /// <summary>

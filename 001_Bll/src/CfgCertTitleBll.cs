@@ -14,8 +14,7 @@ namespace Bll
 
         public CfgCertTitle get(int id)
         {
-            CfgCertTitle cfgCertTitle = cfgCertTitleDal.get(id);
-            return cfgCertTitle;
+            return cfgCertTitleDal.get(id);
         }
 
         public CfgCertTitle update(CfgCertTitle cfgCertTitle)
@@ -28,16 +27,14 @@ namespace Bll
 
         public CfgCertTitle insert(CfgCertTitle cfgCertTitle)
         {
-            // The entity returned by the data layer replaces the argument, so use the return value
-            // rather than the object passed in.
-            cfgCertTitle=cfgCertTitleDal.insert(cfgCertTitle);
-            return cfgCertTitle;
+            // The entity returned by the data layer is handed back in place of the argument, so use
+            // the return value rather than the object passed in.
+            return cfgCertTitleDal.insert(cfgCertTitle);
         }
 
         public List<CfgCertTitle> findAll()
         {
-            List<CfgCertTitle> list=cfgCertTitleDal.findAll();
-            return list;
+            return cfgCertTitleDal.findAll();
         }
 
         public int delete(int id)

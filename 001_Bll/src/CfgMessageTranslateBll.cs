@@ -13,8 +13,7 @@ namespace Bll
 
         public CfgMessageTranslate get(int id)
         {
-            CfgMessageTranslate cfgMessageTranslate = cfgMessageTranslateDal.get(id);
-            return cfgMessageTranslate;
+            return cfgMessageTranslateDal.get(id);
         }
 
         public CfgMessageTranslate update(CfgMessageTranslate cfgMessageTranslate)

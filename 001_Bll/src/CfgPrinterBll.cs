@@ -12,8 +12,7 @@ namespace Bll
 
         public CfgPrinter get(int id)
         {
-            CfgPrinter cfgPrinter = cfgPrinterDal.get(id);
-            return cfgPrinter;
+            return cfgPrinterDal.get(id);
         }
 
         public CfgPrinter insert(CfgPrinter cfgPrinter)

@@ -12,8 +12,7 @@ namespace Bll
 
         public CfgSelectedFolder get(int id)
         {
-            CfgSelectedFolder cfgSelectedFolder = cfgSelectedFolderDal.get(id);
-            return cfgSelectedFolder;
+            return cfgSelectedFolderDal.get(id);
         }
 
         public CfgSelectedFolder update(CfgSelectedFolder cfgSelectedFolder)

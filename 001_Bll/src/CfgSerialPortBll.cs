@@ -13,8 +13,7 @@ namespace Bll
 
         public CfgSerialPort get(int id)
         {
-            CfgSerialPort cfgSerialPort = cfgSerialPortDal.get(id);
-            return cfgSerialPort;
+            return cfgSerialPortDal.get(id);
         }
 
         public CfgSerialPort update(CfgSerialPort cfgSerialPort)

@@ -13,20 +13,17 @@ namespace Bll
     
         public List<DControlComboBox> getByDControlId(int dControlId)
         {
-            List<DControlComboBox> list = dControlComboBoxDal.getByDControlId(dControlId);
-            return list;
+            return dControlComboBoxDal.getByDControlId(dControlId);
         }
 
         public int delete(int id)
         {
-            int count = dControlComboBoxDal.delete(id);
-            return count;
+            return dControlComboBoxDal.delete(id);
         }
 
         public int deleteByDControlId(int dControlId)
         {
-            int count = dControlComboBoxDal.deleteByDControlId(dControlId);
-            return count;
+            return dControlComboBoxDal.deleteByDControlId(dControlId);
         }
 
         public DControlComboBox get(int id)

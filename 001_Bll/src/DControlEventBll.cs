@@ -14,14 +14,12 @@ namespace Bll
 
         public List<DControlEvent> getByDControlId(int dControlId)
         {
-            List<DControlEvent> list = dControlEventDal.getByDControlId(dControlId);
-            return list;
+            return dControlEventDal.getByDControlId(dControlId);
         }
         
         public List<DControlEvent> getByDControlIdRelatedParam(int dControlId, int relatedParam)
         {
-            List<DControlEvent> list = dControlEventDal.getByDControlIdRelatedParam(dControlId, relatedParam);
-            return list;
+            return dControlEventDal.getByDControlIdRelatedParam(dControlId, relatedParam);
         }
 
         public DControlEvent update(DControlEvent dControlEvent)

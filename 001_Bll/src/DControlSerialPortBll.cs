@@ -14,8 +14,7 @@ namespace Bll
 
         public List<DControlSerialPort> getByDControlId(int dControlId)
         {
-            List<DControlSerialPort> list = dControlSerialPortDal.getByDControlId(dControlId);
-            return list;
+            return dControlSerialPortDal.getByDControlId(dControlId);
         }
 
         /// <summary>
@@ -23,8 +22,7 @@ namespace Bll
         /// </summary>
         public List<DControlSerialPort> getByDControlIdRelatedParam(int dControlId, int relatedParam)
         {
-            List<DControlSerialPort> list = dControlSerialPortDal.getByDControlIdRelatedParam(dControlId, relatedParam);
-            return list;
+            return dControlSerialPortDal.getByDControlIdRelatedParam(dControlId, relatedParam);
         }
 
         public DControlSerialPort update(DControlSerialPort dControlSerialPort)

@@ -14,8 +14,7 @@ namespace Bll
 
         public List<DControlTCP> getByDControlId(int dControlId)
         {
-            List<DControlTCP> list = dControlTCPDal.getByDControlId(dControlId);
-            return list;
+            return dControlTCPDal.getByDControlId(dControlId);
         }
 
         public DControlTCP update(DControlTCP dControlTCP)

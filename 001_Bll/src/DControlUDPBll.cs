@@ -13,8 +13,7 @@ namespace Bll
 
         public List<DControlUDP> getByDControlId(int dControlId)
         {
-            List<DControlUDP> list = dControlUDPDal.getByDControlId(dControlId);
-            return list;
+            return dControlUDPDal.getByDControlId(dControlId);
         }
 
         public DControlUDP update(DControlUDP dControlUDP)

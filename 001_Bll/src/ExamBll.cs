@@ -13,8 +13,7 @@ namespace Bll
 
         public Exam get(int id)
         {
-            Exam exam = examDal.get(id);
-            return exam;
+            return examDal.get(id);
         }
 
         public Exam update(Exam exam)

@@ -13,8 +13,7 @@ namespace Bll
 
         public Myproject get(int id)
         {
-            Myproject myproject = myprojectDal.get(id);
-            return myproject;
+            return myprojectDal.get(id);
         }
 
         /// <summary>
@@ -68,8 +67,7 @@ namespace Bll
         {
             myprojectDal.setAllIsNotCurrent();
             myproject.isCurrent = true;
-            myproject = myprojectDal.insert(myproject);
-            return myproject;
+            return myprojectDal.insert(myproject);
         }
 
         /// <summary>

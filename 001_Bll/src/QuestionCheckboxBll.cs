@@ -12,8 +12,7 @@ namespace Bll
         private readonly ExamBll examBll = new ExamBll();
         public List<QuestionCheckbox> findByExamId(int examId)
         {
-            List<QuestionCheckbox> list = questionCheckboxDal.findByExamId(examId);
-            return list;
+            return questionCheckboxDal.findByExamId(examId);
         }
 
         /// <summary>

@@ -12,8 +12,7 @@ namespace Bll
         private readonly ExamBll examBll = new ExamBll();
         public List<QuestionRadio> findByExamId(int examId)
         {
-            List<QuestionRadio> list = questionRadioDal.findByExamId(examId);
-            return list;
+            return questionRadioDal.findByExamId(examId);
         }
 
         /// <summary>

@@ -12,8 +12,7 @@ namespace Bll
         private readonly ExamBll examBll = new ExamBll();
         public List<QuestionTf> findByExamId(int examId)
         {
-            List<QuestionTf> list = questionTfDal.findByExamId(examId);
-            return list;
+            return questionTfDal.findByExamId(examId);
         }
 
         /// <summary>
@@ -49,8 +48,7 @@ namespace Bll
 
         public int deleteByExam(int examId)
         {
-            int count = questionTfDal.deleteByExamId(examId);
-            return count;
+            return questionTfDal.deleteByExamId(examId);
         }
 
         /// <summary>
@@ -58,8 +56,7 @@ namespace Bll
         /// </summary>
         public int delete(int id)
         {
-            int count=questionTfDal.delete(id);
-            return count;
+            return questionTfDal.delete(id);
         }
          
 

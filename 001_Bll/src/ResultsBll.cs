@@ -14,8 +14,7 @@ namespace Bll
  
         public ResultsDto get(int id)
         {
-            ResultsDto results = resultsDal.get(id);
-            return results;
+            return resultsDal.get(id);
         }
 
         public Results insert(Results entity)
@@ -30,9 +29,7 @@ namespace Bll
         public int getPageCount(int pageSize, int examId)
         {
             int totalCount = getCountByExamId(examId);
-            double xx=totalCount * 1.0 / pageSize;
-            int totalPage = Convert.ToInt32(Math.Ceiling(xx));
-            return totalPage;
+            return Convert.ToInt32(Math.Ceiling(totalCount * 1.0 / pageSize));
         }
 
         /// <summary>

@@ -28,8 +28,7 @@ namespace Bll
 
         public int delete(int dControlId)
         {
-            int count = resultsRankingTemplateDal.delete(dControlId);
-            return count;
+            return resultsRankingTemplateDal.delete(dControlId);
         }
 
         /// <summary>

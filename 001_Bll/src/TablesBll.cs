@@ -27,8 +27,7 @@ namespace Bll
             var result = tablesDal.executeScalar(sql, connStr);
             // The scalar is read through its text, so the query must return one whole number
             // within Int32 range; a null result or other text throws.
-            int count = Int32.Parse(result.ToString());
-            return count;
+            return Int32.Parse(result.ToString());
         }
         public int executeSql(string sql, string connStr)
         {

@@ -25,8 +25,7 @@ namespace Bll
         public int delete(int pageId)
         {
 
-            int count = userDal.delete(pageId);
-            return count;
+            return userDal.delete(pageId);
         }
         public User update(User entity)
         {
@@ -49,9 +48,7 @@ namespace Bll
 
 
             // Multiplying by 1d forces floating division, so the remainder survives until Ceiling.
-            double totalPage = count * 1d / pageSize;
-            int pageCount = Convert.ToInt32(Math.Ceiling(totalPage));
-            return pageCount;
+            return Convert.ToInt32(Math.Ceiling(count * 1d / pageSize));
 
         }
         public int getCount()
