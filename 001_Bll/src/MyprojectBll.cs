@@ -39,15 +39,15 @@ namespace Bll
             List<Myproject> list = findAll();
             if (list == null) return null;
             if (list.Count <= 0) return null;
-            Myproject cc = list[0];
+            Myproject current = list[0];
             for (int i = 0; i < list.Count; i++)
             {
                 if (list[i].isCurrent == true)
                 {
-                    cc = list[i]; break;
+                    current = list[i]; break;
                 }
             }
-            return cc;
+            return current;
         }
 
         public List<Myproject> findAll()
@@ -101,9 +101,9 @@ namespace Bll
             int count = myprojectDal.delete(id);
             if (isCurrent == true)
             {
-                Myproject kk = get(1);
-                kk.isCurrent = true;
-                myprojectDal.update(kk);
+                Myproject firstProject = get(1);
+                firstProject.isCurrent = true;
+                myprojectDal.update(firstProject);
             }
             return count;
         }

@@ -85,12 +85,12 @@ namespace Bll
         /// </summary>
         public double getPercentOfScoreRange(DControl ctl)
         {
-            int a = resultsDal.getPeopleOfScoreRange(ctl);
+            int people = resultsDal.getPeopleOfScoreRange(ctl);
             int total = getTotalByExamId(ctl);
             double percent = 0;
             if (total>0)
             {
-                 percent= Math.Round(100.0 * a / total,2);
+                 percent= Math.Round(100.0 * people / total,2);
             }
             return percent;
         }

@@ -22,10 +22,10 @@ namespace Bll
         {
             return userDal.get(id);
         }
-        public int delete(int pageId)
+        public int delete(int id)
         {
 
-            return userDal.delete(pageId);
+            return userDal.delete(id);
         }
         public User update(User entity)
         {
