@@ -42,9 +42,9 @@ namespace Bll
         /// Inserts the fetched object itself, so the new row carries every field the lookup
         /// returned.
         /// </summary>
-        internal CListTemplate copyFrom(int cListTemplateId)
+        internal CListTemplate copyFrom(int dControlId)
         {
-            CListTemplate beCopiedModel = this.get(cListTemplateId);
+            CListTemplate beCopiedModel = this.get(dControlId);
             return insert(beCopiedModel);
         }
         /// <summary>
@@ -61,54 +61,54 @@ namespace Bll
             // A fresh object takes no id from the source and is tied to the target control. Only
             // the fields listed below are copied, so a field added to CListTemplate must also be
             // added here or copies will keep its default.
-            CListTemplate corpedModel = new CListTemplate();
-            corpedModel.dControlId = toDControlId;
-            corpedModel.templateWidth = beCopiedModel.templateWidth;
-            corpedModel.templateHeight = beCopiedModel.templateHeight;
-            corpedModel.templateBackgroundImageId = beCopiedModel.templateBackgroundImageId;
-            corpedModel.isShowImage = beCopiedModel.isShowImage;
-            corpedModel.imageWidth = beCopiedModel.imageWidth;
-            corpedModel.imageHeight = beCopiedModel.imageHeight;
-            corpedModel.imageLeft = beCopiedModel.imageLeft;
-            corpedModel.imageTop = beCopiedModel.imageTop;
-            corpedModel.isShowTitle = beCopiedModel.isShowTitle;
-            corpedModel.titleWidth = beCopiedModel.titleWidth;
-            corpedModel.titleHeight = beCopiedModel.titleHeight;
-            corpedModel.titleLeft = beCopiedModel.titleLeft;
-            corpedModel.titleTop = beCopiedModel.titleTop;
-            corpedModel.titleContent = beCopiedModel.titleContent;
-            corpedModel.titleFontSize = beCopiedModel.titleFontSize;
-            corpedModel.titleFontColor = beCopiedModel.titleFontColor;
-            corpedModel.titleFontFamily = beCopiedModel.titleFontFamily;
-            corpedModel.titleFontLineHeight = beCopiedModel.titleFontLineHeight;
-            corpedModel.titleFontTextAlignment = beCopiedModel.titleFontTextAlignment;
-            corpedModel.titleFontWeight = beCopiedModel.titleFontWeight;
-            corpedModel.isShowDate = beCopiedModel.isShowDate;
-            corpedModel.dateWidth = beCopiedModel.dateWidth;
-            corpedModel.dateHeight = beCopiedModel.dateHeight;
-            corpedModel.dateLeft = beCopiedModel.dateLeft;
-            corpedModel.dateTop = beCopiedModel.dateTop;
-            corpedModel.dateContent = beCopiedModel.dateContent;
-            corpedModel.dateFontSize = beCopiedModel.dateFontSize;
-            corpedModel.dateFontColor = beCopiedModel.dateFontColor;
-            corpedModel.dateFontFamily = beCopiedModel.dateFontFamily;
-            corpedModel.dateFontLineHeight = beCopiedModel.dateFontLineHeight;
-            corpedModel.dateFontTextAlignment = beCopiedModel.dateFontTextAlignment;
-            corpedModel.dateFontWeight = beCopiedModel.dateFontWeight;
-            corpedModel.isShowDescription = beCopiedModel.isShowDescription;
-            corpedModel.descriptionWidth = beCopiedModel.descriptionWidth;
-            corpedModel.descriptionHeight = beCopiedModel.descriptionHeight;
-            corpedModel.descriptionLeft = beCopiedModel.descriptionLeft;
-            corpedModel.descriptionTop = beCopiedModel.descriptionTop;
-            corpedModel.descriptionContent = beCopiedModel.descriptionContent;
-            corpedModel.descriptionFontSize = beCopiedModel.descriptionFontSize;
-            corpedModel.descriptionFontColor = beCopiedModel.descriptionFontColor;
-            corpedModel.descriptionFontFamily = beCopiedModel.descriptionFontFamily;
-            corpedModel.descriptionFontLineHeight = beCopiedModel.descriptionFontLineHeight;
-            corpedModel.descriptionFontTextAlignment = beCopiedModel.descriptionFontTextAlignment;
-            corpedModel.descriptionFontWeight = beCopiedModel.descriptionFontWeight;
+            CListTemplate copiedModel = new CListTemplate();
+            copiedModel.dControlId = toDControlId;
+            copiedModel.templateWidth = beCopiedModel.templateWidth;
+            copiedModel.templateHeight = beCopiedModel.templateHeight;
+            copiedModel.templateBackgroundImageId = beCopiedModel.templateBackgroundImageId;
+            copiedModel.isShowImage = beCopiedModel.isShowImage;
+            copiedModel.imageWidth = beCopiedModel.imageWidth;
+            copiedModel.imageHeight = beCopiedModel.imageHeight;
+            copiedModel.imageLeft = beCopiedModel.imageLeft;
+            copiedModel.imageTop = beCopiedModel.imageTop;
+            copiedModel.isShowTitle = beCopiedModel.isShowTitle;
+            copiedModel.titleWidth = beCopiedModel.titleWidth;
+            copiedModel.titleHeight = beCopiedModel.titleHeight;
+            copiedModel.titleLeft = beCopiedModel.titleLeft;
+            copiedModel.titleTop = beCopiedModel.titleTop;
+            copiedModel.titleContent = beCopiedModel.titleContent;
+            copiedModel.titleFontSize = beCopiedModel.titleFontSize;
+            copiedModel.titleFontColor = beCopiedModel.titleFontColor;
+            copiedModel.titleFontFamily = beCopiedModel.titleFontFamily;
+            copiedModel.titleFontLineHeight = beCopiedModel.titleFontLineHeight;
+            copiedModel.titleFontTextAlignment = beCopiedModel.titleFontTextAlignment;
+            copiedModel.titleFontWeight = beCopiedModel.titleFontWeight;
+            copiedModel.isShowDate = beCopiedModel.isShowDate;
+            copiedModel.dateWidth = beCopiedModel.dateWidth;
+            copiedModel.dateHeight = beCopiedModel.dateHeight;
+            copiedModel.dateLeft = beCopiedModel.dateLeft;
+            copiedModel.dateTop = beCopiedModel.dateTop;
+            copiedModel.dateContent = beCopiedModel.dateContent;
+            copiedModel.dateFontSize = beCopiedModel.dateFontSize;
+            copiedModel.dateFontColor = beCopiedModel.dateFontColor;
+            copiedModel.dateFontFamily = beCopiedModel.dateFontFamily;
+            copiedModel.dateFontLineHeight = beCopiedModel.dateFontLineHeight;
+            copiedModel.dateFontTextAlignment = beCopiedModel.dateFontTextAlignment;
+            copiedModel.dateFontWeight = beCopiedModel.dateFontWeight;
+            copiedModel.isShowDescription = beCopiedModel.isShowDescription;
+            copiedModel.descriptionWidth = beCopiedModel.descriptionWidth;
+            copiedModel.descriptionHeight = beCopiedModel.descriptionHeight;
+            copiedModel.descriptionLeft = beCopiedModel.descriptionLeft;
+            copiedModel.descriptionTop = beCopiedModel.descriptionTop;
+            copiedModel.descriptionContent = beCopiedModel.descriptionContent;
+            copiedModel.descriptionFontSize = beCopiedModel.descriptionFontSize;
+            copiedModel.descriptionFontColor = beCopiedModel.descriptionFontColor;
+            copiedModel.descriptionFontFamily = beCopiedModel.descriptionFontFamily;
+            copiedModel.descriptionFontLineHeight = beCopiedModel.descriptionFontLineHeight;
+            copiedModel.descriptionFontTextAlignment = beCopiedModel.descriptionFontTextAlignment;
+            copiedModel.descriptionFontWeight = beCopiedModel.descriptionFontWeight;
             // The inserted template is not returned; callers must fetch it by toDControlId.
-            this.insert(corpedModel);
+            this.insert(copiedModel);
 
         }
         /// <summary>

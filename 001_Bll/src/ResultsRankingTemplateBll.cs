@@ -34,10 +34,10 @@ namespace Bll
         /// <summary>
         /// Inserts the fetched object as it is, with its dControlId left unchanged.
         /// </summary>
-        internal ResultsRankingTemplate copyFrom(int resultsRankingTemplateId)
+        internal ResultsRankingTemplate copyFrom(int dControlId)
         {
-            ResultsRankingTemplate en = get(resultsRankingTemplateId);
-            return insert(en);
+            ResultsRankingTemplate source = get(dControlId);
+            return insert(source);
         }
 
         /// <summary>
@@ -46,9 +46,9 @@ namespace Bll
         /// </summary>
         public void copyFromDControlId(int fromDControlId, int toDControlId)
         {
-            ResultsRankingTemplate en = get(fromDControlId);
-            if (en == null) return;
-            ResultsRankingTemplate entity = Common.util.ResultsRankingTemplateUtil.createFrom(en);
+            ResultsRankingTemplate source = get(fromDControlId);
+            if (source == null) return;
+            ResultsRankingTemplate entity = Common.util.ResultsRankingTemplateUtil.createFrom(source);
             entity.dControlId = toDControlId;
             insert(entity);
         }
