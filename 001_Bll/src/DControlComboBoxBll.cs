@@ -81,9 +81,9 @@ namespace Bll
         internal void copyFromDControlId(int fromDControlId, int toDControlId)
         {
             List<DControlComboBox> list = getByDControlId(fromDControlId);
-            foreach (DControlComboBox de in list)
+            foreach (DControlComboBox source in list)
             {
-                insertByCopy(de, toDControlId);
+                insertByCopy(source, toDControlId);
             }
         }
 
@@ -91,14 +91,14 @@ namespace Bll
         /// Keeps the source idx and selection flag as they are; this skips insert, so existing
         /// selections on the target are not cleared.
         /// </summary>
-        private void insertByCopy(DControlComboBox de, int toDControlId)
+        private void insertByCopy(DControlComboBox source, int toDControlId)
         {
             DControlComboBox newEntity = new DControlComboBox();
             newEntity.dControlId = toDControlId;
-            newEntity.name = de.name;
-            newEntity.val = de.val;
-            newEntity.isSelected = de.isSelected;
-            newEntity.idx = de.idx;  
+            newEntity.name = source.name;
+            newEntity.val = source.val;
+            newEntity.isSelected = source.isSelected;
+            newEntity.idx = source.idx;  
             dControlComboBoxDal.insert(newEntity);
         }
 

@@ -60,9 +60,9 @@ namespace Bll
         internal void copyFromDControlId(int fromControlId, int toControlId)
         {
             List<DControlEvent> list = getByDControlId(fromControlId);
-            foreach(DControlEvent de in list)
+            foreach(DControlEvent source in list)
             {
-                insertByCopy(de,toControlId);//复制
+                insertByCopy(source,toControlId);//复制
             }
         }
 
@@ -74,10 +74,10 @@ namespace Bll
         internal void copyFromTurnPictureImagesId(int fromDControlId, int fromTurnPictureImagesId, TurnPictureImages toTurnPictureImages)
         {
             List<DControlEvent> list = getByDControlIdRelatedParam(fromDControlId,fromTurnPictureImagesId);
-            foreach (DControlEvent de in list)
+            foreach (DControlEvent source in list)
             {
-                de.relatedParam = toTurnPictureImages.id;
-                insertByCopy(de, toTurnPictureImages.dControlId);//复制
+                source.relatedParam = toTurnPictureImages.id;
+                insertByCopy(source, toTurnPictureImages.dControlId);//复制
             }
         }
 
@@ -85,18 +85,18 @@ namespace Bll
         /// Builds a fresh entity so that the id of the source event is not carried over; every
         /// listed link and message field is copied, relatedParam included.
         /// </summary>
-        private void insertByCopy(DControlEvent de, int toControlId)
+        private void insertByCopy(DControlEvent source, int toControlId)
         {
             DControlEvent newEntity = new DControlEvent();
             newEntity.dControlId = toControlId;
-            newEntity.screenCfgId = de.screenCfgId;
-            newEntity.linkToPageId = de.linkToPageId;
-            newEntity.isDialogLink = de.isDialogLink;
-            newEntity.showInWhichCFrame = de.showInWhichCFrame;
-            newEntity.messageCode = de.messageCode;
-            newEntity.messageCodeOut = de.messageCodeOut;
-            newEntity.releaseDialogSendMessageCode = de.releaseDialogSendMessageCode;
-            newEntity.relatedParam = de.relatedParam;
+            newEntity.screenCfgId = source.screenCfgId;
+            newEntity.linkToPageId = source.linkToPageId;
+            newEntity.isDialogLink = source.isDialogLink;
+            newEntity.showInWhichCFrame = source.showInWhichCFrame;
+            newEntity.messageCode = source.messageCode;
+            newEntity.messageCodeOut = source.messageCodeOut;
+            newEntity.releaseDialogSendMessageCode = source.releaseDialogSendMessageCode;
+            newEntity.relatedParam = source.relatedParam;
             insert(newEntity);
         }
 

@@ -63,9 +63,9 @@ namespace Bll
         internal void copyFromDControlId(int fromControlId, int toControlId)
         {
             List<DControlSerialPort> list = getByDControlId(fromControlId);
-            foreach (DControlSerialPort de in list)
+            foreach (DControlSerialPort source in list)
             {
-                insertByCopy(de, toControlId);//复制
+                insertByCopy(source, toControlId);//复制
             }
         }
 
@@ -73,18 +73,18 @@ namespace Bll
         /// Builds a fresh entity so that the source id is not carried over; the port name, baud
         /// rate, data bits, parity, stop bits, hex flag, message code and delay are copied.
         /// </summary>
-        private void insertByCopy(DControlSerialPort de, int toControlId)
+        private void insertByCopy(DControlSerialPort source, int toControlId)
         {
             DControlSerialPort newEntity = new DControlSerialPort();
             newEntity.dControlId = toControlId;
-            newEntity.name = de.name;
-            newEntity.baudRate = de.baudRate;
-            newEntity.dataBit = de.dataBit;
-            newEntity.parity = de.parity;
-            newEntity.stopBits = de.stopBits;
-            newEntity.isHex = de.isHex;
-            newEntity.messageCode = de.messageCode;
-            newEntity.delayMs = de.delayMs;
+            newEntity.name = source.name;
+            newEntity.baudRate = source.baudRate;
+            newEntity.dataBit = source.dataBit;
+            newEntity.parity = source.parity;
+            newEntity.stopBits = source.stopBits;
+            newEntity.isHex = source.isHex;
+            newEntity.messageCode = source.messageCode;
+            newEntity.delayMs = source.delayMs;
             insert(newEntity);
         }
     }

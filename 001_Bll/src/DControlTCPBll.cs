@@ -55,9 +55,9 @@ namespace Bll
         internal void copyFromDControlId(int fromControlId, int toControlId)
         {
             List<DControlTCP> list = getByDControlId(fromControlId);
-            foreach (DControlTCP de in list)
+            foreach (DControlTCP source in list)
             {
-                insertByCopy(de, toControlId);//复制
+                insertByCopy(source, toControlId);//复制
             }
         }
 
@@ -65,15 +65,15 @@ namespace Bll
         /// Builds a fresh entity so that the id of the source row is not carried over; the ip,
         /// port, hex flag, message code and delay are copied.
         /// </summary>
-        private void insertByCopy(DControlTCP de, int toControlId)
+        private void insertByCopy(DControlTCP source, int toControlId)
         {
             DControlTCP newEntity = new DControlTCP();
             newEntity.dControlId = toControlId;
-            newEntity.ip = de.ip;
-            newEntity.port = de.port;
-            newEntity.isHex = de.isHex;
-            newEntity.messageCode = de.messageCode;
-            newEntity.delayMs = de.delayMs;
+            newEntity.ip = source.ip;
+            newEntity.port = source.port;
+            newEntity.isHex = source.isHex;
+            newEntity.messageCode = source.messageCode;
+            newEntity.delayMs = source.delayMs;
             insert(newEntity); 
         }
 

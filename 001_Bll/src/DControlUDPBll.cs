@@ -54,9 +54,9 @@ namespace Bll
         internal void copyFromDControlId(int fromControlId, int toControlId)
         {
             List<DControlUDP> list = getByDControlId(fromControlId);
-            foreach (DControlUDP de in list)
+            foreach (DControlUDP source in list)
             {
-                insertByCopy(de, toControlId);//复制
+                insertByCopy(source, toControlId);//复制
             }
         }
 
@@ -64,15 +64,15 @@ namespace Bll
         /// Builds a fresh entity so that the id of the source row is not carried over; the ip,
         /// port, hex flag, message code and delay are copied.
         /// </summary>
-        private void insertByCopy(DControlUDP de, int toControlId)
+        private void insertByCopy(DControlUDP source, int toControlId)
         {
             DControlUDP newEntity = new DControlUDP();
             newEntity.dControlId = toControlId;
-            newEntity.ip = de.ip;
-            newEntity.port = de.port;
-            newEntity.isHex = de.isHex;
-            newEntity.messageCode = de.messageCode;
-            newEntity.delayMs = de.delayMs;
+            newEntity.ip = source.ip;
+            newEntity.port = source.port;
+            newEntity.isHex = source.isHex;
+            newEntity.messageCode = source.messageCode;
+            newEntity.delayMs = source.delayMs;
             insert(newEntity);
         }
 
