@@ -20,13 +20,13 @@ namespace Bll
         public List<Question> getQuestionList(Exam exam)
         {
             List<QuestionRadio> listRadio =  questionRadioBll.findByExamId(exam.id);
-            List<QuestionCheckbox> listChecked = questionCheckboxBll.findByExamId(exam.id);
+            List<QuestionCheckbox> listCheckbox = questionCheckboxBll.findByExamId(exam.id);
             List<QuestionTf> listTf = questionTfBll.findByExamId(exam.id);
             List<Question> list = new List<Question>();
             // Each bank is loaded in full before the draw, so the whole bank is read even when
             // only a few questions are needed.
             listRadio = ListUtil.GetRandomList<QuestionRadio>(listRadio, exam.randomSelectedNumberRadio);//随机选出试题数
-            listChecked = ListUtil.GetRandomList<QuestionCheckbox>(listChecked, exam.randomSelectedNumberCheckbox);//随机选出试题数
+            listCheckbox = ListUtil.GetRandomList<QuestionCheckbox>(listCheckbox, exam.randomSelectedNumberCheckbox);//随机选出试题数
             listTf = ListUtil.GetRandomList<QuestionTf>(listTf, exam.randomSelectedNumberTf);//随机选出试题数
             foreach (QuestionTf qtf in listTf)
             {//把判断题转换为question
@@ -74,26 +74,26 @@ namespace Bll
                 q.storageVideoId = qr.storageVideoId;
                 list.Add(q);
             }
-            foreach (QuestionCheckbox qr in listChecked)
+            foreach (QuestionCheckbox qc in listCheckbox)
             {//把多选也添加到list列表中
                 Question q = new Question();
-                q.title = qr.title;
-                q.itemA = qr.itemA;
-                q.itemB = qr.itemB;
-                q.itemC = qr.itemC;
-                q.itemD = qr.itemD;
-                q.answer = qr.answer;
-                q.analysis = qr.analysis;
+                q.title = qc.title;
+                q.itemA = qc.itemA;
+                q.itemB = qc.itemB;
+                q.itemC = qc.itemC;
+                q.itemD = qc.itemD;
+                q.answer = qc.answer;
+                q.analysis = qc.analysis;
                 q.type = "多选题";
                 q.examId = exam.id;
-                q.storageImageId = qr.storageImageId;
-                q.itemE = qr.itemE;
-                q.itemF = qr.itemF;
-                q.itemG = qr.itemG;
-                q.itemH = qr.itemH;
-                q.idx = qr.idx;
-                q.storageFileId = qr.storageFileId;
-                q.storageVideoId = qr.storageVideoId;
+                q.storageImageId = qc.storageImageId;
+                q.itemE = qc.itemE;
+                q.itemF = qc.itemF;
+                q.itemG = qc.itemG;
+                q.itemH = qc.itemH;
+                q.idx = qc.idx;
+                q.storageFileId = qc.storageFileId;
+                q.storageVideoId = qc.storageVideoId;
                 list.Add(q);
             }
             return list;
