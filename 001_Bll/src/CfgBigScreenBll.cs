@@ -12,8 +12,7 @@ namespace Bll
 
         public CfgBigScreen get(int id)
         {
-            CfgBigScreen cfgBigScreen = cfgBigScreenDal.get(id);
-            return cfgBigScreen;
+            return cfgBigScreenDal.get(id);
         }
 
         /// <summary>
@@ -22,7 +21,7 @@ namespace Bll
         /// </summary>
         public CfgBigScreen update(CfgBigScreen cfgBigScreen)
         {
-            int count = cfgBigScreenDal.update(cfgBigScreen);
+            cfgBigScreenDal.update(cfgBigScreen);
             return cfgBigScreen;
         }
     }

@@ -14,30 +14,27 @@ namespace Bll
 
         public CfgCertTitle get(int id)
         {
-            CfgCertTitle cfgCertTitle = cfgCertTitleDal.get(id);
-            return cfgCertTitle;
+            return cfgCertTitleDal.get(id);
         }
 
         public CfgCertTitle update(CfgCertTitle cfgCertTitle)
         {
             // The affected row count is dropped, so callers cannot tell whether any row matched
             // the id.
-            int count = cfgCertTitleDal.update(cfgCertTitle);
+            cfgCertTitleDal.update(cfgCertTitle);
             return cfgCertTitle;
         }
 
         public CfgCertTitle insert(CfgCertTitle cfgCertTitle)
         {
-            // The entity returned by the data layer replaces the argument, so use the return value
-            // rather than the object passed in.
-            cfgCertTitle=cfgCertTitleDal.insert(cfgCertTitle);
-            return cfgCertTitle;
+            // The entity returned by the data layer is handed back in place of the argument, so use
+            // the return value rather than the object passed in.
+            return cfgCertTitleDal.insert(cfgCertTitle);
         }
 
         public List<CfgCertTitle> findAll()
         {
-            List<CfgCertTitle> list=cfgCertTitleDal.findAll();
-            return list;
+            return cfgCertTitleDal.findAll();
         }
 
         public int delete(int id)

@@ -13,14 +13,13 @@ namespace Bll
 
         public CfgMessageTranslate get(int id)
         {
-            CfgMessageTranslate cfgMessageTranslate = cfgMessageTranslateDal.get(id);
-            return cfgMessageTranslate;
+            return cfgMessageTranslateDal.get(id);
         }
 
         public CfgMessageTranslate update(CfgMessageTranslate cfgMessageTranslate)
         {
             // The row count is discarded; the caller gets back its own object unchanged.
-            int count = cfgMessageTranslateDal.update(cfgMessageTranslate);
+            cfgMessageTranslateDal.update(cfgMessageTranslate);
             return cfgMessageTranslate;
         }
 

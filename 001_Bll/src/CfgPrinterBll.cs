@@ -12,8 +12,7 @@ namespace Bll
 
         public CfgPrinter get(int id)
         {
-            CfgPrinter cfgPrinter = cfgPrinterDal.get(id);
-            return cfgPrinter;
+            return cfgPrinterDal.get(id);
         }
 
         public CfgPrinter insert(CfgPrinter cfgPrinter)
@@ -24,7 +23,7 @@ namespace Bll
         public CfgPrinter update(CfgPrinter cfgPrinter)
         {
             // The row count is ignored, so an update that matches no row still returns the object.
-            int count = cfgPrinterDal.update(cfgPrinter);
+            cfgPrinterDal.update(cfgPrinter);
             return cfgPrinter;
         }
     }

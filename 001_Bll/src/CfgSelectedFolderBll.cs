@@ -12,14 +12,13 @@ namespace Bll
 
         public CfgSelectedFolder get(int id)
         {
-            CfgSelectedFolder cfgSelectedFolder = cfgSelectedFolderDal.get(id);
-            return cfgSelectedFolder;
+            return cfgSelectedFolderDal.get(id);
         }
 
         public CfgSelectedFolder update(CfgSelectedFolder cfgSelectedFolder)
         {
             // The row count is discarded; the caller gets its own object back.
-            int count = cfgSelectedFolderDal.update(cfgSelectedFolder);
+            cfgSelectedFolderDal.update(cfgSelectedFolder);
             return cfgSelectedFolder;
         }
     }

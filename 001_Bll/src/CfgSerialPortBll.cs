@@ -13,14 +13,13 @@ namespace Bll
 
         public CfgSerialPort get(int id)
         {
-            CfgSerialPort cfgSerialPort = cfgSerialPortDal.get(id);
-            return cfgSerialPort;
+            return cfgSerialPortDal.get(id);
         }
 
         public CfgSerialPort update(CfgSerialPort cfgSerialPort)
         {
             // The row count is ignored, so an update that matches no row still returns the object.
-            int count = cfgSerialPortDal.update(cfgSerialPort);
+            cfgSerialPortDal.update(cfgSerialPort);
             return cfgSerialPort;
         }
 

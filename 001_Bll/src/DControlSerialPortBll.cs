@@ -14,8 +14,7 @@ namespace Bll
 
         public List<DControlSerialPort> getByDControlId(int dControlId)
         {
-            List<DControlSerialPort> list = dControlSerialPortDal.getByDControlId(dControlId);
-            return list;
+            return dControlSerialPortDal.getByDControlId(dControlId);
         }
 
         /// <summary>
@@ -23,13 +22,12 @@ namespace Bll
         /// </summary>
         public List<DControlSerialPort> getByDControlIdRelatedParam(int dControlId, int relatedParam)
         {
-            List<DControlSerialPort> list = dControlSerialPortDal.getByDControlIdRelatedParam(dControlId, relatedParam);
-            return list;
+            return dControlSerialPortDal.getByDControlIdRelatedParam(dControlId, relatedParam);
         }
 
         public DControlSerialPort update(DControlSerialPort dControlSerialPort)
         {
-            int count = dControlSerialPortDal.update(dControlSerialPort);
+            dControlSerialPortDal.update(dControlSerialPort);
             return dControlSerialPort;
         }
 
@@ -65,9 +63,9 @@ namespace Bll
         internal void copyFromDControlId(int fromControlId, int toControlId)
         {
             List<DControlSerialPort> list = getByDControlId(fromControlId);
-            foreach (DControlSerialPort de in list)
+            foreach (DControlSerialPort source in list)
             {
-                insertByCopy(de, toControlId);//复制
+                insertByCopy(source, toControlId);//复制
             }
         }
 
@@ -75,18 +73,18 @@ namespace Bll
         /// Builds a fresh entity so that the source id is not carried over; the port name, baud
         /// rate, data bits, parity, stop bits, hex flag, message code and delay are copied.
         /// </summary>
-        private void insertByCopy(DControlSerialPort de, int toControlId)
+        private void insertByCopy(DControlSerialPort source, int toControlId)
         {
             DControlSerialPort newEntity = new DControlSerialPort();
             newEntity.dControlId = toControlId;
-            newEntity.name = de.name;
-            newEntity.baudRate = de.baudRate;
-            newEntity.dataBit = de.dataBit;
-            newEntity.parity = de.parity;
-            newEntity.stopBits = de.stopBits;
-            newEntity.isHex = de.isHex;
-            newEntity.messageCode = de.messageCode;
-            newEntity.delayMs = de.delayMs;
+            newEntity.name = source.name;
+            newEntity.baudRate = source.baudRate;
+            newEntity.dataBit = source.dataBit;
+            newEntity.parity = source.parity;
+            newEntity.stopBits = source.stopBits;
+            newEntity.isHex = source.isHex;
+            newEntity.messageCode = source.messageCode;
+            newEntity.delayMs = source.delayMs;
             insert(newEntity);
         }
     }

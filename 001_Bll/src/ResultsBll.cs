@@ -14,8 +14,7 @@ namespace Bll
  
         public ResultsDto get(int id)
         {
-            ResultsDto results = resultsDal.get(id);
-            return results;
+            return resultsDal.get(id);
         }
 
         public Results insert(Results entity)
@@ -30,9 +29,7 @@ namespace Bll
         public int getPageCount(int pageSize, int examId)
         {
             int totalCount = getCountByExamId(examId);
-            double xx=totalCount * 1.0 / pageSize;
-            int totalPage = Convert.ToInt32(Math.Ceiling(xx));
-            return totalPage;
+            return Convert.ToInt32(Math.Ceiling(totalCount * 1.0 / pageSize));
         }
 
         /// <summary>
@@ -73,7 +70,7 @@ namespace Bll
 
         public Results update(Results results)
         {
-            int count = resultsDal.update(results);
+            resultsDal.update(results);
             return results;
         }
 
@@ -88,12 +85,12 @@ namespace Bll
         /// </summary>
         public double getPercentOfScoreRange(DControl ctl)
         {
-            int a = resultsDal.getPeopleOfScoreRange(ctl);
+            int people = resultsDal.getPeopleOfScoreRange(ctl);
             int total = getTotalByExamId(ctl);
             double percent = 0;
             if (total>0)
             {
-                 percent= Math.Round(100.0 * a / total,2);
+                 percent= Math.Round(100.0 * people / total,2);
             }
             return percent;
         }

@@ -17,7 +17,7 @@ namespace Bll
 
         public ResultsRankingTemplate update(ResultsRankingTemplate entity)
         {
-            int count = resultsRankingTemplateDal.update(entity);
+            resultsRankingTemplateDal.update(entity);
             return entity;
         }
 
@@ -28,17 +28,16 @@ namespace Bll
 
         public int delete(int dControlId)
         {
-            int count = resultsRankingTemplateDal.delete(dControlId);
-            return count;
+            return resultsRankingTemplateDal.delete(dControlId);
         }
 
         /// <summary>
         /// Inserts the fetched object as it is, with its dControlId left unchanged.
         /// </summary>
-        internal ResultsRankingTemplate copyFrom(int resultsRankingTemplateId)
+        internal ResultsRankingTemplate copyFrom(int dControlId)
         {
-            ResultsRankingTemplate en = get(resultsRankingTemplateId);
-            return insert(en);
+            ResultsRankingTemplate source = get(dControlId);
+            return insert(source);
         }
 
         /// <summary>
@@ -47,9 +46,9 @@ namespace Bll
         /// </summary>
         public void copyFromDControlId(int fromDControlId, int toDControlId)
         {
-            ResultsRankingTemplate en = get(fromDControlId);
-            if (en == null) return;
-            ResultsRankingTemplate entity = Common.util.ResultsRankingTemplateUtil.createFrom(en);
+            ResultsRankingTemplate source = get(fromDControlId);
+            if (source == null) return;
+            ResultsRankingTemplate entity = Common.util.ResultsRankingTemplateUtil.createFrom(source);
             entity.dControlId = toDControlId;
             insert(entity);
         }

@@ -22,16 +22,15 @@ namespace Bll
         {
             return userDal.get(id);
         }
-        public int delete(int pageId)
+        public int delete(int id)
         {
 
-            int count = userDal.delete(pageId);
-            return count;
+            return userDal.delete(id);
         }
         public User update(User entity)
         {
 
-            int count = userDal.update(entity);
+            userDal.update(entity);
             return entity;
 
         }
@@ -49,9 +48,7 @@ namespace Bll
 
 
             // Multiplying by 1d forces floating division, so the remainder survives until Ceiling.
-            double totalPage = count * 1d / pageSize;
-            int pageCount = Convert.ToInt32(Math.Ceiling(totalPage));
-            return pageCount;
+            return Convert.ToInt32(Math.Ceiling(count * 1d / pageSize));
 
         }
         public int getCount()
