@@ -101,9 +101,9 @@ namespace Bll
             int count = myprojectDal.delete(id);
             if (isCurrent == true)
             {
-                Myproject firstProject = get(1);
-                firstProject.isCurrent = true;
-                myprojectDal.update(firstProject);
+                Myproject defaultProject = get(1);
+                defaultProject.isCurrent = true;
+                myprojectDal.update(defaultProject);
             }
             return count;
         }
