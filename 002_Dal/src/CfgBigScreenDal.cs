@@ -22,8 +22,7 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
             if ((tb != null) && (tb.Rows.Count > 0))
             {
-                CfgBigScreen cfgBigScreen = DataToEntity<CfgBigScreen>.FillModel(tb.Rows[0]);
-                return cfgBigScreen;
+                return DataToEntity<CfgBigScreen>.FillModel(tb.Rows[0]);
             }
             return null;
         }
@@ -44,8 +43,7 @@ namespace Dal
             parametersIn[3].Value = entity.isOneMoreDialog;
             parametersIn[4].Value = entity.isClickClose;
             parametersIn[5].Value = entity.id;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
     }
 }

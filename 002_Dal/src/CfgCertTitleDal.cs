@@ -23,8 +23,7 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
             if ((tb != null) && (tb.Rows.Count > 0))
             {
-                CfgCertTitle cfgCertTitle = DataToEntity<CfgCertTitle>.FillModel(tb.Rows[0]);
-                return cfgCertTitle;
+                return DataToEntity<CfgCertTitle>.FillModel(tb.Rows[0]);
             }
             return null;
         }
@@ -46,8 +45,7 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
             // The column is read by its literal expression name, so the select text must stay
             // exactly "last_insert_rowid()".
-            int intValue = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
-            entity.id = intValue;
+            entity.id = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
         /// <summary>
@@ -58,8 +56,7 @@ namespace Dal
             string sql = "delete from cfgCertTitle where id=@id";
             SQLiteParameter[] parametersIn = new SQLiteParameter[] { new SQLiteParameter("@id", System.Data.DbType.Int32, 4) };
             parametersIn[0].Value = id;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
         /// <summary>
         /// Overwrites every editable column, so a caller must pass a fully filled entity; returns 0
@@ -74,8 +71,7 @@ namespace Dal
             parametersIn[2].Value = entity.title;
             parametersIn[3].Value = entity.idx;
             parametersIn[4].Value = entity.id;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
 
         /// <summary>
@@ -87,8 +83,7 @@ namespace Dal
             string sql = "select * from cfgCertTitle order by startScore asc";
             SQLiteParameter[] parameters = new SQLiteParameter[0];
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
-            List<CfgCertTitle> cfgCertTitles = DataToEntity<CfgCertTitle>.FillModel(tb);
-            return cfgCertTitles;
+            return DataToEntity<CfgCertTitle>.FillModel(tb);
         }
     }
 }

@@ -22,8 +22,7 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
             if ((tb != null) && (tb.Rows.Count > 0))
             {
-                CfgMessageTranslate cfgMessageTranslate = DataToEntity<CfgMessageTranslate>.FillModel(tb.Rows[0]);
-                return cfgMessageTranslate;
+                return DataToEntity<CfgMessageTranslate>.FillModel(tb.Rows[0]);
             }
             return null;
         }
@@ -38,8 +37,7 @@ namespace Dal
             parametersIn[0].Value = entity.messageCode;
             parametersIn[1].Value = entity.toMessageCode;
             parametersIn[2].Value = entity.id;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
         /// <summary>
         /// Nothing here enforces unique messageCode values, so when several rows share a code only
@@ -53,8 +51,7 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
             if ((tb != null) && (tb.Rows.Count > 0))
             {
-                CfgMessageTranslate cfgMessageTranslate = DataToEntity<CfgMessageTranslate>.FillModel(tb.Rows[0]);
-                return cfgMessageTranslate;
+                return DataToEntity<CfgMessageTranslate>.FillModel(tb.Rows[0]);
             }
             return null;
         }
@@ -66,8 +63,7 @@ namespace Dal
             string sql = "select * from cfgMessageTranslate order by id desc";
             SQLiteParameter[] parameters = new SQLiteParameter[0];
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
-            List<CfgMessageTranslate> cfgMessageTranslates = DataToEntity<CfgMessageTranslate>.FillModel(tb);
-            return cfgMessageTranslates;
+            return DataToEntity<CfgMessageTranslate>.FillModel(tb);
         }
 
         /// <summary>
@@ -78,8 +74,7 @@ namespace Dal
             string sql = "delete from cfgMessageTranslate where id=@id";
             SQLiteParameter[] parametersIn = new SQLiteParameter[] { new SQLiteParameter("@id", System.Data.DbType.Int32, 4) };
             parametersIn[0].Value = id;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
 
         /// <summary>
@@ -95,8 +90,7 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
             // The result column is looked up by the literal text of the select expression, so that
             // text must not change.
-            int intValue = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
-            entity.id = intValue;
+            entity.id = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
     }

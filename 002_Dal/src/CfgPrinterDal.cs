@@ -21,8 +21,7 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
             if ((tb != null) && (tb.Rows.Count > 0))
             {
-                CfgPrinter cfgPrinter = DataToEntity<CfgPrinter>.FillModel(tb.Rows[0]);
-                return cfgPrinter;
+                return DataToEntity<CfgPrinter>.FillModel(tb.Rows[0]);
             }
             return null;
         }
@@ -39,8 +38,7 @@ namespace Dal
             parametersIn[1].Value = entity.pageOrientation;
             parametersIn[2].Value = entity.printerPapername;
             parametersIn[3].Value = entity.id;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
 
         /// <summary>
@@ -54,8 +52,7 @@ namespace Dal
             // and size.
             SQLiteParameter[] parametersIn = new SQLiteParameter[] { new SQLiteParameter("@id", entity.id), new SQLiteParameter("@printerName", entity.printerName), new SQLiteParameter("@pageOrientation", entity.pageOrientation), new SQLiteParameter("@printerPapername", entity.printerPapername) };
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
-            int intValue = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
-            entity.id = intValue;
+            entity.id = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
     }
