@@ -22,8 +22,7 @@ namespace Dal
             SQLiteParameter[] parametersIn = new SQLiteParameter[] { new SQLiteParameter("@dControlId", System.Data.DbType.Int32, 4) };
             parametersIn[0].Value = dControlId;
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
-            List<DControlSerialPort> DControlSerialPorts = DataToEntity<DControlSerialPort>.FillModel(tb);
-            return DControlSerialPorts;
+            return DataToEntity<DControlSerialPort>.FillModel(tb);
         }
 
         /// <summary>
@@ -36,8 +35,7 @@ namespace Dal
             // This sets the same value the constructor already bound.
             parameters[0].Value = dControlId;
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
-            List<DControlSerialPort> dControlSerialPortSerialPorts = DataToEntity<DControlSerialPort>.FillModel(tb);
-            return dControlSerialPortSerialPorts;
+            return DataToEntity<DControlSerialPort>.FillModel(tb);
         }
 
         /// <summary>
@@ -51,8 +49,7 @@ namespace Dal
             sql = sql + " values(@name,@baudRate,@dataBit,@parity,@stopBits,@isHex,@dControlId,@messageCode,@relatedParam,@delayMs);select last_insert_rowid();";
             SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@name", entity.name), new SQLiteParameter("@baudRate", entity.baudRate), new SQLiteParameter("@dataBit", entity.dataBit), new SQLiteParameter("@parity", entity.parity), new SQLiteParameter("@stopBits", entity.stopBits), new SQLiteParameter("@isHex", entity.isHex), new SQLiteParameter("@dControlId", entity.dControlId), new SQLiteParameter("@messageCode", entity.messageCode), new SQLiteParameter("@relatedParam", entity.relatedParam), new SQLiteParameter("@delayMs", entity.delayMs) };
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
-            int intValue = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
-            entity.id = intValue;
+            entity.id = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
 
@@ -67,8 +64,7 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
             if ((tb != null) && (tb.Rows.Count != 0))
             {
-                DControlSerialPort dControlSerialPort = DataToEntity<DControlSerialPort>.FillModel(tb.Rows[0]);
-                return dControlSerialPort;
+                return DataToEntity<DControlSerialPort>.FillModel(tb.Rows[0]);
             }
             return null;
         }
@@ -80,8 +76,7 @@ namespace Dal
         {
             string sql = "update dControlSerialPort set name=@name,baudRate=@baudRate,dataBit=@dataBit,parity=@parity,stopBits=@stopBits,isHex=@isHex,dControlId=@dControlId,messageCode=@messageCode ,relatedParam=@relatedParam,delayMs=@delayMs  where id=@id";
             SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@name", entity.name), new SQLiteParameter("@baudRate", entity.baudRate), new SQLiteParameter("@dataBit", entity.dataBit), new SQLiteParameter("@parity", entity.parity), new SQLiteParameter("@stopBits", entity.stopBits), new SQLiteParameter("@isHex", entity.isHex), new SQLiteParameter("@dControlId", entity.dControlId), new SQLiteParameter("@messageCode", entity.messageCode), new SQLiteParameter("@relatedParam", entity.relatedParam), new SQLiteParameter("@delayMs", entity.delayMs), new SQLiteParameter("@id", entity.id) };
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parameters);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parameters);
         }
 
         /// <summary>
@@ -93,8 +88,7 @@ namespace Dal
             string sql = "delete from dControlSerialPort where dControlId=@dControlId";
             SQLiteParameter[] parametersIn = new SQLiteParameter[] { new SQLiteParameter("@dControlId", System.Data.DbType.Int32, 4) };
             parametersIn[0].Value = dControlId;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
 
         /// <summary>
@@ -105,8 +99,7 @@ namespace Dal
             string sql = "delete from dControlSerialPort where id=@id";
             SQLiteParameter[] parametersIn = new SQLiteParameter[] { new SQLiteParameter("@id", System.Data.DbType.Int32, 4) };
             parametersIn[0].Value = id;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
     }
 }

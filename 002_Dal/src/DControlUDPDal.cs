@@ -21,8 +21,7 @@ namespace Dal
             SQLiteParameter[] parametersIn = new SQLiteParameter[] { new SQLiteParameter("@dControlId", System.Data.DbType.Int32, 4) };
             parametersIn[0].Value = dControlId;
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
-            List<DControlUDP> dControlUDPs = DataToEntity<DControlUDP>.FillModel(tb);
-            return dControlUDPs;
+            return DataToEntity<DControlUDP>.FillModel(tb);
         }
 
         /// <summary>
@@ -33,8 +32,7 @@ namespace Dal
             string sql = "select * from dControlUDP where dControlId=@dControlId and relatedParam=@relatedParam order by id asc";
             SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@dControlId", dControlId), new SQLiteParameter("@relatedParam", relatedParam) };
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
-            List<DControlUDP> dControlUDPs = DataToEntity<DControlUDP>.FillModel(tb);
-            return dControlUDPs;
+            return DataToEntity<DControlUDP>.FillModel(tb);
         }
 
         /// <summary>
@@ -48,8 +46,7 @@ namespace Dal
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parametersIn);
             if ((tb != null) && (tb.Rows.Count != 0))
             {
-                DControlUDP dControlUDP = DataToEntity<DControlUDP>.FillModel(tb.Rows[0]);
-                return dControlUDP;
+                return DataToEntity<DControlUDP>.FillModel(tb.Rows[0]);
             }
             return null;
         }
@@ -66,8 +63,7 @@ namespace Dal
             sql = sql + " values(@ip,@port,@isHex,@dControlId,@messageCode,@relatedParam,@delayMs);select last_insert_rowid();";
             SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@ip", entity.ip), new SQLiteParameter("@port", entity.port), new SQLiteParameter("@isHex", entity.isHex), new SQLiteParameter("@dControlId", entity.dControlId), new SQLiteParameter("@messageCode", entity.messageCode), new SQLiteParameter("@relatedParam", entity.relatedParam), new SQLiteParameter("@delayMs", entity.delayMs) };
             DataTable tb = SQLiteHelper.ExecuteQuery(sql, parameters);
-            int intValue = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
-            entity.id = intValue;
+            entity.id = DataType.ToInt32(tb.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
         /// <summary>
@@ -78,8 +74,7 @@ namespace Dal
         {
             string sql = "update dControlUDP set ip=@ip,port=@port,isHex=@isHex,dControlId=@dControlId,messageCode=@messageCode,relatedParam=@relatedParam,delayMs=@delayMs  where id=@id";
             SQLiteParameter[] parameters = new SQLiteParameter[] { new SQLiteParameter("@ip", entity.ip), new SQLiteParameter("@port", entity.port), new SQLiteParameter("@isHex", entity.isHex), new SQLiteParameter("@dControlId", entity.dControlId), new SQLiteParameter("@messageCode", entity.messageCode), new SQLiteParameter("@relatedParam", entity.relatedParam), new SQLiteParameter("@delayMs", entity.delayMs), new SQLiteParameter("@id", entity.id) };
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parameters);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parameters);
         }
 
         /// <summary>
@@ -91,8 +86,7 @@ namespace Dal
             string sql = "delete from dControlUDP where dControlId=@dControlId";
             SQLiteParameter[] parametersIn = new SQLiteParameter[] { new SQLiteParameter("@dControlId", System.Data.DbType.Int32, 4) };
             parametersIn[0].Value = dControlId;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
 
         /// <summary>
@@ -103,8 +97,7 @@ namespace Dal
             string sql = "delete from dControlUDP where id=@id";
             SQLiteParameter[] parametersIn = new SQLiteParameter[] { new SQLiteParameter("@id", System.Data.DbType.Int32, 4) };
             parametersIn[0].Value = id;
-            int num = SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
-            return num;
+            return SQLiteHelper.ExecuteNonQuery(sql, parametersIn);
         }
     }
 }
