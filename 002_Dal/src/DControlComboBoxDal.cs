@@ -25,8 +25,7 @@ namespace  Dal
 
 
             var dt = SQLiteHelper.ExecuteQuery(sql, @params);
-            var list = DataToEntity<DControlComboBox>.FillModel(dt);
-            return list;
+            return DataToEntity<DControlComboBox>.FillModel(dt);
         }
 
         public int delete(int id)
@@ -36,8 +35,7 @@ namespace  Dal
             SQLiteParameter[] @params = { new SQLiteParameter("@id",System.Data.DbType.Int32,4)  };
             @params[0].Value = id;
 
-            int res = SQLiteHelper.ExecuteNonQuery(sql, @params);
-            return res;
+            return SQLiteHelper.ExecuteNonQuery(sql, @params);
         }
 
 
@@ -83,8 +81,7 @@ namespace  Dal
             }
             else
             {
-                var entity = DataToEntity<DControlComboBox>.FillModel(dt.Rows[0]);
-                return entity;
+                return DataToEntity<DControlComboBox>.FillModel(dt.Rows[0]);
             }
 
         }
@@ -106,9 +103,7 @@ new SQLiteParameter("@id",System.Data.DbType.Int32,4)};
             @params[4].Value = entity.idx;
             @params[5].Value = entity.id;
 
-            int res = SQLiteHelper.ExecuteNonQuery(sql, @params);
-
-            return res;
+            return SQLiteHelper.ExecuteNonQuery(sql, @params);
         }
 
 
@@ -133,8 +128,7 @@ new SQLiteParameter("@id",System.Data.DbType.Int32,4)};
             }
             else
             {
-                var entity = DataToEntity<DControlComboBox>.FillModel(dt.Rows[0]);
-                return entity;
+                return DataToEntity<DControlComboBox>.FillModel(dt.Rows[0]);
             }
 
 
@@ -147,9 +141,7 @@ new SQLiteParameter("@id",System.Data.DbType.Int32,4)};
             SQLiteParameter[] @params = { new SQLiteParameter("@dControlId",System.Data.DbType.Int32,4)  };
             @params[0].Value = dControlId;
 
-            int res = SQLiteHelper.ExecuteNonQuery(sql, @params);
-
-            return res;
+            return SQLiteHelper.ExecuteNonQuery(sql, @params);
         }
 
 
@@ -164,9 +156,7 @@ new SQLiteParameter("@id",System.Data.DbType.Int32,4)};
             var sql = "update dControlComboBox set isSelected=0 where dControlId=@dControlId";
             SQLiteParameter[] @params = { new SQLiteParameter("@dControlId",System.Data.DbType.Int32,4)  };
             @params[0].Value = dControlId;
-            int res = SQLiteHelper.ExecuteNonQuery(sql, @params);
-
-            return res; 
+            return SQLiteHelper.ExecuteNonQuery(sql, @params);
         }
 
     
@@ -186,7 +176,7 @@ new SQLiteParameter("@id",System.Data.DbType.Int32,4)};
             @params[3].Value = entity.isSelected;
             @params[4].Value = entity.idx;
 
-            var dt = SQLiteHelper.ExecuteQuery(sql, @params);
+            SQLiteHelper.ExecuteQuery(sql, @params);
 
      
             return entity;
