@@ -21,8 +21,7 @@ namespace Dal
             // A missing id yields null rather than an exception, so callers must check the result.
             if (dt != null && dt.Rows.Count > 0)
             {
-                Exam entity = DataToEntity<Exam>.FillModel(dt.Rows[0]);
-                return entity;
+                return DataToEntity<Exam>.FillModel(dt.Rows[0]);
             }
             else
             {
@@ -77,8 +76,7 @@ namespace Dal
             pas[16].Value = entity.user4AudioId;
             pas[17].Value = entity.id;
 
-            int ret = SQLiteHelper.ExecuteNonQuery(sql, pas);
-            return ret;
+            return SQLiteHelper.ExecuteNonQuery(sql, pas);
         }
 
         public Exam insert(Exam entity)
@@ -130,8 +128,7 @@ namespace Dal
             DataTable dt = SQLiteHelper.ExecuteQuery(sql, pas);
             // The result column is named by its expression text, so the key "last_insert_rowid()"
             // must match the select in the batch exactly.
-            int insertId = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
-            entity.id = insertId;
+            entity.id = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
 
@@ -144,8 +141,7 @@ namespace Dal
             string sql = "select * from exam  order by idx asc";
             SQLiteParameter[] pas = { };
             DataTable dt = SQLiteHelper.ExecuteQuery(sql, pas);
-            List<Exam> arr = DataToEntity<Exam>.FillModel(dt);
-            return  arr;
+            return DataToEntity<Exam>.FillModel(dt);
         }
 
         public int getMaxIdx()
@@ -185,8 +181,7 @@ namespace Dal
                                     new SQLiteParameter("@id",DbType.Int32,4)
                                 };
             pas[0].Value = id;
-            int ret = SQLiteHelper.ExecuteNonQuery(sql, pas);
-            return ret;
+            return SQLiteHelper.ExecuteNonQuery(sql, pas);
         }
     }
 }
