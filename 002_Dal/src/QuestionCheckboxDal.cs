@@ -22,8 +22,7 @@ namespace Dal
 
 
             DataTable dt = SQLiteHelper.ExecuteQuery(sql, pas);
-            List<QuestionCheckbox> arr = DataToEntity<QuestionCheckbox>.FillModel(dt);
-            return arr;
+            return DataToEntity<QuestionCheckbox>.FillModel(dt);
         }
 
 
@@ -46,9 +45,7 @@ namespace Dal
                 return null;
             }
 
-            QuestionCheckbox entity = DataToEntity<QuestionCheckbox>.FillModel(dt.Rows[0]);
-
-            return entity;
+            return DataToEntity<QuestionCheckbox>.FillModel(dt.Rows[0]);
 
         }
         public QuestionCheckbox get(int id)
@@ -66,8 +63,7 @@ namespace Dal
             {
                 return null;
             }
-            QuestionCheckbox entity = DataToEntity<QuestionCheckbox>.FillModel( dt.Rows[0]);
-            return entity;
+            return DataToEntity<QuestionCheckbox>.FillModel( dt.Rows[0]);
         }
 
         public int getCountByExamId(int examId)
@@ -80,8 +76,7 @@ namespace Dal
 
             // count(*) always returns one value, 0 for an exam without questions, so the
             // conversion does not see null.
-            object ret = SQLiteHelper.ExecuteScalar(sql, pas);
-            return Convert.ToInt32(ret);
+            return Convert.ToInt32(SQLiteHelper.ExecuteScalar(sql, pas));
         }
 
 
@@ -129,8 +124,7 @@ namespace Dal
             pas[15].Value = entity.storageVideoId;
             DataTable dt = SQLiteHelper.ExecuteQuery(sql, pas);
             // The column key must match the select expression text exactly.
-            int insertId = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
-            entity.id = insertId;
+            entity.id = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
 
@@ -177,8 +171,7 @@ namespace Dal
             // unchanged fields must still be filled on the entity.
             pas[16].Value = entity.id;
 
-            int ret = SQLiteHelper.ExecuteNonQuery(sql, pas);
-            return ret;
+            return SQLiteHelper.ExecuteNonQuery(sql, pas);
         }
 
         public int delete(int id)
@@ -188,8 +181,7 @@ namespace Dal
                                     new SQLiteParameter("@id",DbType.Int32,4)
                                 };
             pas[0].Value = id;
-            int ret = SQLiteHelper.ExecuteNonQuery(sql, pas);
-            return ret;
+            return SQLiteHelper.ExecuteNonQuery(sql, pas);
         }
 
         /// <summary>
@@ -203,8 +195,7 @@ namespace Dal
                                        new SQLiteParameter("@examId",DbType.Int32,4)
                                    };
             pas[0].Value = examId;
-            int ret = SQLiteHelper.ExecuteNonQuery(sql, pas);
-            return ret;
+            return SQLiteHelper.ExecuteNonQuery(sql, pas);
         }
 
 

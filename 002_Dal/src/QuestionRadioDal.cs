@@ -23,9 +23,8 @@ namespace Dal
 				new SQLiteParameter("@examId", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = examId;
-			var ds = SQLiteHelper.ExecuteQuery(sql, param);
-			var list = DataToEntity<QuestionRadio>.FillModel(ds);
-			return list;
+			var dt = SQLiteHelper.ExecuteQuery(sql, param);
+			return DataToEntity<QuestionRadio>.FillModel(dt);
 		}
 		public QuestionRadio getByMaxIdx(int examId)
 		{
@@ -36,14 +35,13 @@ namespace Dal
 				new SQLiteParameter("@examId", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = examId;
-			var ds = SQLiteHelper.ExecuteQuery(sql, param);
+			var dt = SQLiteHelper.ExecuteQuery(sql, param);
 			// This guard covers a null table or zero rows. Because of the aggregate, an exam with
 			// no questions still reaches FillModel with a NULL idx and does not return null here.
-			if (ds == null || ds.Rows.Count <= 0) return null;
+			if (dt == null || dt.Rows.Count <= 0) return null;
 			// Only the idx column exists in this row, so the other fields of the returned entity
 			// are not loaded from the database.
-			var entity = DataToEntity<QuestionRadio>.FillModel(ds.Rows[0]);
-			return entity;
+			return DataToEntity<QuestionRadio>.FillModel(dt.Rows[0]);
 		}
 
 		public int getCountByExamId(int examId)
@@ -53,10 +51,9 @@ namespace Dal
 				new SQLiteParameter("@examId", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = examId;
-			var obj = SQLiteHelper.ExecuteScalar(sql, param);
 			// count(*) always yields one value, 0 for an unknown examId, so Convert.ToInt32 gets a
 			// number here.
-			return Convert.ToInt32(obj);
+			return Convert.ToInt32(SQLiteHelper.ExecuteScalar(sql, param));
 		}
 
 		public QuestionRadio get(int id)
@@ -66,11 +63,10 @@ namespace Dal
 				new SQLiteParameter("@id", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = id;
-			var ds = SQLiteHelper.ExecuteQuery(sql, param);
+			var dt = SQLiteHelper.ExecuteQuery(sql, param);
 			// An id with no matching row gives null.
-			if (ds == null || ds.Rows.Count <= 0) return null;
-			var entity = DataToEntity<QuestionRadio>.FillModel(ds.Rows[0]);
-			return entity;
+			if (dt == null || dt.Rows.Count <= 0) return null;
+			return DataToEntity<QuestionRadio>.FillModel(dt.Rows[0]);
 		}
 
 		public QuestionRadio insert(QuestionRadio entity)
@@ -115,13 +111,12 @@ namespace Dal
 			param[13].Value = entity.itemH;
 			param[14].Value = entity.storageFileId;
 			param[15].Value = entity.storageVideoId;
-			var ds = SQLiteHelper.ExecuteQuery(sql, param);
+			var dt = SQLiteHelper.ExecuteQuery(sql, param);
 			// The column is read by the literal name "last_insert_rowid()", because the select
 			// gives it no alias. Renaming the expression or adding an alias would break this
 			// lookup.
-			var id = DataType.ToInt32(ds.Rows[0]["last_insert_rowid()"].ToString());
 			// The same object that was passed in is given its new id and returned.
-			entity.id = id;
+			entity.id = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
 			return entity;
 		}
 		public int update(QuestionRadio entity)
@@ -167,8 +162,7 @@ namespace Dal
 			param[15].Value = entity.storageVideoId;
 			// @id is the last entry in the array and is used only in the WHERE clause.
 			param[16].Value = entity.id;
-			var result = SQLiteHelper.ExecuteNonQuery(sql, param);
-			return result;
+			return SQLiteHelper.ExecuteNonQuery(sql, param);
 		}
 		public int delete(int id)
 		{
@@ -177,8 +171,7 @@ namespace Dal
 				new SQLiteParameter("@id", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = id;
-			var result = SQLiteHelper.ExecuteNonQuery(sql, param);
-			return result;
+			return SQLiteHelper.ExecuteNonQuery(sql, param);
 		}
 
 		/// <summary>
@@ -192,8 +185,7 @@ namespace Dal
 				new SQLiteParameter("@examId", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = examId;
-			var result = SQLiteHelper.ExecuteNonQuery(sql, param);
-			return result;
+			return SQLiteHelper.ExecuteNonQuery(sql, param);
 		}
 	}
 }

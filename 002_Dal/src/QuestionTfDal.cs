@@ -22,9 +22,8 @@ namespace Dal
 				new SQLiteParameter("@examId", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = examId;
-			var ds = SQLiteHelper.ExecuteQuery(sql, param);
-			var list = DataToEntity<QuestionTf>.FillModel(ds);
-			return list;
+			var dt = SQLiteHelper.ExecuteQuery(sql, param);
+			return DataToEntity<QuestionTf>.FillModel(dt);
 		}
 
 		public QuestionTf getByMaxIdx(int examId)
@@ -36,14 +35,13 @@ namespace Dal
 				new SQLiteParameter("@examId", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = examId;
-			var ds = SQLiteHelper.ExecuteQuery(sql, param);
+			var dt = SQLiteHelper.ExecuteQuery(sql, param);
 			// This returns null only for a null table or zero rows. An empty exam still produces
 			// an entity, built from a NULL idx.
-			if (ds == null || ds.Rows.Count <= 0) return null;
+			if (dt == null || dt.Rows.Count <= 0) return null;
 			// The result row holds only the idx column, so the other fields of the entity are not
 			// taken from the table.
-			var entity = DataToEntity<QuestionTf>.FillModel(ds.Rows[0]);
-			return entity;
+			return DataToEntity<QuestionTf>.FillModel(dt.Rows[0]);
 		}
 
 		public QuestionTf get(int id)
@@ -53,11 +51,10 @@ namespace Dal
 				new SQLiteParameter("@id", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = id;
-			var ds = SQLiteHelper.ExecuteQuery(sql, param);
+			var dt = SQLiteHelper.ExecuteQuery(sql, param);
 			// An unknown id gives null, as in getByMaxIdx.
-			if (ds == null || ds.Rows.Count <= 0) return null;
-			var entity = DataToEntity<QuestionTf>.FillModel(ds.Rows[0]);
-			return entity;
+			if (dt == null || dt.Rows.Count <= 0) return null;
+			return DataToEntity<QuestionTf>.FillModel(dt.Rows[0]);
 		}
 
 		public int getCountByExamId(int examId)
@@ -67,10 +64,9 @@ namespace Dal
 				new SQLiteParameter("@examId", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = examId;
-			var obj = SQLiteHelper.ExecuteScalar(sql, param);
 			// count(*) returns 0 when the exam does not exist, never NULL, so the conversion
 			// always has a number.
-			return Convert.ToInt32(obj);
+			return Convert.ToInt32(SQLiteHelper.ExecuteScalar(sql, param));
 		}
 
 		public QuestionTf insert(QuestionTf entity)
@@ -114,11 +110,10 @@ namespace Dal
 			param[13].Value = entity.itemH;
 			param[14].Value = entity.storageFileId;
 			param[15].Value = entity.storageVideoId;
-			var ds = SQLiteHelper.ExecuteQuery(sql, param);
+			var dt = SQLiteHelper.ExecuteQuery(sql, param);
 			// The column name is the literal expression text, because the select has no alias.
 			// Changing the SQL means changing this key.
-			var id = DataType.ToInt32(ds.Rows[0]["last_insert_rowid()"].ToString());
-			entity.id = id;
+			entity.id = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
 			return entity;
 		}
 		/// <summary>
@@ -164,8 +159,7 @@ namespace Dal
 			param[14].Value = entity.storageFileId;
 			param[15].Value = entity.storageVideoId;
 			param[16].Value = entity.id;
-			var result = SQLiteHelper.ExecuteNonQuery(sql, param);
-			return result;
+			return SQLiteHelper.ExecuteNonQuery(sql, param);
 		}
 		public int delete(int id)
 		{
@@ -174,8 +168,7 @@ namespace Dal
 				new SQLiteParameter("@id", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = id;
-			var result = SQLiteHelper.ExecuteNonQuery(sql, param);
-			return result;
+			return SQLiteHelper.ExecuteNonQuery(sql, param);
 		}
 
 		/// <summary>
@@ -189,8 +182,7 @@ namespace Dal
 				new SQLiteParameter("@examId", System.Data.DbType.Int32,  4),
 			};
 			param[0].Value = examId;
-			var result = SQLiteHelper.ExecuteNonQuery(sql, param);
-			return result;
+			return SQLiteHelper.ExecuteNonQuery(sql, param);
 		}
 	}
 }
