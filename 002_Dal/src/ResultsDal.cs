@@ -24,9 +24,7 @@ namespace Dal
             // Returns null when no result has this id.
             if (dt != null && dt.Rows.Count > 0)
             {
-                ResultsDto entity = DataToEntity<ResultsDto>.FillModel(dt.Rows[0]);
-
-                return entity;
+                return DataToEntity<ResultsDto>.FillModel(dt.Rows[0]);
             }
 
             return null;
@@ -56,10 +54,9 @@ namespace Dal
             DataTable dt = SQLiteHelper.ExecuteQuery(cmdText, param);
             // The batch ends with select last_insert_rowid(), so the single returned row holds the
             // new id under a column named after that expression text.
-            int newId = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
             // The passed entity is updated in place with the new id, and the same object is
             // returned.
-            entity.id = newId;
+            entity.id = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
 
@@ -82,9 +79,8 @@ namespace Dal
             param[7].Value = entity.scoreList;
             param[8].Value = entity.id;
             //执行
-            int result = SQLiteHelper.ExecuteNonQuery(cmdText, param);
             // The number of rows changed, which is 0 when no result has this id.
-            return result;
+            return SQLiteHelper.ExecuteNonQuery(cmdText, param);
         }
 
         public int delete(int id)
@@ -98,9 +94,8 @@ namespace Dal
             //设置参数的值
             param[0].Value = id;
             //执行
-            int result = SQLiteHelper.ExecuteNonQuery(cmdText, param);
             // The number of rows removed, which is 0 when the id does not exist.
-            return result;
+            return SQLiteHelper.ExecuteNonQuery(cmdText, param);
         }
 
 
@@ -143,8 +138,7 @@ namespace Dal
 
             //执行
             DataTable dt = SQLiteHelper.ExecuteQuery(cmdText, param.ToArray());
-            List<ResultsDto> entityList = DataToEntity<ResultsDto>.FillModel(dt);
-            return entityList;
+            return DataToEntity<ResultsDto>.FillModel(dt);
         }
 
         //返回成绩中指定名次(如果考试中没有 就返回为空)
@@ -175,9 +169,7 @@ namespace Dal
             DataTable dt = SQLiteHelper.ExecuteQuery(cmdText, param.ToArray());
             if (dt != null && dt.Rows.Count > 0)
             {
-                ResultsDto entity = DataToEntity<ResultsDto>.FillModel(dt.Rows[0]);
-
-                return entity;
+                return DataToEntity<ResultsDto>.FillModel(dt.Rows[0]);
             }
 
             return null;
@@ -192,22 +184,21 @@ namespace Dal
             string cmdText = "select results.*,user.realname,user.headimg,user.sex,user.age,user.mobile,user.createTime   from Results left join User on Results.userId=User.id  where Results.examId=@examId order by Results.id desc limit @start,@pageSize";
             //设置参数
             List<SQLiteParameter> param = new List<SQLiteParameter>();
-            SQLiteParameter p1 = new SQLiteParameter("@start", DbType.Int32, 4);
-            p1.Value = start;
-            param.Add(p1);
-            SQLiteParameter p2 = new SQLiteParameter("@pageSize", DbType.Int32, 4);
-            p2.Value = pageSize;
-            param.Add(p2);
+            SQLiteParameter startParam = new SQLiteParameter("@start", DbType.Int32, 4);
+            startParam.Value = start;
+            param.Add(startParam);
+            SQLiteParameter pageSizeParam = new SQLiteParameter("@pageSize", DbType.Int32, 4);
+            pageSizeParam.Value = pageSize;
+            param.Add(pageSizeParam);
 
 
-            SQLiteParameter p4 = new SQLiteParameter("@examId", DbType.Int32, 4);
-            p4.Value = examId;
-            param.Add(p4);
+            SQLiteParameter examIdParam = new SQLiteParameter("@examId", DbType.Int32, 4);
+            examIdParam.Value = examId;
+            param.Add(examIdParam);
 
             //执行
             DataTable dt = SQLiteHelper.ExecuteQuery(cmdText, param.ToArray());
-            List<ResultsDto> entityList = DataToEntity<ResultsDto>.FillModel(dt);
-            return entityList;
+            return DataToEntity<ResultsDto>.FillModel(dt);
         }
 
         public int getCountByExamId(int examId)
@@ -218,10 +209,9 @@ namespace Dal
             };
             param[0].Value = examId;
             //执行
-            object result = SQLiteHelper.ExecuteScalar(cmdText, param);
             // count(*) always yields one row, so the value is 0 rather than null when the exam has
             // no results.
-            return Convert.ToInt32(result);
+            return Convert.ToInt32(SQLiteHelper.ExecuteScalar(cmdText, param));
         }
 
         public int deleteByExamId(int examId)
@@ -235,9 +225,8 @@ namespace Dal
             //设置参数的值
             param[0].Value = examId;
             //执行
-            int result = SQLiteHelper.ExecuteNonQuery(cmdText, param);
             // Removes every result of the exam and returns how many were deleted.
-            return result;
+            return SQLiteHelper.ExecuteNonQuery(cmdText, param);
         }
 
         //获取分数范围内的人数
@@ -258,10 +247,7 @@ namespace Dal
             }
 
             //执行
-            object result = SQLiteHelper.ExecuteScalar(cmdText, param.ToArray());
-            int  count=Convert.ToInt32(result);
-
-            return count;
+            return Convert.ToInt32(SQLiteHelper.ExecuteScalar(cmdText, param.ToArray()));
         }
 
         //获取总进度
@@ -281,11 +267,7 @@ namespace Dal
 
 
             //执行
-            object result = SQLiteHelper.ExecuteScalar(cmdText, param.ToArray());
-
-            int count = Convert.ToInt32(result);
-
-            return count;
+            return Convert.ToInt32(SQLiteHelper.ExecuteScalar(cmdText, param.ToArray()));
         }
 
 
