@@ -37,10 +37,9 @@ namespace Dal
             // The column is looked up by the literal name "last_insert_rowid()", which is the name
             // SQLite gives an unaliased expression. Adding an alias to the select would break this
             // lookup.
-            int id = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
             // The generated id is written back into the passed entity, so the caller's object is
             // changed as well as returned.
-            entity.id = id;
+            entity.id = DataType.ToInt32(dt.Rows[0]["last_insert_rowid()"].ToString());
             return entity;
         }
         public int update(User entity)
@@ -64,8 +63,7 @@ namespace Dal
             ps[4].Value = entity.mobile;
             ps[5].Value = entity.createTime;
             ps[6].Value = entity.id;
-            int dt = SQLiteHelper.ExecuteNonQuery(sql, ps);
-            return dt;
+            return SQLiteHelper.ExecuteNonQuery(sql, ps);
         }
         public List<User> findAll()
         {
@@ -74,8 +72,7 @@ namespace Dal
             string sql = "select * from User   order by id desc";
             SQLiteParameter[] ps = new SQLiteParameter[] { };
             DataTable dt = SQLiteHelper.ExecuteQuery(sql, ps);
-            List<User> userInfos = DataToEntity<User>.FillModel(dt);
-            return userInfos;
+            return DataToEntity<User>.FillModel(dt);
         }
         public User get(int id)
         {
@@ -89,8 +86,7 @@ namespace Dal
             {
                 return null;
             }
-            User user = DataToEntity<User>.FillModel(dt.Rows[0]);
-            return user;
+            return DataToEntity<User>.FillModel(dt.Rows[0]);
         }
         public int delete(int id)
         {
@@ -99,9 +95,7 @@ namespace Dal
                 new SQLiteParameter("@id", DbType.Int32) };
             ps[0].Value = id;
             // Returns the number of rows deleted, which is 0 for an unknown id.
-            int dt = SQLiteHelper.ExecuteNonQuery(sql, ps);
-
-            return dt;
+            return SQLiteHelper.ExecuteNonQuery(sql, ps);
         }
         #region 分页
         public List<User> getNextPage(int currPage, int pageSize)
@@ -110,18 +104,17 @@ namespace Dal
             // rows 41 to 60. Passing currPage 0 gives a negative offset.
             int start = (currPage - 1) * pageSize;
             List<SQLiteParameter> ps = new List<SQLiteParameter>();
-            SQLiteParameter start1 = new SQLiteParameter("@start", DbType.Int32);
-            start1.Value = start;
-            SQLiteParameter pageSize1 = new SQLiteParameter("@pageSize", DbType.Int32);
-            pageSize1.Value = pageSize;
-            ps.Add(start1);
-            ps.Add(pageSize1);
+            SQLiteParameter startParam = new SQLiteParameter("@start", DbType.Int32);
+            startParam.Value = start;
+            SQLiteParameter pageSizeParam = new SQLiteParameter("@pageSize", DbType.Int32);
+            pageSizeParam.Value = pageSize;
+            ps.Add(startParam);
+            ps.Add(pageSizeParam);
             // In SQLite, "limit a,b" means offset a, then count b; swapping the parameters would
             // return the wrong slice.
             string sql = "select * from User order by id desc limit @start,@pageSize";
             DataTable dt = SQLiteHelper.ExecuteQuery(sql, ps.ToArray());
-            List<User> userList = DataToEntity<User>.FillModel(dt);
-            return userList;
+            return DataToEntity<User>.FillModel(dt);
         }
         public int getCount()
         {
@@ -130,8 +123,7 @@ namespace Dal
             string sql = "select count(*) from User  ";
             List<SQLiteParameter> ps = new List<SQLiteParameter>();
 
-            Object count = SQLiteHelper.ExecuteScalar(sql, ps.ToArray());
-            return Convert.ToInt32(count);
+            return Convert.ToInt32(SQLiteHelper.ExecuteScalar(sql, ps.ToArray()));
         }
         #endregion 
     }
