@@ -29,8 +29,7 @@ namespace Dal
             if (dt.Rows.Count == 0) return null;
             // FillModel maps columns onto CListTemplate by the shape of the row, so the select
             // must keep returning every column the model expects.
-            CListTemplate model = DataToEntity<CListTemplate>.FillModel(dt.Rows[0]);
-            return model;
+            return DataToEntity<CListTemplate>.FillModel(dt.Rows[0]);
         }
         /// <summary>
         /// Inserts a template for entity.dControlId and returns the same entity object. The insert
@@ -150,7 +149,7 @@ namespace Dal
             // The statement is run through ExecuteQuery even though it only inserts, so the
             // returned table is ignored. Inserting twice for the same dControlId creates a second
             // row unless the schema forbids it.
-            DataTable dt = SQLiteHelper.ExecuteQuery(sql, ps);
+            SQLiteHelper.ExecuteQuery(sql, ps);
 
             return entity;
         }
@@ -166,9 +165,7 @@ namespace Dal
             };
             ps[0].Value = dControlId;
 
-            int dt = SQLiteHelper.ExecuteNonQuery(sql, ps);
-
-            return dt;
+            return SQLiteHelper.ExecuteNonQuery(sql, ps);
         }
         /// <summary>
         /// Overwrites all 44 layout fields of the row matching entity.dControlId and returns the
@@ -274,8 +271,7 @@ namespace Dal
             ps[42].Value = entity.descriptionFontTextAlignment;
             ps[43].Value = entity.descriptionFontWeight;
             ps[44].Value = entity.dControlId;
-            int dt = SQLiteHelper.ExecuteNonQuery(sql, ps);
-            return dt;
+            return SQLiteHelper.ExecuteNonQuery(sql, ps);
         }
     }
 }

@@ -32,8 +32,7 @@ namespace Dal
             if (dt.Rows.Count == 0) return null;
             // Only the first returned row is used. If several rows share a dControlId, the rest
             // are ignored and which one comes first is not fixed by the query.
-            ResultsRankingTemplate results = DataToEntity<ResultsRankingTemplate>.FillModel(dt.Rows[0]);
-            return results;
+            return DataToEntity<ResultsRankingTemplate>.FillModel(dt.Rows[0]);
         }
         /// <summary>
         /// Writes a new settings row for entity.dControlId. Nothing here checks whether that
@@ -206,7 +205,7 @@ namespace Dal
             SQLiteParameter[] parameters = para.ToArray();
             // The insert runs through ExecuteQuery rather than ExecuteNonQuery. The returned table
             // is not read, so no generated key or affected-row count comes back from this call.
-            DataTable dt = SQLiteHelper.ExecuteQuery(sqlText, parameters);
+            SQLiteHelper.ExecuteQuery(sqlText, parameters);
 
             // Returns the same object that was passed in, unchanged. Any value the database
             // assigns on insert is not copied back into it.
@@ -229,10 +228,7 @@ namespace Dal
 
             // ExecuteNonQuery gives back the count of affected rows, which becomes the method's
             // result.
-            int number = SQLiteHelper.ExecuteNonQuery(sqlText, parameters);
-
-
-            return number;
+            return SQLiteHelper.ExecuteNonQuery(sqlText, parameters);
         }
 
         /// <summary>
@@ -395,10 +391,7 @@ namespace Dal
 
             // If several rows share the id, all of them receive the same values and each is
             // counted in the returned number.
-            int number = SQLiteHelper.ExecuteNonQuery(sqlText, para.ToArray());
-
-
-            return number;
+            return SQLiteHelper.ExecuteNonQuery(sqlText, para.ToArray());
 
         }
 
