@@ -44,7 +44,7 @@ namespace Common.control
             this.objFullPath = FileUtil.notExistsShowDefault(objFullPath, AppDomain.CurrentDomain.BaseDirectory + Data.Params.Model3DNotExists);
             this.pageCfg = pageCfg;
             InitializeComponent();
-            this.Loading2();
+            this.showLoading();
             this.Loaded += Model3D_Loaded;
             this.Unloaded += Model3D_Unloaded;
         }
@@ -64,10 +64,10 @@ namespace Common.control
 
         private void Model3D_Loaded(object sender, RoutedEventArgs e)
         {
-            viewport.PreviewMouseRightButtonDown += _3dControl_PreviewMouseRightButtonDown;
-            viewport.PreviewMouseRightButtonUp += _3dControl_PreviewMouseRightButtonUp;
-            viewport.PreviewTouchDown += _3dControl_PreviewTouchDown;
-            viewport.PreviewTouchUp += _3dControl_PreviewTouchUp;
+            viewport.PreviewMouseRightButtonDown += viewport_PreviewMouseRightButtonDown;
+            viewport.PreviewMouseRightButtonUp += viewport_PreviewMouseRightButtonUp;
+            viewport.PreviewTouchDown += viewport_PreviewTouchDown;
+            viewport.PreviewTouchUp += viewport_PreviewTouchUp;
             this.MouseMove += Model3D_MouseMove;
             // The camera controller never takes keyboard focus.
             this.viewport.CameraController.Focusable = false;
@@ -88,19 +88,10 @@ namespace Common.control
             this.loadLight();
         }
 
-        private async void Loading2()
+        private async void showLoading()
         {
             dispatcherContainer.Width = currDControl.width;
             dispatcherContainer.Height = currDControl.height;
-            MyLoadingLib.CirclePointRingLoading box1 = new MyLoadingLib.CirclePointRingLoading()
-            {
-                IsActive = true,
-                IsLarge = false,
-                Foreground = FontUtil.getFontColor("3ca9fe", "000000"),
-                HorizontalAlignment = HorizontalAlignment.Center,
-                VerticalAlignment = VerticalAlignment.Center,
-                Width = 80
-            };
             await this.dispatcherContainer.SetChildAsync(() =>
             {
                 return new MyLoadingLib.CirclePointRingLoading()
@@ -155,9 +146,9 @@ namespace Common.control
         /// </summary>
         private void loadLight()
         {
-            Visual3DCollection chil = viewport.Children;
+            Visual3DCollection children = viewport.Children;
             List<Visual3D> removeVsuals = new List<Visual3D>();
-            foreach (Visual3D item in chil)
+            foreach (Visual3D item in children)
             {
                 // Preset lights are collected first and removed afterwards, because the children
                 // collection cannot change while it is being enumerated.
@@ -168,7 +159,7 @@ namespace Common.control
             }
             foreach (Visual3D item in removeVsuals)
             {
-                chil.Remove(item);
+                children.Remove(item);
             }
             // Removing every "light2" visual first keeps at most one preset light across repeated
             // calls. The match is exact, and any other value, including null, leaves no preset
@@ -201,10 +192,10 @@ namespace Common.control
 
         private void Model3D_Unloaded(object sender, RoutedEventArgs e)
         {
-            viewport.PreviewMouseRightButtonDown -= _3dControl_PreviewMouseRightButtonDown;
-            viewport.PreviewMouseRightButtonUp -= _3dControl_PreviewMouseRightButtonUp;
-            viewport.PreviewTouchDown -= _3dControl_PreviewTouchDown;
-            viewport.PreviewTouchUp -= _3dControl_PreviewTouchUp;
+            viewport.PreviewMouseRightButtonDown -= viewport_PreviewMouseRightButtonDown;
+            viewport.PreviewMouseRightButtonUp -= viewport_PreviewMouseRightButtonUp;
+            viewport.PreviewTouchDown -= viewport_PreviewTouchDown;
+            viewport.PreviewTouchUp -= viewport_PreviewTouchUp;
             this.MouseMove -= Model3D_MouseMove;
             // Loaded stays hooked: loading the control again rehooks the handlers above and
             // rebuilds the model, camera and lights.
@@ -222,7 +213,7 @@ namespace Common.control
             ModelClass md = new ModelClass();
             md.objFullPath = objFullPath;
             md.model3D = this.model3D;
-            md._3dControl = this.viewport;
+            md.viewport = this.viewport;
             Thread thread = new Thread(new ParameterizedThreadStart(newModel3DThreadFun));
             thread.SetApartmentState(ApartmentState.STA);
             // As a background thread it never keeps the process alive.
@@ -233,12 +224,12 @@ namespace Common.control
         /// <summary>
         /// 触发时加载模型界面解析线程
         /// </summary>
-        private void newModel3DThreadFun(Object obj)
+        private void newModel3DThreadFun(Object state)
         {
             // Only the wait happens on this thread; parsing is queued to model3D's dispatcher, so
             // the model is still loaded on the UI thread about half a second later.
             Thread.Sleep(500);
-            ModelClass md = (ModelClass)obj;
+            ModelClass md = (ModelClass)state;
             ModelImporter import = new ModelImporter();
             //绑定dispatcher代表谁来产生这个对象
             model3D.Dispatcher.BeginInvoke(new Action(() =>
@@ -247,8 +238,7 @@ namespace Common.control
                 // as model3D and can be assigned as its content.
                 // The path is read when the callback runs, so a model set by updateElement in the
                 // meantime is the one loaded.
-                Model3DGroup model3DGroup = import.Load(this.objFullPath);
-                md.model3D.Content = model3DGroup;
+                md.model3D.Content = import.Load(this.objFullPath);
                 // Once frozen the content is read-only; any later change to this group would
                 // throw.
                 md.model3D.Content.Freeze();
@@ -296,23 +286,23 @@ namespace Common.control
             }
         }
 
-        private void _3dControl_PreviewMouseRightButtonUp(object sender, MouseButtonEventArgs e)
+        private void viewport_PreviewMouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
             sb.Resume();
         }
 
-        private void _3dControl_PreviewMouseRightButtonDown(object sender, MouseButtonEventArgs e)
+        private void viewport_PreviewMouseRightButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Spinning pauses only while the right button or a touch is down.
             sb.Pause();
         }
 
-        private void _3dControl_PreviewTouchUp(object sender, TouchEventArgs e)
+        private void viewport_PreviewTouchUp(object sender, TouchEventArgs e)
         {
             sb.Resume();
         }
 
-        private void _3dControl_PreviewTouchDown(object sender, TouchEventArgs e)
+        private void viewport_PreviewTouchDown(object sender, TouchEventArgs e)
         {
             sb.Pause();
         }
@@ -322,26 +312,24 @@ namespace Common.control
         public void updateElement(DControl dControl, string objFullPath)
         {
             this.currDControl = dControl;
-            this.objFullPath = objFullPath;
             this.objFullPath = FileUtil.notExistsShowDefault(objFullPath, AppDomain.CurrentDomain.BaseDirectory + Data.Params.Model3DNotExists);
             ModelImporter import = new ModelImporter();
             // This load runs on the calling thread. Light and animation are left as they are.
-            Model3DGroup model3DGroup = import.Load(this.objFullPath);
-            model3D.Content = model3DGroup;
+            model3D.Content = import.Load(this.objFullPath);
             // Fits the camera to the new model, which replaces any restored view.
             viewport.ZoomExtents(1);
         }
 
-        public void updateElementAttr(DControl dContorl)
+        public void updateElementAttr(DControl dControl)
         {
-            this.currDControl = dContorl;
+            this.currDControl = dControl;
             this.Width = currDControl.width;
             this.Height = currDControl.height;
             // The right and bottom margins fill the rest of the screen; for example, screen width
             // 1920, left 100 and width 800 give 1020.
-            int a = this.pageCfg.screenWidth - currDControl.left - currDControl.width;
-            int b = this.pageCfg.screenHeight - currDControl.top - currDControl.height;
-            this.Margin = new Thickness(currDControl.left, currDControl.top, a, b);
+            int right = this.pageCfg.screenWidth - currDControl.left - currDControl.width;
+            int bottom = this.pageCfg.screenHeight - currDControl.top - currDControl.height;
+            this.Margin = new Thickness(currDControl.left, currDControl.top, right, bottom);
             // Stored opacity runs from 0 to 100; for example, 75 becomes 0.75.
             Opacity = currDControl.opacity / 100d;
             this.loadLight();

@@ -10,6 +10,6 @@ namespace Common.control
     {
         public string objFullPath;
         public ModelVisual3D model3D;
-        public HelixViewport3D _3dControl;
+        public HelixViewport3D viewport;
     }
 }
