@@ -33,21 +33,21 @@ namespace Common
         /// </summary>
         public static int ToInt(string str)
         {
-            int i;
-            if (int.TryParse(str, out i))
+            int integer;
+            if (int.TryParse(str, out integer))
             {
-                return i;
+                return integer;
             }
-            double d;
-            return double.TryParse(str, out d) ? (int)d : 0;
+            double number;
+            return double.TryParse(str, out number) ? (int)number : 0;
         }
 
         /// <summary>
         /// The text of a value, "" for null.
         /// </summary>
-        public static string ToString(object obj)
+        public static string ToString(object value)
         {
-            return obj == null ? "" : obj.ToString();
+            return value == null ? "" : value.ToString();
         }
     }
 }

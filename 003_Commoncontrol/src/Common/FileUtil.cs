@@ -73,8 +73,8 @@ namespace Common
         /// </summary>
         public static string getDirectory(string path)
         {
-            int i = path.LastIndexOfAny(new char[] { '\\', '/' });
-            return i < 0 ? "" : path.Substring(0, i + 1);
+            int separator = path.LastIndexOfAny(new char[] { '\\', '/' });
+            return separator < 0 ? "" : path.Substring(0, separator + 1);
         }
 
         /// <summary>
@@ -91,8 +91,8 @@ namespace Common
         public static string getFilenameTitle(string path)
         {
             string filename = getFilename(path);
-            int i = filename.LastIndexOf('.');
-            return i < 0 ? filename : filename.Substring(0, i);
+            int dot = filename.LastIndexOf('.');
+            return dot < 0 ? filename : filename.Substring(0, dot);
         }
 
         public static bool imageIsExists(string fullPath)

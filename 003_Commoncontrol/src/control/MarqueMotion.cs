@@ -159,10 +159,10 @@ namespace Common.control
             }
         }
 
-        private void moveTo(int p, bool animate)
+        private void moveTo(int index, bool animate)
         {
-            position = p;
-            double to = -p * step;
+            position = index;
+            double to = -index * step;
             if (animate)
             {
                 strip.BeginAnimation(offsetProperty, new DoubleAnimation(to, new Duration(TimeSpan.FromSeconds(0.5))));
@@ -174,7 +174,7 @@ namespace Common.control
             }
             for (int i = 0; i < points.Children.Count; i++)
             {
-                points.Children[i].Opacity = i == p % count ? 1 : 0.4;
+                points.Children[i].Opacity = i == index % count ? 1 : 0.4;
             }
         }
     }

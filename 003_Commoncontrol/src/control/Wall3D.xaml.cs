@@ -106,13 +106,13 @@ namespace Common.control
         }
 
         /// <summary>
-        /// One image on the ring at angle a (radians, 0 facing the camera), facing outwards.
+        /// One image on the ring at the given angle (radians, 0 facing the camera), facing outwards.
         /// </summary>
-        private GeometryModel3D createPanel(double a, double radius, double width, double height, Brush brush)
+        private GeometryModel3D createPanel(double angle, double radius, double width, double height, Brush brush)
         {
-            Vector3D across = new Vector3D(Math.Cos(a), 0, -Math.Sin(a)) * (width / 2);
+            Vector3D across = new Vector3D(Math.Cos(angle), 0, -Math.Sin(angle)) * (width / 2);
             Vector3D up = new Vector3D(0, height / 2, 0);
-            Point3D center = new Point3D(radius * Math.Sin(a), 0, radius * Math.Cos(a));
+            Point3D center = new Point3D(radius * Math.Sin(angle), 0, radius * Math.Cos(angle));
             MeshGeometry3D mesh = new MeshGeometry3D();
             mesh.Positions.Add(center - across - up);
             mesh.Positions.Add(center + across - up);

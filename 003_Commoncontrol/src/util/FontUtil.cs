@@ -15,9 +15,9 @@ namespace Common.util
         /// <summary>
         /// One colour channel as two hex digits, e.g. 255 gives "FF".
         /// </summary>
-        public static string colorToHex(byte b)
+        public static string colorToHex(byte channel)
         {
-            return b.ToString("X2");
+            return channel.ToString("X2");
         }
 
         public static SolidColorBrush getFontColor(string color, string defaultColor = "000000")

@@ -12,15 +12,15 @@ namespace Common.util
         {
             foreach (object child in LogicalTreeHelper.GetChildren(parent))
             {
-                T t = child as T;
-                if (t != null && (string.IsNullOrEmpty(name) || t.Name == name))
+                T element = child as T;
+                if (element != null && (string.IsNullOrEmpty(name) || element.Name == name))
                 {
-                    return t;
+                    return element;
                 }
-                DependencyObject d = child as DependencyObject;
-                if (d != null)
+                DependencyObject node = child as DependencyObject;
+                if (node != null)
                 {
-                    T found = GetChildObject<T>(d, name);
+                    T found = GetChildObject<T>(node, name);
                     if (found != null)
                     {
                         return found;
