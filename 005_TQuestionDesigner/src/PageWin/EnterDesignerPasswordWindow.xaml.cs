@@ -11,7 +11,7 @@ using System.Windows.Media.Imaging;
 namespace TQuestionDesigner.PageWin
 {
     /// <summary>
-    /// enterDesignerPasswordWindow.xaml 的交互逻辑
+    /// EnterDesignerPasswordWindow.xaml 的交互逻辑
     /// </summary>
     public partial class EnterDesignerPasswordWindow : Window
     {
