@@ -36,8 +36,7 @@ namespace TQuestionDesigner.FolderWin
         private void initDeleteInfo()
         {
 
-            int count = list.Count;
-            deleteInfo.Content = "确定要删除这 " + count + " 个文件吗？";
+            deleteInfo.Content = "确定要删除这 " + list.Count + " 个文件吗？";
         }
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
@@ -46,7 +45,7 @@ namespace TQuestionDesigner.FolderWin
             {
                 // The delete result is ignored. The canvases below are removed even if a delete
                 // affects no rows.
-                int lineAffect = storageModel3DBll.delete(item);
+                storageModel3DBll.delete(item);
 
             }
 

@@ -18,8 +18,7 @@ namespace TQuestionDesigner.FolderWin
             // The default name adds the last folder's id plus one, so if the last id is 12 the
             // text box shows the prefix followed by 13.
             Model.StorageModel3DFolder folder = storageModel3DFolderBll.getLastFolder();
-            int pagecount = folder.id + 1;
-            pagename.Text = "新文件夹" + (pagecount);
+            pagename.Text = "新文件夹" + (folder.id + 1);
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
         }
 
