@@ -17,13 +17,13 @@ namespace TQuestionDesigner.FolderWin
             this.folderId = folderId;
 
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            getPageNameForDelete();
+            getFolderNameForDelete();
         }
 
         /// <summary>
         /// If the folder no longer exists, the label stays empty.
         /// </summary>
-        private void getPageNameForDelete()
+        private void getFolderNameForDelete()
         {
             Model.StorageModel3DFolder folder = storageModel3DFolderBll.get(folderId);
             if (folder != null)

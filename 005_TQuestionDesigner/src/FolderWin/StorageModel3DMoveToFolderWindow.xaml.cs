@@ -27,31 +27,31 @@ namespace TQuestionDesigner.FolderWin
 
         private void initCombox()
         {
-            var folder1 = storageModel3DFolderBll.get(1);
-            if (folder1 == null)
+            var rootFolder = storageModel3DFolderBll.get(1);
+            if (rootFolder == null)
             {
                 return;
             }
-            ComboBoxItem moveToFolderIdComboBoxItem1 = new ComboBoxItem();
-            moveToFolderIdComboBoxItem1.Content = "-- 请选择 --";
+            ComboBoxItem placeholderItem = new ComboBoxItem();
+            placeholderItem.Content = "-- 请选择 --";
             // Tag 0 marks the placeholder entry, and Submit rejects any folderId <= 0, so the user
             // must pick a real folder.
-            moveToFolderIdComboBoxItem1.Tag = 0;
-            moveToFolderIdComboBoxItem1.IsSelected = true;
-            moveToFolderId.Items.Add(moveToFolderIdComboBoxItem1);
+            placeholderItem.Tag = 0;
+            placeholderItem.IsSelected = true;
+            moveToFolderId.Items.Add(placeholderItem);
 
-            ComboBoxItem moveToFolderIdComboBoxItem = new ComboBoxItem();
-            moveToFolderIdComboBoxItem.Content = folder1.name;
-            moveToFolderIdComboBoxItem.Tag = folder1.id;
-            moveToFolderId.Items.Add(moveToFolderIdComboBoxItem);
+            ComboBoxItem rootItem = new ComboBoxItem();
+            rootItem.Content = rootFolder.name;
+            rootItem.Tag = rootFolder.id;
+            moveToFolderId.Items.Add(rootItem);
             int nowLevel = 0;
             // Items are added depth-first, so each folder appears directly under its parent in the
             // flat combo list.
-            getTreeViewItemChildren(moveToFolderIdComboBoxItem, nowLevel, 0);
+            getTreeViewItemChildren(rootItem, nowLevel, 0);
         }
 
 
-        private void getTreeViewItemChildren(ComboBoxItem currItem, int level, int currLinkToPageId)
+        private void getTreeViewItemChildren(ComboBoxItem currItem, int level, int selectedFolderId)
         {
             // Level is raised before use, so the root's children get 20px of indent and
             // grandchildren get 40px.
@@ -70,13 +70,13 @@ namespace TQuestionDesigner.FolderWin
                 moveToFolderIdComboBoxItem.Content = child.name;
                 moveToFolderIdComboBoxItem.Tag = child.id;
                 moveToFolderIdComboBoxItem.Padding = new Thickness(20 * level, 0, 0, 0);
-                // A child whose id equals currLinkToPageId is preselected; initCombox passes 0.
-                if (child.id == currLinkToPageId)
+                // A child whose id equals selectedFolderId is preselected; initCombox passes 0.
+                if (child.id == selectedFolderId)
                 {
                     moveToFolderIdComboBoxItem.IsSelected = true;
                 }
                 moveToFolderId.Items.Add(moveToFolderIdComboBoxItem);
-                getTreeViewItemChildren(moveToFolderIdComboBoxItem, level, currLinkToPageId);
+                getTreeViewItemChildren(moveToFolderIdComboBoxItem, level, selectedFolderId);
             }
         }
 

@@ -7,15 +7,15 @@ namespace TQuestionDesigner.FolderWin
     public partial class StorageModel3DRenameFolderWindow : Window
     {
         private readonly StorageModel3DFolderBll storageModel3DFolderBll = new StorageModel3DFolderBll();
-        private readonly TreeView pageTreeColumn;
-        private int thatFolderId = 0;
-        public StorageModel3DRenameFolderWindow(TreeView pageTreeColumn, int folderId)
+        private readonly TreeView folderTreeColumn;
+        private int folderId = 0;
+        public StorageModel3DRenameFolderWindow(TreeView folderTreeColumn, int folderId)
         {
             InitializeComponent();
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            this.pageTreeColumn = pageTreeColumn;
-            this.thatFolderId = folderId;
-            Model.StorageModel3DFolder folder = storageModel3DFolderBll.get(thatFolderId);
+            this.folderTreeColumn = folderTreeColumn;
+            this.folderId = folderId;
+            Model.StorageModel3DFolder folder = storageModel3DFolderBll.get(folderId);
             foldername.Text = folder.name;
         }
 
@@ -25,7 +25,7 @@ namespace TQuestionDesigner.FolderWin
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            Model.StorageModel3DFolder folder = storageModel3DFolderBll.get(thatFolderId);
+            Model.StorageModel3DFolder folder = storageModel3DFolderBll.get(folderId);
             folder.name = foldername.Text;
             // The blank-name check comes before update, so a blank name saves nothing.
             if (string.IsNullOrWhiteSpace(folder.name))
@@ -34,14 +34,14 @@ namespace TQuestionDesigner.FolderWin
                 return;
             }
             folder = storageModel3DFolderBll.update(folder);
-            updateToTree(pageTreeColumn, folder);
+            updateToTree(folderTreeColumn, folder);
 
             Close();
 
         }
 
         /// <summary>
-        /// Searches depth-first for the TreeViewItem whose Tag matches thatFolderId, and sets its
+        /// Searches depth-first for the TreeViewItem whose Tag matches folderId, and sets its
         /// header to the saved name.
         /// </summary>
         private void updateToTree(ItemsControl tree, Model.StorageModel3DFolder storageModel3DFolder)
@@ -49,7 +49,7 @@ namespace TQuestionDesigner.FolderWin
             foreach (TreeViewItem item in tree.Items)
             {
                 int id = (int)item.Tag;
-                if (thatFolderId == id)
+                if (folderId == id)
                 {
                     item.Header = storageModel3DFolder.name;
                     break;
