@@ -56,9 +56,9 @@ namespace TQuestionDesigner.PageWin
             initPoint(6);
         }
 
-        private void initPoint(int num)
+        private void initPoint(int count)
         {
-            for (int i = 0; i < num; ++i)
+            for (int i = 0; i < count; ++i)
             {
                 Button btn = new Button();
                 btn.Tag = "";
@@ -134,9 +134,8 @@ namespace TQuestionDesigner.PageWin
                 return;
             }
 
-            UIElementCollection uiElementCollection = pointWrapPanel.Children;
             int i = 0;
-            foreach (UIElement ui in uiElementCollection)
+            foreach (UIElement ui in pointWrapPanel.Children)
             {
                 if (i == idx)
                 {
@@ -155,9 +154,8 @@ namespace TQuestionDesigner.PageWin
                 return;
             }
 
-            UIElementCollection uiElementCollection = pointWrapPanel.Children;
             int i = 0;
-            foreach (UIElement ui in uiElementCollection)
+            foreach (UIElement ui in pointWrapPanel.Children)
             {
                 if (i == idx)
                 {
@@ -171,8 +169,7 @@ namespace TQuestionDesigner.PageWin
 
         private void unselectAllPoint()
         {
-            UIElementCollection uiElementCollection = pointWrapPanel.Children;
-            foreach (UIElement ui in uiElementCollection)
+            foreach (UIElement ui in pointWrapPanel.Children)
             {
                 Button btn = (Button)ui;
                 btn.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri("pack://application:,,,/TQuestionDesigner;component/Resources/ico_password_circle.png", UriKind.Absolute)) };
