@@ -29,9 +29,9 @@ namespace TSignDesigner.MenuWin
 			// the submit handler always has a row to update.
 			cfgPrinter = cfgPrinterBll.get(1);
 			if (cfgPrinter == null) {//如果没有,则新建一个
-				CfgPrinter demo = new CfgPrinter();
-				demo.id = 1;
-				cfgPrinter = cfgPrinterBll.insert(demo);
+				CfgPrinter newCfgPrinter = new CfgPrinter();
+				newCfgPrinter.id = 1;
+				cfgPrinter = cfgPrinterBll.insert(newCfgPrinter);
 			}
 			//初始化下拉选择
 			initPrinterNameCombox(cfgPrinter.printerName);
@@ -85,11 +85,11 @@ namespace TSignDesigner.MenuWin
 			// This reads the combo's text, so with nothing selected an empty printer name is
 			// saved.
 			String printerNameStr = printerName.Text;
-			ComboBoxItem pageOrientationTItem =  (ComboBoxItem)pageOrientation.SelectedItem;
+			ComboBoxItem pageOrientationItem =  (ComboBoxItem)pageOrientation.SelectedItem;
 			// Stays 0 when no orientation item is selected.
 			int pageOrientationInt = 0;
-			if( pageOrientationTItem!=null ){
-				pageOrientationInt = Convert.ToInt32( pageOrientationTItem.Tag );
+			if( pageOrientationItem!=null ){
+				pageOrientationInt = Convert.ToInt32( pageOrientationItem.Tag );
 			}
 
 			cfgPrinter.printerName = printerNameStr;
