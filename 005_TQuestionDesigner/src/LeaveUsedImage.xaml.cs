@@ -41,12 +41,11 @@ namespace TQuestionDesigner
 			}
 			String projectPath = FileUtil.getFullProjectPath(project.name);
 			// This points the shared SQLite connection at this project's database. The Bll reads
-			// below depend on it, so it must run before cfgBll.get and doit.
+			// below depend on it, so it must run before cfgBll.get and copyToUpload2.
 			SQLiteHelper.connectionString = "data source=" + projectPath + "\\db\\showbox.db";
-			Cfg cfg = cfgBll.get(1);
-			App.localStorage.cfg = cfg;
+			App.localStorage.cfg = cfgBll.get(1);
 
-			doit();
+			copyToUpload2();
 		}
 
 		/// <summary>
@@ -54,7 +53,7 @@ namespace TQuestionDesigner
 		/// /upload2. The sources are left in place, and entries whose file is missing are skipped.
 		/// currentProject must be non-null.
 		/// </summary>
-		private void doit()
+		private void copyToUpload2()
 		{
 			String projectName = App.localStorage.currentProject.name;
 			String projectPath= FileUtil.getFullProjectPath(projectName);
@@ -71,8 +70,8 @@ namespace TQuestionDesigner
 					if (storageImageList[i].url.StartsWith("/upload"))
 					{
 						//替换路径
-						string tmpUrl = "/upload2" + storageImageList[i].url.Substring(7);
-						string path = projectPath + tmpUrl;
+						string upload2Url = "/upload2" + storageImageList[i].url.Substring(7);
+						string path = projectPath + upload2Url;
 						System.Console.WriteLine(path);
 						// The target directory must exist before copying.
 						FileUtil.createDirectoryIfNotExits(path);
@@ -89,8 +88,8 @@ namespace TQuestionDesigner
 					if (storageFileList[i].url.StartsWith("/upload"))
 					{
 						//替换路径
-						string tmpUrl = "/upload2" + storageFileList[i].url.Substring(7);
-						string path = projectPath + tmpUrl;
+						string upload2Url = "/upload2" + storageFileList[i].url.Substring(7);
+						string path = projectPath + upload2Url;
 						System.Console.WriteLine(path);
 						FileUtil.createDirectoryIfNotExits(path);
 						FileUtil.copyTo(fullurl, path);
@@ -106,8 +105,8 @@ namespace TQuestionDesigner
 					if (origurl.StartsWith("\\upload"))
 					{
 						//替换路径
-						string tmpUrl = "\\upload2" + origurl.Substring(7);
-						string path = projectPath + tmpUrl;
+						string upload2Url = "\\upload2" + origurl.Substring(7);
+						string path = projectPath + upload2Url;
 						System.Console.WriteLine(path);
 						FileUtil.createDirectoryIfNotExits(path);
 						FileUtil.copyTo(projectPath + origurl, path);
@@ -123,8 +122,8 @@ namespace TQuestionDesigner
 					if (storageVideoList[i].url.StartsWith("/upload"))
 					{
 						//替换路径
-						string tmpUrl = "/upload2" + storageVideoList[i].url.Substring(7);
-						string path = projectPath + tmpUrl;
+						string upload2Url = "/upload2" + storageVideoList[i].url.Substring(7);
+						string path = projectPath + upload2Url;
 						System.Console.WriteLine(path);
 						FileUtil.createDirectoryIfNotExits(path);
 						FileUtil.copyTo(fullurl, path);
