@@ -36,9 +36,8 @@ namespace TQuestionDesigner.util
              * 按键声音
              */
 
-            Cfg cfg = cfgBll.get(1);
             // The configuration is always read from the row with id 1.
-            App.localStorage.cfg = cfg;
+            App.localStorage.cfg = cfgBll.get(1);
 
             if (App.localStorage.cfg.isButtonAudioEnabled)
             {
@@ -207,15 +206,15 @@ namespace TQuestionDesigner.util
             if (count > 0)
             {
                 //更新relatedParam为原始值
-                string updateSql2 = "update dControlEvent set " +
+                string restoreRelatedParamSql = "update dControlEvent set " +
                    " relatedParam=ifnull(turnPictureImagesId,0)" +
                    " + ifnull(isMouseDown,0)" +
                    " +  ifnull(videoPositionSeconds,0) ";
                 //避免多次更新
-                updateSql2 += " where(select count(*) from dControlEvent where relatedParam > 0) == 0";
+                restoreRelatedParamSql += " where(select count(*) from dControlEvent where relatedParam > 0) == 0";
 
 
-                tablesBll.executeSql(updateSql2, destConnectionString);
+                tablesBll.executeSql(restoreRelatedParamSql, destConnectionString);
 
             }
 
