@@ -69,10 +69,7 @@ namespace TQuestionDesigner.control
             for (int i = 0; i < count; i++)
             {
                 //第二步：遍历children，并初始化每个节点，定位子控件
-                Canvas oneCanvas = initOne(null, i, templateBackgroundImageBrush);
-
-
-                mainWrap.Children.Add(oneCanvas);
+                mainWrap.Children.Add(initOne(null, i, templateBackgroundImageBrush));
             }
         }
 
@@ -111,7 +108,7 @@ namespace TQuestionDesigner.control
             templateCanvas.Tag = dPage;
             if (oneBg != null)
             {
-                templateCanvas.Background = (ImageBrush)oneBg;
+                templateCanvas.Background = oneBg;
             }
             else
             {
@@ -302,7 +299,7 @@ namespace TQuestionDesigner.control
             return templateCanvas;
         }
 
-        internal void updateElementAttr(Model.DControl dControl, bool v)
+        internal void updateElementAttr(Model.DControl dControl, bool isDesign)
         {
             this.Width = dControl.width;
             this.Height = dControl.height;
@@ -358,12 +355,12 @@ namespace TQuestionDesigner.control
                     }
                     else
                     {
-                        oneCanvas.Background = (ImageBrush)bg;
+                        oneCanvas.Background = bg;
                     }
                 }
                 else
                 {
-                    oneCanvas.Background = (ImageBrush)bg;
+                    oneCanvas.Background = bg;
                 }
                 ++i;
             }
@@ -385,111 +382,111 @@ namespace TQuestionDesigner.control
             }
         }
 
-        public void updateTextBlockContent(string rankingContent, string feName)
+        public void updateTextBlockContent(string content, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                fe.Text = rankingContent;
+                fe.Text = content;
             }
         }
 
-        public void updateTextBlockWidth(int rankingWidth, string feName)
+        public void updateTextBlockWidth(int width, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                fe.Width = rankingWidth;
+                fe.Width = width;
             }
         }
 
-        public void updateTextBlockHeight(int titleHeight, string feName)
+        public void updateTextBlockHeight(int height, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                fe.Height = titleHeight;
+                fe.Height = height;
             }
         }
 
-        public void updateTextBlockLeft(int titleLeft, string feName)
+        public void updateTextBlockLeft(int left, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                Canvas.SetLeft(fe, titleLeft);
+                Canvas.SetLeft(fe, left);
             }
         }
 
-        public void updateTextBlockTop(int titleTop, string feName)
+        public void updateTextBlockTop(int top, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                Canvas.SetTop(fe, titleTop);
+                Canvas.SetTop(fe, top);
             }
         }
 
-        public void updateTextBlockFontSize(int titleFontSize,string feName)
+        public void updateTextBlockFontSize(int fontSize,string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                fe.FontSize = Common.util.FontUtil.getFontSize(titleFontSize,24);
+                fe.FontSize = Common.util.FontUtil.getFontSize(fontSize,24);
             }
         }
 
-        public void updateTextBlockFontColor(string titleFontColor, string feName)
+        public void updateTextBlockFontColor(string fontColor, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                fe.Foreground = Common.util.FontUtil.getFontColor(titleFontColor, "000000");
+                fe.Foreground = Common.util.FontUtil.getFontColor(fontColor, "000000");
             }
         }
 
-        public void updateTextBlockFontFamily(string titleFontFamily, string feName)
+        public void updateTextBlockFontFamily(string fontFamily, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                fe.FontFamily = Common.util.FontUtil.getFontFamily(titleFontFamily, "宋体");
+                fe.FontFamily = Common.util.FontUtil.getFontFamily(fontFamily, "宋体");
             }
         }
 
-        public void updateTextBlockFontLineHeight(int titleFontLineHeight, string feName)
+        public void updateTextBlockFontLineHeight(int fontLineHeight, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                fe.LineHeight = Common.util.FontUtil.getFontLineHeight(titleFontLineHeight, 36);
+                fe.LineHeight = Common.util.FontUtil.getFontLineHeight(fontLineHeight, 36);
             }
         }
 
-        public void updateTextBlockFontWeight(string titleFontWeight, string feName)
+        public void updateTextBlockFontWeight(string fontWeight, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                fe.FontWeight = Common.util.FontUtil.getFontWeight(titleFontWeight);
+                fe.FontWeight = Common.util.FontUtil.getFontWeight(fontWeight);
             }
         }
 
-        public void updateTextBlockFontTextAlignment(int titleFontTextAlignment, string feName)
+        public void updateTextBlockFontTextAlignment(int fontTextAlignment, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, feName);
-                fe.TextAlignment = Common.util.FontUtil.getFontTextAlignment(titleFontTextAlignment);
+                fe.TextAlignment = Common.util.FontUtil.getFontTextAlignment(fontTextAlignment);
             }
         }
 
-        public void updateIsShowRealname(bool isShowDate)
+        public void updateIsShowRealname(bool isShow)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 TextBlock fe = Common.util.FrameworkElementUtil.GetChildObject<TextBlock>(oneCanvas, "realname");
-                if (isShowDate)
+                if (isShow)
                 {
                     fe.Visibility = Visibility.Visible;
                 }
@@ -500,12 +497,12 @@ namespace TQuestionDesigner.control
             }
         }
 
-        public void updateIsShowHeadimg(bool isShowTitle, string feName)
+        public void updateIsShowHeadimg(bool isShow, string feName)
         {
             foreach (Canvas oneCanvas in mainWrap.Children)
             {
                 Image fe = Common.util.FrameworkElementUtil.GetChildObject<Image>(oneCanvas, feName);
-                if (isShowTitle)
+                if (isShow)
                 {
                     fe.Visibility = Visibility.Visible;
                 }
