@@ -44,7 +44,7 @@ namespace TQuestionDesigner.ManageWin
         {
             // The returned count is not checked, so DialogResult is true even when nothing was
             // deleted.
-            int count =cfgCertTitleBll.delete(id);
+            cfgCertTitleBll.delete(id);
             DialogResult = true;
             Close();
         }

@@ -99,7 +99,7 @@ namespace TQuestionDesigner.ManageWin
             // The selector receives the button itself and sets its Tag and background directly.
             EditBackgroundImageSelectorWindow editStResWin = new EditBackgroundImageSelectorWindow(storageIdOfMouseDown);
 
-            bool withStr = (bool)editStResWin.ShowDialog();
+            editStResWin.ShowDialog();
 
         }
 

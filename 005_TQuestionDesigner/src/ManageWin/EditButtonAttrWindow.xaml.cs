@@ -61,7 +61,7 @@ namespace TQuestionDesigner.ManageWin
             var url = FileUtil.notExistsShowDefault(absolutePath + storageImage?.url, AppDomain.CurrentDomain.BaseDirectory + Params.ButtonNotExists);
 
             var filename = FileUtil.getFilename(url); var dir = FileUtil.getDirectory(url);
-            var imgInfo = FileUtil.getImageInfo(dir + @"\" + filename);
+            FileUtil.getImageInfo(dir + @"\" + filename);
             this.url.Content = filename;
             // The directory is kept in Tag so clicking the label opens the folder that holds the
             // image.
@@ -259,7 +259,7 @@ namespace TQuestionDesigner.ManageWin
                 {
                     // Used only to check that the clip text parses as WPF path markup; the result
                     // is thrown away.
-                    var t = Geometry.Parse(clip.Text);
+                    Geometry.Parse(clip.Text);
                 }
                 catch (Exception)
                 {

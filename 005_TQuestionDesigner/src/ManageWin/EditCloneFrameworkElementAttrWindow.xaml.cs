@@ -480,7 +480,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             // The page list is rebuilt with the requested page number. The getNextPage result on
             // the previous line is not used.
             getTreeViewItemChildren(treeViewItem, currPage);
@@ -499,7 +499,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         void previousButton_Click(object sender, RoutedEventArgs e)
@@ -519,7 +519,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         void nextButton_Click(object sender, RoutedEventArgs e)
@@ -541,7 +541,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         #endregion

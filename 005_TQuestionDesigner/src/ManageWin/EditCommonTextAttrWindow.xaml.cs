@@ -70,8 +70,6 @@ namespace TQuestionDesigner.ManageWin
         //实时预览修改;
         private void this_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            int widthVal = Common.DataUtil.ToInt(width.Text);
-            int heightVal = Common.DataUtil.ToInt(height.Text);
             int leftVal = Common.DataUtil.ToInt(left.Text);
             int topVal = Common.DataUtil.ToInt(top.Text);
             int rotateAngleVal = Common.DataUtil.ToInt(rotateAngle.Text);

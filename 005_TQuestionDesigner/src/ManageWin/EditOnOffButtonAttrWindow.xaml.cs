@@ -57,7 +57,7 @@ namespace TQuestionDesigner.ManageWin
 
 
             var filename = FileUtil.getFilename(url); var dir = FileUtil.getDirectory(url);
-            var imgInfo = FileUtil.getImageInfo(dir + @"\" + filename);
+            FileUtil.getImageInfo(dir + @"\" + filename);
             this.url.Content = filename;
             // The label's Tag holds the folder so that a click opens it.
             this.url.Tag = dir;
@@ -178,7 +178,7 @@ namespace TQuestionDesigner.ManageWin
                 {
                     // Only checks that the clip parses as path markup; the parsed geometry is
                     // discarded.
-                    var t = Geometry.Parse(clip.Text);
+                    Geometry.Parse(clip.Text);
                 }
                 catch (Exception)
                 {

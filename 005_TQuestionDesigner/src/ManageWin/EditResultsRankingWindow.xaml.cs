@@ -664,7 +664,7 @@ namespace TQuestionDesigner.ManageWin
         private void templateBackgroundImageId_Click(object sender, RoutedEventArgs e)
         {
             var editBackgroundImageSelectorWindow = new EditBackgroundImageSelectorWindow(this.templateBackgroundImageId);
-            var result = editBackgroundImageSelectorWindow.ShowDialog();
+            editBackgroundImageSelectorWindow.ShowDialog();
 
             StorageImage storageImage = null;
             object tag1 = this.templateBackgroundImageId.Tag;

@@ -93,7 +93,7 @@ namespace TQuestionDesigner.ManageWin
         private void btn_Click(object sender, RoutedEventArgs e)
         {
             EditTipGifSelectorWindow selectorWin = new EditTipGifSelectorWindow(tipGif);
-            bool? b = selectorWin.ShowDialog();
+            selectorWin.ShowDialog();
         }
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
