@@ -52,7 +52,7 @@ namespace TQuestionDesigner.ManageWin
             // Closing always restores the element from currDControl, which discards any unsaved
             // preview made by clicks. After a submit it holds the saved row, so the saved values
             // are shown instead.
-            Marque marque = (Marque)(object)currElement;
+            Marque marque = (Marque)currElement;
             marque.updateElementAttr(currDControl, true);
 
             editing.updateEditingBorder(currDControl);
@@ -196,7 +196,7 @@ namespace TQuestionDesigner.ManageWin
 
             // The preview goes to the element only, through a copy, so currDControl and storage
             // keep their values until submit.
-            Marque marque = (Marque)(object)currElement;
+            Marque marque = (Marque)currElement;
             marque.updateElementAttr(dc, true);
         }
 

@@ -83,11 +83,11 @@ namespace TQuestionDesigner.ManageWin {
                     // this element read the saved values.
                     this.currElement.Tag = this.currDControl;
                     SexRadio sexRadio = (SexRadio)this.currElement;
-                    sexRadio.Width = (double)this.currDControl.width;
-                    sexRadio.Height = (double)this.currDControl.height;
+                    sexRadio.Width = this.currDControl.width;
+                    sexRadio.Height = this.currDControl.height;
                     // Position is kept as a left/top margin, so right and bottom stay zero.
-                    sexRadio.Margin = new Thickness((double)this.currDControl.left, (double)this.currDControl.top, 0.0, 0.0);
-                    sexRadio.Opacity = (double)this.currDControl.opacity / 100.0;
+                    sexRadio.Margin = new Thickness(this.currDControl.left, this.currDControl.top, 0.0, 0.0);
+                    sexRadio.Opacity = this.currDControl.opacity / 100.0;
                     // Keeps the selection frame in step with the new size and position.
                     this.editing.updateEditingBorder(ctl);
                     base.Close();

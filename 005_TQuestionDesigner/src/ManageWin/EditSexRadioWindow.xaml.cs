@@ -171,7 +171,7 @@ namespace TQuestionDesigner.ManageWin {
             }
             System.Drawing.Color color = c.Color;
             // Builds RRGGBB without alpha, e.g. R=255, G=8, B=0 gives "FF0800".
-            string str = this.toHex((int)color.R) + this.toHex((int)color.G) + this.toHex((int)color.B);
+            string str = this.toHex(color.R) + this.toHex(color.G) + this.toHex(color.B);
             this.fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + str));
             this.fontColor.Tag = str;
             this.fontColor_TextChanged(str);

@@ -97,13 +97,13 @@ namespace TQuestionDesigner.ManageWin {
             TextBox t = (TextBox)this.currElement;
             // The second argument of each FontUtil call is the fallback: size 24, font "宋体",
             // colour black and line height 36.
-            t.FontSize = (double)Common.util.FontUtil.getFontSize(this.currDControl.fontSize, 24);
+            t.FontSize = Common.util.FontUtil.getFontSize(this.currDControl.fontSize, 24);
             t.FontFamily = Common.util.FontUtil.getFontFamily(this.currDControl.fontFamily, "宋体");
             t.Foreground = Common.util.FontUtil.getFontColor(this.currDControl.fontColor, "000000");
             t.FontWeight = Common.util.FontUtil.getFontWeight(this.currDControl.fontWeight);
             t.TextAlignment = Common.util.FontUtil.getFontTextAlignment(this.currDControl.fontTextAlignment);
             // Line height is set through TextBlock's attached property, which the TextBox reads.
-            TextBlock.SetLineHeight(t, (double)Common.util.FontUtil.getFontLineHeight(this.currDControl.fontLineHeight, 36));
+            TextBlock.SetLineHeight(t, Common.util.FontUtil.getFontLineHeight(this.currDControl.fontLineHeight, 36));
         }
 
         private void fontWeight_Checked(object sender, RoutedEventArgs e) {
@@ -135,7 +135,7 @@ namespace TQuestionDesigner.ManageWin {
                 }
             }
             TextBox control = (TextBox)this.currElement;
-            TextBlock.SetLineHeight(control, (double)Common.util.FontUtil.getFontLineHeight(val, 36));
+            TextBlock.SetLineHeight(control, Common.util.FontUtil.getFontLineHeight(val, 36));
         }
 
         private void fontFamily_SelectionChanged(object sender, SelectionChangedEventArgs e) {
@@ -168,7 +168,7 @@ namespace TQuestionDesigner.ManageWin {
                 }
             }
             TextBox tb = (TextBox)this.currElement;
-            tb.FontSize = (double)Common.util.FontUtil.getFontSize(val, 24);
+            tb.FontSize = Common.util.FontUtil.getFontSize(val, 24);
         }
 
         private void fontColor_TextChanged(string fontColorVal) {
@@ -257,7 +257,7 @@ namespace TQuestionDesigner.ManageWin {
             }
             System.Drawing.Color color = c.Color;
             // Builds RRGGBB without alpha, e.g. R=0, G=128, B=255 gives "0080FF".
-            string str = this.toHex((int)color.R) + this.toHex((int)color.G) + this.toHex((int)color.B);
+            string str = this.toHex(color.R) + this.toHex(color.G) + this.toHex(color.B);
             this.fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + str));
             this.fontColor.Tag = str;
             this.fontColor_TextChanged(str);

@@ -68,7 +68,7 @@ namespace TQuestionDesigner.ManageWin
         private void imageListScrollViewerChanged(object sender, ScrollChangedEventArgs e)      //当滚动到最下端时自动加载下一页，用这样的办法实现分页，不给用户重新选择的机会，一直往下滚就能一直搜索到结果
         {
             ScrollViewer scrollViewer = (ScrollViewer)sender;
-            double offset = (double)scrollViewer.VerticalOffset;
+            double offset = scrollViewer.VerticalOffset;
             double canScrollOffset = imageListScrollViewer.ScrollableHeight;
             // When the content is shorter than the viewport, both values are 0 and this test
             // passes. Each ScrollChanged caused by new tiles changing the extent then loads
@@ -296,7 +296,7 @@ namespace TQuestionDesigner.ManageWin
             // selected.
             if (imageCanvas != null && !tag.isSelected)
             {
-                FrameworkElement frameworkElement = (FrameworkElement)FrameworkElementUtil.getByName(imageCanvas, "selectButton");
+                FrameworkElement frameworkElement = FrameworkElementUtil.getByName(imageCanvas, "selectButton");
                 if (frameworkElement != null)
                 {
                     frameworkElement.Visibility = Visibility.Visible;
@@ -311,7 +311,7 @@ namespace TQuestionDesigner.ManageWin
             // A selected tile keeps its active button shown when the pointer leaves.
             if (imageCanvas != null && !tag.isSelected)
             {
-                FrameworkElement frameworkElement = (FrameworkElement)FrameworkElementUtil.getByName(imageCanvas, "selectButton");
+                FrameworkElement frameworkElement = FrameworkElementUtil.getByName(imageCanvas, "selectButton");
                 if (frameworkElement != null)
                 {
                     frameworkElement.Visibility = Visibility.Hidden;
