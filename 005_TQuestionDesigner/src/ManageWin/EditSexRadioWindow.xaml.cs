@@ -67,45 +67,44 @@ namespace TQuestionDesigner.ManageWin {
         }
 
         private void fontWeight_Checked(object sender, RoutedEventArgs e) {
-            bool temp = this.fontWeight.IsChecked.Value;
-            string val = "Normal";
-            if (temp) {
-                val = "Bold";
+            bool isBold = this.fontWeight.IsChecked.Value;
+            string fontWeightVal = "Normal";
+            if (isBold) {
+                fontWeightVal = "Bold";
             }
-            ((SexRadio)this.currElement).updateElementFontWeight(Common.util.FontUtil.getFontWeight(val));
+            ((SexRadio)this.currElement).updateElementFontWeight(Common.util.FontUtil.getFontWeight(fontWeightVal));
         }
 
         private void fontFamily_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             ComboBox cbx = (ComboBox)sender;
-            object obj = cbx.SelectedValue;
-            if (obj == null) {
+            object selectedValue = cbx.SelectedValue;
+            if (selectedValue == null) {
                 return;
             }
-            ComboBoxItem select = (ComboBoxItem)obj;
-            string txt = select.Content.ToString();
-            string val1 = txt;
-            ((SexRadio)this.currElement).updateElementFontFamily(Common.util.FontUtil.getFontFamily(val1, "宋体"));
+            ComboBoxItem selectedItem = (ComboBoxItem)selectedValue;
+            string fontFamilyName = selectedItem.Content.ToString();
+            ((SexRadio)this.currElement).updateElementFontFamily(Common.util.FontUtil.getFontFamily(fontFamilyName, "宋体"));
         }
 
         private void fontSize_SelectionChanged(object sender, RoutedEventArgs e) {
             ComboBox cbx = (ComboBox)sender;
-            object obj = cbx.SelectedValue;
-            if (obj == null) {
+            object selectedValue = cbx.SelectedValue;
+            if (selectedValue == null) {
                 return;
             }
-            ComboBoxItem select = (ComboBoxItem)obj;
-            string txt = select.Content.ToString();
-            int val = 24;
+            ComboBoxItem selectedItem = (ComboBoxItem)selectedValue;
+            string fontSizeText = selectedItem.Content.ToString();
+            int fontSizeVal = 24;
             // The suffix is stripped before parsing; if the text has no suffix or does not parse,
             // 24 is used, e.g. "36像素" gives 36.
-            if (txt != null && txt.EndsWith("像素")) {
-                txt = txt.Replace("像素", "");
+            if (fontSizeText != null && fontSizeText.EndsWith("像素")) {
+                fontSizeText = fontSizeText.Replace("像素", "");
                 try {
-                    val = int.Parse(txt);
+                    fontSizeVal = int.Parse(fontSizeText);
                 } catch (Exception) {
                 }
             }
-            ((SexRadio)this.currElement).updateElementFontSize(Common.util.FontUtil.getFontSize(val, 24));
+            ((SexRadio)this.currElement).updateElementFontSize(Common.util.FontUtil.getFontSize(fontSizeVal, 24));
         }
 
         private void fontColor_TextChanged(string fontColorVal) {
@@ -117,75 +116,75 @@ namespace TQuestionDesigner.ManageWin {
         /// 24, weight Normal.
         /// </summary>
         private void Submit_Button_Click(object sender, RoutedEventArgs e) {
-            string txt1 = this.fontSize.Text;
-            int val = 24;
-            if (txt1 != null && txt1.EndsWith("像素")) {
-                txt1 = txt1.Replace("像素", "");
+            string fontSizeText = this.fontSize.Text;
+            int fontSizeVal = 24;
+            if (fontSizeText != null && fontSizeText.EndsWith("像素")) {
+                fontSizeText = fontSizeText.Replace("像素", "");
                 try {
-                    val = int.Parse(txt1);
+                    fontSizeVal = int.Parse(fontSizeText);
                 } catch (Exception) {
                 }
             }
-            string val2 = this.fontFamily.Text;
-            string val3 = "Normal";
+            string fontFamilyVal = this.fontFamily.Text;
+            string fontWeightVal = "Normal";
             if (this.fontWeight.IsChecked.Value) {
-                val3 = "Bold";
+                fontWeightVal = "Bold";
             }
-            object obj = this.fontColor.Tag;
+            object fontColorTag = this.fontColor.Tag;
             // Fallback only when the Tag is empty; loadPageData and the colour picker always put
             // hex digits there.
-            string val4 = "ff000000";
-            if (obj != null) {
-                string temp = obj.ToString();
-                if (!string.IsNullOrWhiteSpace(temp)) {
-                    val4 = temp;
+            string fontColorVal = "ff000000";
+            if (fontColorTag != null) {
+                string fontColorTagStr = fontColorTag.ToString();
+                if (!string.IsNullOrWhiteSpace(fontColorTagStr)) {
+                    fontColorVal = fontColorTagStr;
                 }
             }
             string contentVal = this.content.Text;
             // The record is reloaded by id so fields this dialog does not edit keep their stored
             // values.
-            DControl currDControl = this.dControlBll.get(this.currDControl.id);
-            currDControl.content = contentVal;
-            currDControl.fontFamily = val2;
-            currDControl.fontSize = val;
-            currDControl.fontColor = val4;
-            currDControl.fontWeight = val3;
-            this.dControlBll.update(currDControl);
+            DControl dControl = this.dControlBll.get(this.currDControl.id);
+            dControl.content = contentVal;
+            dControl.fontFamily = fontFamilyVal;
+            dControl.fontSize = fontSizeVal;
+            dControl.fontColor = fontColorVal;
+            dControl.fontWeight = fontWeightVal;
+            this.dControlBll.update(dControl);
             // Set before Close so This_Close applies the saved values instead of the ones from
             // opening.
-            this.currDControl = currDControl;
+            this.currDControl = dControl;
             base.Close();
         }
 
         private void fontColor_Click(object sender, RoutedEventArgs e) {
             // The colour dialog is shared through App, so these settings are set again on every
             // open.
-            System.Windows.Forms.ColorDialog c = App.colorDialog;
-            c.AllowFullOpen = true;
-            c.FullOpen = true;
-            c.ShowHelp = true;
-            c.Color = System.Drawing.Color.Pink;
+            System.Windows.Forms.ColorDialog colorDialog = App.colorDialog;
+            colorDialog.AllowFullOpen = true;
+            colorDialog.FullOpen = true;
+            colorDialog.ShowHelp = true;
+            colorDialog.Color = System.Drawing.Color.Pink;
             // Cancel leaves colour, Tag and preview as they were.
-            if (c.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) {
+            if (colorDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) {
                 return;
             }
-            System.Drawing.Color color = c.Color;
+            System.Drawing.Color color = colorDialog.Color;
             // Builds RRGGBB without alpha, e.g. R=255, G=8, B=0 gives "FF0800".
-            string str = this.toHex(color.R) + this.toHex(color.G) + this.toHex(color.B);
-            this.fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + str));
-            this.fontColor.Tag = str;
-            this.fontColor_TextChanged(str);
+            string hex = this.toHex(color.R) + this.toHex(color.G) + this.toHex(color.B);
+            this.fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + hex));
+            this.fontColor.Tag = hex;
+            this.fontColor_TextChanged(hex);
         }
 
         /// <summary>
         /// Pads to two upper-case hex digits: 10 gives "0A", 255 gives "FF".
         /// </summary>
         public string toHex(int digit) {
-            string x = digit.ToString("X");
-            if (x.Length == 1) {
-                x = "0" + x;
+            string hex = digit.ToString("X");
+            if (hex.Length == 1) {
+                hex = "0" + hex;
             }
-            return x;
+            return hex;
         }
 
         /// <summary>
@@ -195,30 +194,30 @@ namespace TQuestionDesigner.ManageWin {
         private void initFontFamily() {
             List<string> zhFonts = new List<string>();
             List<string> enFonts = new List<string>();
-            foreach (System.Windows.Media.FontFamily one in Fonts.SystemFontFamilies) {
-                LanguageSpecificStringDictionary stringDictionaryVal = one.FamilyNames;
-                if (stringDictionaryVal.ContainsKey(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"))) {
+            foreach (System.Windows.Media.FontFamily family in Fonts.SystemFontFamilies) {
+                LanguageSpecificStringDictionary familyNames = family.FamilyNames;
+                if (familyNames.ContainsKey(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"))) {
                     string zhVal;
-                    if (stringDictionaryVal.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"), out zhVal)) {
+                    if (familyNames.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"), out zhVal)) {
                         zhFonts.Add(zhVal);
                     }
                 } else {
                     string enVal;
-                    if (stringDictionaryVal.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("en-us"), out enVal)) {
+                    if (familyNames.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("en-us"), out enVal)) {
                         enFonts.Add(enVal);
                     }
                 }
             }
-            foreach (string fontStr in zhFonts) {
+            foreach (string fontName in zhFonts) {
                 ComboBoxItem item = new ComboBoxItem();
-                item.Content = fontStr;
-                item.Tag = fontStr;
+                item.Content = fontName;
+                item.Tag = fontName;
                 this.fontFamily.Items.Add(item);
             }
-            foreach (string fontStr in enFonts) {
+            foreach (string fontName in enFonts) {
                 ComboBoxItem item = new ComboBoxItem();
-                item.Content = fontStr;
-                item.Tag = fontStr;
+                item.Content = fontName;
+                item.Tag = fontName;
                 this.fontFamily.Items.Add(item);
             }
         }

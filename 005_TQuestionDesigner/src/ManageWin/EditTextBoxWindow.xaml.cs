@@ -73,107 +73,106 @@ namespace TQuestionDesigner.ManageWin {
             if (item == null) {
                 return;
             }
-            object obj = item.Tag;
+            object tag = item.Tag;
             // An item without a Tag counts as 0.
             int tagVal = 0;
-            if (obj != null) {
-                tagVal = Convert.ToInt32(obj);
+            if (tag != null) {
+                tagVal = Convert.ToInt32(tag);
             }
-            TextBox control = (TextBox)this.currElement;
-            control.TextAlignment = Common.util.FontUtil.getFontTextAlignment(tagVal);
+            TextBox textBox = (TextBox)this.currElement;
+            textBox.TextAlignment = Common.util.FontUtil.getFontTextAlignment(tagVal);
         }
 
         private void initfontTextAlignmentCombox(int currFontTextAlignment) {
-            foreach (ComboBoxItem one in this.fontTextAlignment.Items) {
-                int val = Convert.ToInt32(one.Tag);
-                if (val == currFontTextAlignment) {
-                    one.IsSelected = true;
+            foreach (ComboBoxItem item in this.fontTextAlignment.Items) {
+                int tagVal = Convert.ToInt32(item.Tag);
+                if (tagVal == currFontTextAlignment) {
+                    item.IsSelected = true;
                 }
             }
         }
 
         private void This_Close(object sender, EventArgs e) {
             this.currElement.Tag = this.currDControl;
-            TextBox t = (TextBox)this.currElement;
+            TextBox textBox = (TextBox)this.currElement;
             // The second argument of each FontUtil call is the fallback: size 24, font "宋体",
             // colour black and line height 36.
-            t.FontSize = Common.util.FontUtil.getFontSize(this.currDControl.fontSize, 24);
-            t.FontFamily = Common.util.FontUtil.getFontFamily(this.currDControl.fontFamily, "宋体");
-            t.Foreground = Common.util.FontUtil.getFontColor(this.currDControl.fontColor, "000000");
-            t.FontWeight = Common.util.FontUtil.getFontWeight(this.currDControl.fontWeight);
-            t.TextAlignment = Common.util.FontUtil.getFontTextAlignment(this.currDControl.fontTextAlignment);
+            textBox.FontSize = Common.util.FontUtil.getFontSize(this.currDControl.fontSize, 24);
+            textBox.FontFamily = Common.util.FontUtil.getFontFamily(this.currDControl.fontFamily, "宋体");
+            textBox.Foreground = Common.util.FontUtil.getFontColor(this.currDControl.fontColor, "000000");
+            textBox.FontWeight = Common.util.FontUtil.getFontWeight(this.currDControl.fontWeight);
+            textBox.TextAlignment = Common.util.FontUtil.getFontTextAlignment(this.currDControl.fontTextAlignment);
             // Line height is set through TextBlock's attached property, which the TextBox reads.
-            TextBlock.SetLineHeight(t, Common.util.FontUtil.getFontLineHeight(this.currDControl.fontLineHeight, 36));
+            TextBlock.SetLineHeight(textBox, Common.util.FontUtil.getFontLineHeight(this.currDControl.fontLineHeight, 36));
         }
 
         private void fontWeight_Checked(object sender, RoutedEventArgs e) {
-            bool temp = this.fontWeight.IsChecked.Value;
-            TextBox control = (TextBox)this.currElement;
-            string val = "Normal";
-            if (temp) {
-                val = "Bold";
+            bool isBold = this.fontWeight.IsChecked.Value;
+            TextBox textBox = (TextBox)this.currElement;
+            string fontWeightVal = "Normal";
+            if (isBold) {
+                fontWeightVal = "Bold";
             }
-            control.FontWeight = Common.util.FontUtil.getFontWeight(val);
+            textBox.FontWeight = Common.util.FontUtil.getFontWeight(fontWeightVal);
         }
 
         private void fontLineHeight_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             ComboBox cbx = (ComboBox)sender;
-            object obj = cbx.SelectedValue;
-            if (obj == null) {
+            object selectedValue = cbx.SelectedValue;
+            if (selectedValue == null) {
                 return;
             }
-            ComboBoxItem select = (ComboBoxItem)obj;
-            string txt = select.Content.ToString();
+            ComboBoxItem selectedItem = (ComboBoxItem)selectedValue;
+            string lineHeightText = selectedItem.Content.ToString();
             // The suffix is stripped before parsing; if the text has no suffix or does not parse,
             // 24 is used, e.g. "48像素" gives 48.
-            int val = 24;
-            if (txt != null && txt.EndsWith("像素")) {
-                txt = txt.Replace("像素", "");
+            int fontLineHeightVal = 24;
+            if (lineHeightText != null && lineHeightText.EndsWith("像素")) {
+                lineHeightText = lineHeightText.Replace("像素", "");
                 try {
-                    val = int.Parse(txt);
+                    fontLineHeightVal = int.Parse(lineHeightText);
                 } catch (Exception) {
                 }
             }
-            TextBox control = (TextBox)this.currElement;
-            TextBlock.SetLineHeight(control, Common.util.FontUtil.getFontLineHeight(val, 36));
+            TextBox textBox = (TextBox)this.currElement;
+            TextBlock.SetLineHeight(textBox, Common.util.FontUtil.getFontLineHeight(fontLineHeightVal, 36));
         }
 
         private void fontFamily_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             ComboBox cbx = (ComboBox)sender;
-            object obj = cbx.SelectedValue;
-            if (obj == null) {
+            object selectedValue = cbx.SelectedValue;
+            if (selectedValue == null) {
                 return;
             }
-            ComboBoxItem select = (ComboBoxItem)obj;
-            string txt = select.Content.ToString();
-            string val = txt;
-            TextBox tb = (TextBox)this.currElement;
-            tb.FontFamily = Common.util.FontUtil.getFontFamily(val, "宋体");
+            ComboBoxItem selectedItem = (ComboBoxItem)selectedValue;
+            string fontFamilyName = selectedItem.Content.ToString();
+            TextBox textBox = (TextBox)this.currElement;
+            textBox.FontFamily = Common.util.FontUtil.getFontFamily(fontFamilyName, "宋体");
         }
 
         private void fontSize_SelectionChanged(object sender, RoutedEventArgs e) {
             ComboBox cbx = (ComboBox)sender;
-            object obj = cbx.SelectedValue;
-            if (obj == null) {
+            object selectedValue = cbx.SelectedValue;
+            if (selectedValue == null) {
                 return;
             }
-            ComboBoxItem select = (ComboBoxItem)obj;
-            string txt = select.Content.ToString();
-            int val = 24;
-            if (txt != null && txt.EndsWith("像素")) {
-                txt = txt.Replace("像素", "");
+            ComboBoxItem selectedItem = (ComboBoxItem)selectedValue;
+            string fontSizeText = selectedItem.Content.ToString();
+            int fontSizeVal = 24;
+            if (fontSizeText != null && fontSizeText.EndsWith("像素")) {
+                fontSizeText = fontSizeText.Replace("像素", "");
                 try {
-                    val = int.Parse(txt);
+                    fontSizeVal = int.Parse(fontSizeText);
                 } catch (Exception) {
                 }
             }
-            TextBox tb = (TextBox)this.currElement;
-            tb.FontSize = Common.util.FontUtil.getFontSize(val, 24);
+            TextBox textBox = (TextBox)this.currElement;
+            textBox.FontSize = Common.util.FontUtil.getFontSize(fontSizeVal, 24);
         }
 
         private void fontColor_TextChanged(string fontColorVal) {
-            TextBox tb = (TextBox)this.currElement;
-            tb.Foreground = Common.util.FontUtil.getFontColor(fontColorVal, "000000");
+            TextBox textBox = (TextBox)this.currElement;
+            textBox.Foreground = Common.util.FontUtil.getFontColor(fontColorVal, "000000");
         }
 
         /// <summary>
@@ -181,97 +180,97 @@ namespace TQuestionDesigner.ManageWin {
         /// text does not parse.
         /// </summary>
         private void Submit_Button_Click(object sender, RoutedEventArgs e) {
-            string txt1 = this.fontSize.Text;
-            int val = 24;
-            if (txt1 != null && txt1.EndsWith("像素")) {
-                txt1 = txt1.Replace("像素", "");
+            string fontSizeText = this.fontSize.Text;
+            int fontSizeVal = 24;
+            if (fontSizeText != null && fontSizeText.EndsWith("像素")) {
+                fontSizeText = fontSizeText.Replace("像素", "");
                 try {
-                    val = int.Parse(txt1);
+                    fontSizeVal = int.Parse(fontSizeText);
                 } catch (Exception) {
                 }
             }
-            string txt2 = this.fontLineHeight.Text;
+            string lineHeightText = this.fontLineHeight.Text;
             // The fallback here is 24, while the preview and This_Close use 36 when FontUtil
             // rejects a value.
-            int val6 = 24;
-            if (txt2 != null && txt2.EndsWith("像素")) {
-                txt2 = txt2.Replace("像素", "");
+            int fontLineHeightVal = 24;
+            if (lineHeightText != null && lineHeightText.EndsWith("像素")) {
+                lineHeightText = lineHeightText.Replace("像素", "");
                 try {
-                    val6 = int.Parse(txt2);
+                    fontLineHeightVal = int.Parse(lineHeightText);
                 } catch (Exception) {
                 }
             }
-            string val2 = this.fontFamily.Text;
-            string val3 = "Normal";
+            string fontFamilyVal = this.fontFamily.Text;
+            string fontWeightVal = "Normal";
             if (this.fontWeight.IsChecked.Value) {
-                val3 = "Bold";
+                fontWeightVal = "Bold";
             }
-            object obj = this.fontColor.Tag;
+            object fontColorTag = this.fontColor.Tag;
             // Fallback only when the Tag is empty; loadPageData and the colour picker always put
             // hex digits there.
-            string val4 = "ff000000";
-            if (obj != null) {
-                string temp = obj.ToString();
-                if (!string.IsNullOrWhiteSpace(temp)) {
-                    val4 = temp;
+            string fontColorVal = "ff000000";
+            if (fontColorTag != null) {
+                string fontColorTagStr = fontColorTag.ToString();
+                if (!string.IsNullOrWhiteSpace(fontColorTagStr)) {
+                    fontColorVal = fontColorTagStr;
                 }
             }
             // With no alignment item selected, 0 is stored.
-            int val5 = 0;
+            int fontTextAlignmentVal = 0;
             ComboBoxItem item = (ComboBoxItem)this.fontTextAlignment.SelectedItem;
             if (item != null) {
                 object tag = item.Tag;
                 if (tag != null) {
-                    val5 = Convert.ToInt32(tag);
+                    fontTextAlignmentVal = Convert.ToInt32(tag);
                 }
             }
             // The record is reloaded by id so fields this dialog does not edit keep their stored
             // values.
-            DControl currDControl = this.dControlBll.get(this.currDControl.id);
+            DControl dControl = this.dControlBll.get(this.currDControl.id);
             // The attribute name box is editable, so any typed text is stored as it is.
-            currDControl.attrName = this.attrName.Text;
-            currDControl.fontFamily = val2;
-            currDControl.fontSize = val;
-            currDControl.fontLineHeight = val6;
-            currDControl.fontColor = val4;
-            currDControl.fontWeight = val3;
-            currDControl.fontTextAlignment = val5;
-            this.dControlBll.update(currDControl);
+            dControl.attrName = this.attrName.Text;
+            dControl.fontFamily = fontFamilyVal;
+            dControl.fontSize = fontSizeVal;
+            dControl.fontLineHeight = fontLineHeightVal;
+            dControl.fontColor = fontColorVal;
+            dControl.fontWeight = fontWeightVal;
+            dControl.fontTextAlignment = fontTextAlignmentVal;
+            this.dControlBll.update(dControl);
             // Set before Close so This_Close applies the saved values instead of the ones from
             // opening.
-            this.currDControl = currDControl;
+            this.currDControl = dControl;
             base.Close();
         }
 
         private void fontColor_Click(object sender, RoutedEventArgs e) {
             // The colour dialog is shared through App, so these settings are set again on every
             // open.
-            System.Windows.Forms.ColorDialog c = App.colorDialog;
-            c.AllowFullOpen = true;
-            c.FullOpen = true;
-            c.ShowHelp = true;
-            c.Color = System.Drawing.Color.Pink;
+            System.Windows.Forms.ColorDialog colorDialog = App.colorDialog;
+            colorDialog.AllowFullOpen = true;
+            colorDialog.FullOpen = true;
+            colorDialog.ShowHelp = true;
+            colorDialog.Color = System.Drawing.Color.Pink;
             // Cancel leaves colour, Tag and preview as they were.
-            if (c.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) {
+            if (colorDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) {
                 return;
             }
-            System.Drawing.Color color = c.Color;
+            System.Drawing.Color color = colorDialog.Color;
             // Builds RRGGBB without alpha, e.g. R=0, G=128, B=255 gives "0080FF".
-            string str = this.toHex(color.R) + this.toHex(color.G) + this.toHex(color.B);
-            this.fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + str));
-            this.fontColor.Tag = str;
-            this.fontColor_TextChanged(str);
+            string hex = this.toHex(color.R) + this.toHex(color.G) + this.toHex(color.B);
+            this.fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + hex));
+            this.fontColor.Tag = hex;
+            this.fontColor_TextChanged(hex);
         }
 
         /// <summary>
         /// Pads to two upper-case hex digits: 10 gives "0A", 255 gives "FF".
         /// </summary>
         public string toHex(int digit) {
-            string x = digit.ToString("X");
-            if (x.Length == 1) {
-                x = "0" + x;
+            string hex = digit.ToString("X");
+            if (hex.Length == 1) {
+                hex = "0" + hex;
             }
-            return x;
+            return hex;
         }
 
         /// <summary>
@@ -281,30 +280,30 @@ namespace TQuestionDesigner.ManageWin {
         private void initFontFamily() {
             List<string> zhFonts = new List<string>();
             List<string> enFonts = new List<string>();
-            foreach (System.Windows.Media.FontFamily one in Fonts.SystemFontFamilies) {
-                LanguageSpecificStringDictionary stringDictionaryVal = one.FamilyNames;
-                if (stringDictionaryVal.ContainsKey(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"))) {
+            foreach (System.Windows.Media.FontFamily family in Fonts.SystemFontFamilies) {
+                LanguageSpecificStringDictionary familyNames = family.FamilyNames;
+                if (familyNames.ContainsKey(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"))) {
                     string zhVal;
-                    if (stringDictionaryVal.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"), out zhVal)) {
+                    if (familyNames.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("zh-cn"), out zhVal)) {
                         zhFonts.Add(zhVal);
                     }
                 } else {
                     string enVal;
-                    if (stringDictionaryVal.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("en-us"), out enVal)) {
+                    if (familyNames.TryGetValue(System.Windows.Markup.XmlLanguage.GetLanguage("en-us"), out enVal)) {
                         enFonts.Add(enVal);
                     }
                 }
             }
-            foreach (string fontStr in zhFonts) {
+            foreach (string fontName in zhFonts) {
                 ComboBoxItem item = new ComboBoxItem();
-                item.Content = fontStr;
-                item.Tag = fontStr;
+                item.Content = fontName;
+                item.Tag = fontName;
                 this.fontFamily.Items.Add(item);
             }
-            foreach (string fontStr in enFonts) {
+            foreach (string fontName in enFonts) {
                 ComboBoxItem item = new ComboBoxItem();
-                item.Content = fontStr;
-                item.Tag = fontStr;
+                item.Content = fontName;
+                item.Tag = fontName;
                 this.fontFamily.Items.Add(item);
             }
         }
