@@ -39,22 +39,22 @@ namespace TQuestionDesigner.ManageWin
             // The handler is attached only after the first fill, so selecting the saved camera
             // here does not trigger a second resolution load.
             initCamera(App.localStorage.cfg.cameraName);
-            ComboBoxItem tmpCamera = (ComboBoxItem)this.cameraName.SelectedItem;
+            ComboBoxItem cameraItem = (ComboBoxItem)this.cameraName.SelectedItem;
             // SelectedItem is null when no video input device is found, and the resolution list
             // then stays empty.
-            if (tmpCamera != null)
+            if (cameraItem != null)
             {
-                string currTmpCamera = tmpCamera.Content.ToString();
-                initCamerWH(currTmpCamera, App.localStorage.cfg.cameraWH);
+                string currCameraName = cameraItem.Content.ToString();
+                initCameraWH(currCameraName, App.localStorage.cfg.cameraWH);
             }
-            this.cameraName.SelectionChanged += new SelectionChangedEventHandler(cameraName_SelectiongChanged);
+            this.cameraName.SelectionChanged += new SelectionChangedEventHandler(cameraName_SelectionChanged);
         }
 
-        private void cameraName_SelectiongChanged(object sender, SelectionChangedEventArgs e)
+        private void cameraName_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ComboBoxItem tmpCamera = (ComboBoxItem)this.cameraName.SelectedItem;
-            string currTmpCamera = tmpCamera.Content.ToString();
-            initCamerWH(currTmpCamera, App.localStorage.cfg.cameraWH);
+            ComboBoxItem cameraItem = (ComboBoxItem)this.cameraName.SelectedItem;
+            string currCameraName = cameraItem.Content.ToString();
+            initCameraWH(currCameraName, App.localStorage.cfg.cameraWH);
         }
 
         /// <summary>
@@ -65,26 +65,26 @@ namespace TQuestionDesigner.ManageWin
         private void initCamera(string currVal)
         {
             FilterInfoCollection cameraList = new FilterInfoCollection(FilterCategory.VideoInputDevice);
-            bool dchk = false;
+            bool isMatched = false;
 
-            foreach (FilterInfo cameraMonikerStr in cameraList)
+            foreach (FilterInfo cameraMoniker in cameraList)
             {
-                ComboBoxItem tmpTiem = new ComboBoxItem();
-                tmpTiem.Content = cameraMonikerStr.Name;
+                ComboBoxItem cameraItem = new ComboBoxItem();
+                cameraItem.Content = cameraMoniker.Name;
 
-                if (currVal == cameraMonikerStr.Name)
+                if (currVal == cameraMoniker.Name)
                 {
-                    tmpTiem.IsSelected = true;
-                    dchk = true;
+                    cameraItem.IsSelected = true;
+                    isMatched = true;
                 }
 
-                cameraName.Items.Add(tmpTiem);
+                cameraName.Items.Add(cameraItem);
             }
 
-            if (!dchk && cameraList.Count > 0)
+            if (!isMatched && cameraList.Count > 0)
             {
-                ComboBoxItem tmpCombo = (ComboBoxItem)cameraName.Items[0];
-                tmpCombo.IsSelected = true;
+                ComboBoxItem firstItem = (ComboBoxItem)cameraName.Items[0];
+                firstItem.IsSelected = true;
             }
         }
 
@@ -93,9 +93,9 @@ namespace TQuestionDesigner.ManageWin
         /// for example 1280*720, which is the form compared against the saved cfg.cameraWH. If no
         /// entry matches, the first capability is selected.
         /// </summary>
-        private void initCamerWH(string currCameraName, string currVal)
+        private void initCameraWH(string currCameraName, string currVal)
         {
-            bool dchk = false;
+            bool isMatched = false;
             // Cleared first so switching cameras does not keep the previous camera's resolutions.
             cameraWH.Items.Clear();
 
@@ -105,24 +105,24 @@ namespace TQuestionDesigner.ManageWin
                 {
                     VideoCaptureDevice videoSource = new VideoCaptureDevice(cameraMoniker.MonikerString);
 
-                    foreach (VideoCapabilities VideoSource in videoSource.VideoCapabilities)
+                    foreach (VideoCapabilities capability in videoSource.VideoCapabilities)
                     {
-                        ComboBoxItem tmpCameraWH = new ComboBoxItem();
-                        tmpCameraWH.Content = VideoSource.FrameSize.Width.ToString() + "*" + VideoSource.FrameSize.Height.ToString();
+                        ComboBoxItem cameraWHItem = new ComboBoxItem();
+                        cameraWHItem.Content = capability.FrameSize.Width.ToString() + "*" + capability.FrameSize.Height.ToString();
 
-                        if(currVal == VideoSource.FrameSize.Width.ToString() + "*" + VideoSource.FrameSize.Height.ToString())
+                        if(currVal == capability.FrameSize.Width.ToString() + "*" + capability.FrameSize.Height.ToString())
                         {
-                            tmpCameraWH.IsSelected = true;
-                            dchk = true;
+                            cameraWHItem.IsSelected = true;
+                            isMatched = true;
                         }
 
-                       cameraWH.Items.Add(tmpCameraWH);
+                       cameraWH.Items.Add(cameraWHItem);
                     }
 
-                    if(!dchk && videoSource.VideoCapabilities.Length > 0)
+                    if(!isMatched && videoSource.VideoCapabilities.Length > 0)
                     {
-                        ComboBoxItem tmpComboWH = (ComboBoxItem)cameraWH.Items[0];
-                        tmpComboWH.IsSelected = true;
+                        ComboBoxItem firstItem = (ComboBoxItem)cameraWH.Items[0];
+                        firstItem.IsSelected = true;
                     }
                 }
             }
@@ -130,22 +130,22 @@ namespace TQuestionDesigner.ManageWin
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
         {
-            ComboBoxItem tmpCamera = (ComboBoxItem)this.cameraName.SelectedItem;
+            ComboBoxItem cameraItem = (ComboBoxItem)this.cameraName.SelectedItem;
             // An empty string is stored when nothing is selected, for example when no camera is
             // attached.
             string cameraNameVal = "";
 
-            if (tmpCamera != null)
+            if (cameraItem != null)
             {
-                cameraNameVal = tmpCamera.Content.ToString();
+                cameraNameVal = cameraItem.Content.ToString();
             }
 
-            ComboBoxItem tmpCameraWH = (ComboBoxItem)this.cameraWH.SelectedItem;
+            ComboBoxItem cameraWHItem = (ComboBoxItem)this.cameraWH.SelectedItem;
             string cameraWHVal = "";
 
-            if (tmpCameraWH != null)
+            if (cameraWHItem != null)
             {
-                cameraWHVal = tmpCameraWH.Content.ToString();
+                cameraWHVal = cameraWHItem.Content.ToString();
             }
 
             // The settings live in the record with id 1.
