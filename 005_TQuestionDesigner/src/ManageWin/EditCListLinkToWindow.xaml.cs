@@ -40,94 +40,94 @@ namespace TQuestionDesigner.ManageWin {
         /// </summary>
         private void loadPageData() {
             List<Model.ScreenCfg> listScreenCfg = screenCfgBll.findAll();
-            TabControl tabControlTmp1 = new TabControl();
-            tabControlTmp1.Width = 900;
-            tabControlTmp1.Height = 500;
-            tabControlTmp1.TabStripPlacement = Dock.Top;
-            tabControlTmp1.BorderThickness = new Thickness(0, 1, 0, 0);
-            tabControlTmp1.Padding = new Thickness(0, 0, 0, 0);
-            tabControlTmp1.HorizontalAlignment = HorizontalAlignment.Left;
-            tabControlTmp1.VerticalAlignment = VerticalAlignment.Top;
+            TabControl tabControl = new TabControl();
+            tabControl.Width = 900;
+            tabControl.Height = 500;
+            tabControl.TabStripPlacement = Dock.Top;
+            tabControl.BorderThickness = new Thickness(0, 1, 0, 0);
+            tabControl.Padding = new Thickness(0, 0, 0, 0);
+            tabControl.HorizontalAlignment = HorizontalAlignment.Left;
+            tabControl.VerticalAlignment = VerticalAlignment.Top;
             for (int i = 0; i < listScreenCfg.Count; i++) {
                 Model.ScreenCfg sc = listScreenCfg[i];
                 Model.DControlEvent dce = dControlEventBll.getByScreenCfgIdRelatedParam(currDControl.id, sc.id, 0);
-                TabItem tabItemCfgTmp1 = new TabItem();
-                tabItemCfgTmp1.Header = sc.diyName;
-                tabItemCfgTmp1.Tag = sc.id;
-                tabItemCfgTmp1.Padding = new Thickness(15, 5, 15, 5); // 头部的 padding
-                Grid gridCfgTmp1 = new Grid();
-                gridCfgTmp1.Background = Brushes.White;
-                tabItemCfgTmp1.Content = gridCfgTmp1;
-                #region 下面是放到 gridCfgTmp1 里面
-                Label labelLinkToPageTmp1 = new Label();
-                labelLinkToPageTmp1.Content = "请选择页面：";
-                labelLinkToPageTmp1.Margin = new Thickness(127, 51, 0, 0);
-                labelLinkToPageTmp1.Width = 110;
-                labelLinkToPageTmp1.Height = 30;
-                labelLinkToPageTmp1.HorizontalAlignment = HorizontalAlignment.Left;
-                labelLinkToPageTmp1.VerticalAlignment = VerticalAlignment.Top;
-                gridCfgTmp1.Children.Add(labelLinkToPageTmp1);
-                ComboBox comboBoxLinkToPageTmp1 = new ComboBox();
-                comboBoxLinkToPageTmp1.Name = "linkToPageId" + sc.id;
-                comboBoxLinkToPageTmp1.Margin = new Thickness(135, 80, 0, 0);
-                comboBoxLinkToPageTmp1.Width = 250;
-                comboBoxLinkToPageTmp1.Height = 30;
-                comboBoxLinkToPageTmp1.HorizontalAlignment = HorizontalAlignment.Left;
-                comboBoxLinkToPageTmp1.VerticalAlignment = VerticalAlignment.Top;
-                comboBoxLinkToPageTmp1.VerticalContentAlignment = VerticalAlignment.Center;
-                gridCfgTmp1.Children.Add(comboBoxLinkToPageTmp1);
+                TabItem tabItemCfg = new TabItem();
+                tabItemCfg.Header = sc.diyName;
+                tabItemCfg.Tag = sc.id;
+                tabItemCfg.Padding = new Thickness(15, 5, 15, 5); // 头部的 padding
+                Grid gridCfg = new Grid();
+                gridCfg.Background = Brushes.White;
+                tabItemCfg.Content = gridCfg;
+                #region 下面是放到 gridCfg 里面
+                Label labelLinkToPage = new Label();
+                labelLinkToPage.Content = "请选择页面：";
+                labelLinkToPage.Margin = new Thickness(127, 51, 0, 0);
+                labelLinkToPage.Width = 110;
+                labelLinkToPage.Height = 30;
+                labelLinkToPage.HorizontalAlignment = HorizontalAlignment.Left;
+                labelLinkToPage.VerticalAlignment = VerticalAlignment.Top;
+                gridCfg.Children.Add(labelLinkToPage);
+                ComboBox comboBoxLinkToPage = new ComboBox();
+                comboBoxLinkToPage.Name = "linkToPageId" + sc.id;
+                comboBoxLinkToPage.Margin = new Thickness(135, 80, 0, 0);
+                comboBoxLinkToPage.Width = 250;
+                comboBoxLinkToPage.Height = 30;
+                comboBoxLinkToPage.HorizontalAlignment = HorizontalAlignment.Left;
+                comboBoxLinkToPage.VerticalAlignment = VerticalAlignment.Top;
+                comboBoxLinkToPage.VerticalContentAlignment = VerticalAlignment.Center;
+                gridCfg.Children.Add(comboBoxLinkToPage);
 
-                Label labelShowInWhichCFrameTmp1 = new Label();
-                labelShowInWhichCFrameTmp1.Content = "显示到此窗口：";
-                labelShowInWhichCFrameTmp1.Margin = new Thickness(135, 142, 0, 0);
-                labelShowInWhichCFrameTmp1.Width = 140;
-                labelShowInWhichCFrameTmp1.Height = 30;
-                labelShowInWhichCFrameTmp1.HorizontalAlignment = HorizontalAlignment.Left;
-                labelShowInWhichCFrameTmp1.VerticalAlignment = VerticalAlignment.Top;
-                gridCfgTmp1.Children.Add(labelShowInWhichCFrameTmp1);
-                ComboBox comboBoxShowInWhichCFrameTmp1 = new ComboBox();
-                comboBoxShowInWhichCFrameTmp1.Name = "showInWhichCFrame" + sc.id;
-                comboBoxShowInWhichCFrameTmp1.Margin = new Thickness(135, 176, 0, 0);
-                comboBoxShowInWhichCFrameTmp1.MinWidth = 200;
-                comboBoxShowInWhichCFrameTmp1.Height = 30;
-                comboBoxShowInWhichCFrameTmp1.HorizontalAlignment = HorizontalAlignment.Left;
-                comboBoxShowInWhichCFrameTmp1.VerticalAlignment = VerticalAlignment.Top;
-                comboBoxShowInWhichCFrameTmp1.VerticalContentAlignment = VerticalAlignment.Center;
-                gridCfgTmp1.Children.Add(comboBoxShowInWhichCFrameTmp1);
+                Label labelShowInWhichCFrame = new Label();
+                labelShowInWhichCFrame.Content = "显示到此窗口：";
+                labelShowInWhichCFrame.Margin = new Thickness(135, 142, 0, 0);
+                labelShowInWhichCFrame.Width = 140;
+                labelShowInWhichCFrame.Height = 30;
+                labelShowInWhichCFrame.HorizontalAlignment = HorizontalAlignment.Left;
+                labelShowInWhichCFrame.VerticalAlignment = VerticalAlignment.Top;
+                gridCfg.Children.Add(labelShowInWhichCFrame);
+                ComboBox comboBoxShowInWhichCFrame = new ComboBox();
+                comboBoxShowInWhichCFrame.Name = "showInWhichCFrame" + sc.id;
+                comboBoxShowInWhichCFrame.Margin = new Thickness(135, 176, 0, 0);
+                comboBoxShowInWhichCFrame.MinWidth = 200;
+                comboBoxShowInWhichCFrame.Height = 30;
+                comboBoxShowInWhichCFrame.HorizontalAlignment = HorizontalAlignment.Left;
+                comboBoxShowInWhichCFrame.VerticalAlignment = VerticalAlignment.Top;
+                comboBoxShowInWhichCFrame.VerticalContentAlignment = VerticalAlignment.Center;
+                gridCfg.Children.Add(comboBoxShowInWhichCFrame);
 
-                CheckBox checkBoxIsDialogTmp1 = new CheckBox();
-                checkBoxIsDialogTmp1.Name = "isDialogLink" + sc.id;
-                checkBoxIsDialogTmp1.Margin = new Thickness(420, 90, 0, 0);
-                checkBoxIsDialogTmp1.Content = "弹窗";
-                checkBoxIsDialogTmp1.HorizontalAlignment = HorizontalAlignment.Left;
-                checkBoxIsDialogTmp1.VerticalAlignment = VerticalAlignment.Top;
-                gridCfgTmp1.Children.Add(checkBoxIsDialogTmp1);
+                CheckBox checkBoxIsDialog = new CheckBox();
+                checkBoxIsDialog.Name = "isDialogLink" + sc.id;
+                checkBoxIsDialog.Margin = new Thickness(420, 90, 0, 0);
+                checkBoxIsDialog.Content = "弹窗";
+                checkBoxIsDialog.HorizontalAlignment = HorizontalAlignment.Left;
+                checkBoxIsDialog.VerticalAlignment = VerticalAlignment.Top;
+                gridCfg.Children.Add(checkBoxIsDialog);
 
-                Label labelMessageCodeTmp1 = new Label();
-                labelMessageCodeTmp1.Content = "对内发送消息：";
-                labelMessageCodeTmp1.Margin = new Thickness(135, 233, 0, 0);
-                labelMessageCodeTmp1.Width = 140;
-                labelMessageCodeTmp1.Height = 30;
-                labelMessageCodeTmp1.HorizontalAlignment = HorizontalAlignment.Left;
-                labelMessageCodeTmp1.VerticalAlignment = VerticalAlignment.Top;
-                gridCfgTmp1.Children.Add(labelMessageCodeTmp1);
-                TextBox textBoxMessageCodeTmp1 = new TextBox();
-                textBoxMessageCodeTmp1.Name = "messageCode" + sc.id;
-                textBoxMessageCodeTmp1.Margin = new Thickness(135, 267, 0, 0);
-                textBoxMessageCodeTmp1.MinWidth = 200;
-                textBoxMessageCodeTmp1.Height = 30;
-                textBoxMessageCodeTmp1.HorizontalAlignment = HorizontalAlignment.Left;
-                textBoxMessageCodeTmp1.VerticalAlignment = VerticalAlignment.Top;
-                textBoxMessageCodeTmp1.VerticalContentAlignment = VerticalAlignment.Center;
-                gridCfgTmp1.Children.Add(textBoxMessageCodeTmp1);
-                Label labelMessageCodeCommentTmp1 = new Label();
-                labelMessageCodeCommentTmp1.Content = "注：给另一个电脑上的展馆答题发送UDP消息；";
-                labelMessageCodeCommentTmp1.Margin = new Thickness(135, 297, 0, 0);
-                labelMessageCodeCommentTmp1.Height = 30;
-                labelMessageCodeCommentTmp1.Foreground = FontUtil.getFontColor("FF838282"); // 字体颜色,灰色;
-                labelMessageCodeCommentTmp1.HorizontalAlignment = HorizontalAlignment.Left;
-                labelMessageCodeCommentTmp1.VerticalAlignment = VerticalAlignment.Top;
-                gridCfgTmp1.Children.Add(labelMessageCodeCommentTmp1);
+                Label labelMessageCode = new Label();
+                labelMessageCode.Content = "对内发送消息：";
+                labelMessageCode.Margin = new Thickness(135, 233, 0, 0);
+                labelMessageCode.Width = 140;
+                labelMessageCode.Height = 30;
+                labelMessageCode.HorizontalAlignment = HorizontalAlignment.Left;
+                labelMessageCode.VerticalAlignment = VerticalAlignment.Top;
+                gridCfg.Children.Add(labelMessageCode);
+                TextBox textBoxMessageCode = new TextBox();
+                textBoxMessageCode.Name = "messageCode" + sc.id;
+                textBoxMessageCode.Margin = new Thickness(135, 267, 0, 0);
+                textBoxMessageCode.MinWidth = 200;
+                textBoxMessageCode.Height = 30;
+                textBoxMessageCode.HorizontalAlignment = HorizontalAlignment.Left;
+                textBoxMessageCode.VerticalAlignment = VerticalAlignment.Top;
+                textBoxMessageCode.VerticalContentAlignment = VerticalAlignment.Center;
+                gridCfg.Children.Add(textBoxMessageCode);
+                Label labelMessageCodeComment = new Label();
+                labelMessageCodeComment.Content = "注：给另一个电脑上的展馆答题发送UDP消息；";
+                labelMessageCodeComment.Margin = new Thickness(135, 297, 0, 0);
+                labelMessageCodeComment.Height = 30;
+                labelMessageCodeComment.Foreground = FontUtil.getFontColor("FF838282"); // 字体颜色,灰色;
+                labelMessageCodeComment.HorizontalAlignment = HorizontalAlignment.Left;
+                labelMessageCodeComment.VerticalAlignment = VerticalAlignment.Top;
+                gridCfg.Children.Add(labelMessageCodeComment);
                 #endregion
 
                 // With no saved row, the defaults are 0 for "-- 请选择 --", 0 for "-- 默认 --", not a
@@ -138,39 +138,39 @@ namespace TQuestionDesigner.ManageWin {
                 bool currIsDialogLink = dce == null ? false : dce.isDialogLink;
                 string currMessageCode = dce == null ? "" : dce.messageCode;
 
-                this.initCombox_linkToPageId(comboBoxLinkToPageTmp1, currLinkToPageId);
-                this.initCombox_showInWhichCFrame(comboBoxShowInWhichCFrameTmp1, currShowInWhichCFrame);
-                checkBoxIsDialogTmp1.IsChecked = currIsDialogLink;
-                textBoxMessageCodeTmp1.Text = currMessageCode;
+                this.initCombox_linkToPageId(comboBoxLinkToPage, currLinkToPageId);
+                this.initCombox_showInWhichCFrame(comboBoxShowInWhichCFrame, currShowInWhichCFrame);
+                checkBoxIsDialog.IsChecked = currIsDialogLink;
+                textBoxMessageCode.Text = currMessageCode;
 
-                tabControlTmp1.Items.Add(tabItemCfgTmp1);
+                tabControl.Items.Add(tabItemCfg);
             }
-            mainGrid.Children.Add(tabControlTmp1);
+            mainGrid.Children.Add(tabControl);
         }
         // 读取各屏幕配置的输入并保存，然后关闭窗口。
         private void Submit_Button_Click(object sender, RoutedEventArgs e) {
             foreach (FrameworkElement fe in mainGrid.Children) {
                 if (!(fe is TabControl))
                     continue;
-                TabControl tabControlTmp1 = (TabControl)fe;
+                TabControl tabControl = (TabControl)fe;
                 // Each tab is one screen configuration, and its Tag carries that configuration's
                 // id. That id rebuilds the control names used below, so a tab and its fields are
                 // matched only through this suffix.
-                foreach (TabItem tabItemCfgTmp1 in tabControlTmp1.Items) {
-                    int screenCfgId = Convert.ToInt32(tabItemCfgTmp1.Tag);
+                foreach (TabItem tabItemCfg in tabControl.Items) {
+                    int screenCfgId = Convert.ToInt32(tabItemCfg.Tag);
                     int linktoPageId = 0;
                     int showInWhichCFrame = 0;
                     bool isDialogLink = false;
                     string messageCode = "";
-                    Grid gridCfgTmp1 = (Grid)tabItemCfgTmp1.Content;
-                    foreach (FrameworkElement feItemCfgChild in gridCfgTmp1.Children) {
+                    Grid gridCfg = (Grid)tabItemCfg.Content;
+                    foreach (FrameworkElement feItemCfgChild in gridCfg.Children) {
                         // The field names are built as a prefix plus the screen id, the same way
                         // loadPageData names them. If either side changes its prefix, that field
                         // keeps its default of 0, false or empty, and the default is saved without
                         // any error.
                         if (feItemCfgChild.Name == "linkToPageId" + screenCfgId) {
-                            ComboBox comboBoxLinkToPageTmp1 = (ComboBox)feItemCfgChild;
-                            ComboBoxItem selItem = (ComboBoxItem)comboBoxLinkToPageTmp1.SelectedItem;
+                            ComboBox comboBoxLinkToPage = (ComboBox)feItemCfgChild;
+                            ComboBoxItem selItem = (ComboBoxItem)comboBoxLinkToPage.SelectedItem;
                             if (selItem != null) {
                                 // The Tag is set as an int in the init methods. The unboxing cast
                                 // needs it to stay an int and not a string or long.
@@ -178,21 +178,21 @@ namespace TQuestionDesigner.ManageWin {
                             }
                         }
                         if (feItemCfgChild.Name == "showInWhichCFrame" + screenCfgId) {
-                            ComboBox comboBoxShowInWhichCFrameTmp1 = (ComboBox)feItemCfgChild;
-                            ComboBoxItem selItem = (ComboBoxItem)comboBoxShowInWhichCFrameTmp1.SelectedItem;
+                            ComboBox comboBoxShowInWhichCFrame = (ComboBox)feItemCfgChild;
+                            ComboBoxItem selItem = (ComboBoxItem)comboBoxShowInWhichCFrame.SelectedItem;
                             if (selItem != null) {
                                 showInWhichCFrame = (int)selItem.Tag;
                             }
                         }
                         if (feItemCfgChild.Name == "isDialogLink" + screenCfgId) {
-                            CheckBox checkBoxIsDialogTmp1 = (CheckBox)feItemCfgChild;
+                            CheckBox checkBoxIsDialog = (CheckBox)feItemCfgChild;
                             // IsChecked is set from a plain bool when the tab is built, and this
                             // checkbox is not three-state, so Value is not null here.
-                            isDialogLink = checkBoxIsDialogTmp1.IsChecked.Value;
+                            isDialogLink = checkBoxIsDialog.IsChecked.Value;
                         }
                         if (feItemCfgChild.Name == "messageCode" + screenCfgId) {
-                            TextBox textBoxMessageCodeTmp1 = (TextBox)feItemCfgChild;
-                            messageCode = textBoxMessageCodeTmp1.Text;
+                            TextBox textBoxMessageCode = (TextBox)feItemCfgChild;
+                            messageCode = textBoxMessageCode.Text;
                         }
                     }
                     // 数据库操作
@@ -225,23 +225,23 @@ namespace TQuestionDesigner.ManageWin {
             // placeholder and, if that page exists, that one page. A saved id that points to any
             // other page matches no item, so nothing is selected, and saving then writes 0.
             Model.DPage targetPage = dPageBll.get(currDControl.dataSourcePageId); // 目的页面
-            ComboBoxItem itemTmp1_3 = new ComboBoxItem();
-            itemTmp1_3.Content = "-- 请选择 --";
+            ComboBoxItem placeholderItem = new ComboBoxItem();
+            placeholderItem.Content = "-- 请选择 --";
             // A Tag of 0 means no target page. Submit stores it unchanged, so 0 is the "unlinked"
             // value in the database.
-            itemTmp1_3.Tag = 0;
+            placeholderItem.Tag = 0;
             if (currLinkToPageId == 0) {
-                itemTmp1_3.IsSelected = true;
+                placeholderItem.IsSelected = true;
             }
-            comboBoxLinkToPage.Items.Add(itemTmp1_3); // 先初始化为空的
+            comboBoxLinkToPage.Items.Add(placeholderItem); // 先初始化为空的
             if (targetPage != null) {
-                ComboBoxItem itemTmp2_3 = new ComboBoxItem();
-                itemTmp2_3.Content = targetPage.name;
-                itemTmp2_3.Tag = targetPage.id;
+                ComboBoxItem pageItem = new ComboBoxItem();
+                pageItem.Content = targetPage.name;
+                pageItem.Tag = targetPage.id;
                 if (targetPage.id == currLinkToPageId) {
-                    itemTmp2_3.IsSelected = true;
+                    pageItem.IsSelected = true;
                 }
-                comboBoxLinkToPage.Items.Add(itemTmp2_3);
+                comboBoxLinkToPage.Items.Add(pageItem);
             }
         }
         // 初始化ComboBox:显示到此窗口，控件结合网页里面第一级别的 CFrame 来。
