@@ -95,12 +95,12 @@ namespace TQuestionDesigner.ManageWin
 
             // Click is used rather than Checked/Unchecked, so setting IsChecked in code above does
             // not fire it. Only a user click reaches the preview.
-            isShowHeadimg.Click += (object sender1, RoutedEventArgs e1) => isShow_SelectionChanged(sender1, e1, "headimg");
-            headimgWidth.TextChanged += (object sender1, TextChangedEventArgs e1) => width_TextChanged(sender1, e1, "headimg"); 
-            headimgHeight.TextChanged += (object sender1, TextChangedEventArgs e1) => height_TextChanged(sender1, e1, "headimg"); 
-            headimgLeft.TextChanged += (object sender1, TextChangedEventArgs e1) => left_TextChanged(sender1, e1, "headimg"); 
-            headimgTop.TextChanged += (object sender1, TextChangedEventArgs e1) => top_TextChanged(sender1, e1, "headimg"); 
-            headimgRadius.TextChanged += (object sender1, TextChangedEventArgs e1) => radius_TextChanged(sender1, e1, "headimg"); 
+            isShowHeadimg.Click += (object sender, RoutedEventArgs e) => isShow_SelectionChanged(sender, e, "headimg");
+            headimgWidth.TextChanged += (object sender, TextChangedEventArgs e) => width_TextChanged(sender, e, "headimg"); 
+            headimgHeight.TextChanged += (object sender, TextChangedEventArgs e) => height_TextChanged(sender, e, "headimg"); 
+            headimgLeft.TextChanged += (object sender, TextChangedEventArgs e) => left_TextChanged(sender, e, "headimg"); 
+            headimgTop.TextChanged += (object sender, TextChangedEventArgs e) => top_TextChanged(sender, e, "headimg"); 
+            headimgRadius.TextChanged += (object sender, TextChangedEventArgs e) => radius_TextChanged(sender, e, "headimg"); 
         }
 
         private void loadRankingData()
@@ -151,27 +151,27 @@ namespace TQuestionDesigner.ManageWin
             initfontTextAlignmentCombox(rankingFontTextAlignment, resultsRankingTemplate.rankingFontTextAlignment);
 
             // 事件
-            isShowRanking.Click += (object sender1, RoutedEventArgs e1) => isShow_SelectionChanged(sender1, e1, "ranking");
-            rankingContent.TextChanged += (object sender1, TextChangedEventArgs e1) => content_TextChanged(sender1, e1, "ranking");
-            rankingWidth.TextChanged += (object sender1, TextChangedEventArgs e1) => width_TextChanged(sender1, e1, "ranking"); 
-            rankingHeight.TextChanged += (object sender1, TextChangedEventArgs e1) => height_TextChanged(sender1, e1, "ranking"); 
-            rankingLeft.TextChanged += (object sender1, TextChangedEventArgs e1) => left_TextChanged(sender1, e1, "ranking"); 
-            rankingTop.TextChanged += (object sender1, TextChangedEventArgs e1) => top_TextChanged(sender1, e1, "ranking"); 
-            rankingFontSize.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontSize_SelectionChanged(sender1, e1, "ranking");
-            rankingFontColor.Click += (object sender1, RoutedEventArgs e1) => fontColor_Click(sender1, e1, "ranking");
-            rankingFontFamily.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontFamily_SelectionChanged(sender1, e1, "ranking");
-            rankingFontLineHeight.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontLineHeight_SelectionChanged(sender1, e1, "ranking");
-            rankingFontWeight.Click += (object sender1, RoutedEventArgs e1) => fontWeight_Checked(sender1, e1, "ranking");
-            rankingFontTextAlignment.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontTextAlignment_SelectionChanged(sender1, e1, "ranking");
+            isShowRanking.Click += (object sender, RoutedEventArgs e) => isShow_SelectionChanged(sender, e, "ranking");
+            rankingContent.TextChanged += (object sender, TextChangedEventArgs e) => content_TextChanged(sender, e, "ranking");
+            rankingWidth.TextChanged += (object sender, TextChangedEventArgs e) => width_TextChanged(sender, e, "ranking"); 
+            rankingHeight.TextChanged += (object sender, TextChangedEventArgs e) => height_TextChanged(sender, e, "ranking"); 
+            rankingLeft.TextChanged += (object sender, TextChangedEventArgs e) => left_TextChanged(sender, e, "ranking"); 
+            rankingTop.TextChanged += (object sender, TextChangedEventArgs e) => top_TextChanged(sender, e, "ranking"); 
+            rankingFontSize.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontSize_SelectionChanged(sender, e, "ranking");
+            rankingFontColor.Click += (object sender, RoutedEventArgs e) => fontColor_Click(sender, e, "ranking");
+            rankingFontFamily.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontFamily_SelectionChanged(sender, e, "ranking");
+            rankingFontLineHeight.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontLineHeight_SelectionChanged(sender, e, "ranking");
+            rankingFontWeight.Click += (object sender, RoutedEventArgs e) => fontWeight_Checked(sender, e, "ranking");
+            rankingFontTextAlignment.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontTextAlignment_SelectionChanged(sender, e, "ranking");
         }
 
         /// <summary>
         /// Only the avatar has a radius, so any other fieldname is ignored. Blank or non-integer
         /// text is skipped, so the preview keeps its last valid value while the user types.
         /// </summary>
-        private void radius_TextChanged(object sender1, TextChangedEventArgs e1, string fieldname)
+        private void radius_TextChanged(object sender, TextChangedEventArgs e, string fieldname)
         {
-            TextBox element = (TextBox)sender1;
+            TextBox element = (TextBox)sender;
 
             // Clearing the box to retype a number leaves the preview as it was instead of setting
             // it to 0.
@@ -201,9 +201,9 @@ namespace TQuestionDesigner.ManageWin
         /// The same guard pattern is used for top, left, height and width. "headimg" goes to the
         /// image update, and every other key goes to the shared text-block update for that item.
         /// </summary>
-        private void top_TextChanged(object sender1, TextChangedEventArgs e1, string fieldname)
+        private void top_TextChanged(object sender, TextChangedEventArgs e, string fieldname)
         {
-            TextBox element = (TextBox)sender1;
+            TextBox element = (TextBox)sender;
 
             if (string.IsNullOrWhiteSpace(element.Text))
             {
@@ -229,9 +229,9 @@ namespace TQuestionDesigner.ManageWin
             }
         }
 
-        private void left_TextChanged(object sender1, TextChangedEventArgs e1, string fieldname)
+        private void left_TextChanged(object sender, TextChangedEventArgs e, string fieldname)
         {
-            TextBox element = (TextBox)sender1;
+            TextBox element = (TextBox)sender;
 
             if (string.IsNullOrWhiteSpace(element.Text))
             {
@@ -255,9 +255,9 @@ namespace TQuestionDesigner.ManageWin
             }
         }
 
-        private void height_TextChanged(object sender1, TextChangedEventArgs e1, string fieldname)
+        private void height_TextChanged(object sender, TextChangedEventArgs e, string fieldname)
         {
-            TextBox element = (TextBox)sender1;
+            TextBox element = (TextBox)sender;
 
             if (string.IsNullOrWhiteSpace(element.Text))
             {
@@ -284,9 +284,9 @@ namespace TQuestionDesigner.ManageWin
         /// <summary>
         /// The width change is previewed on every valid keystroke. Nothing is saved until Submit.
         /// </summary>
-        private void width_TextChanged(object sender1, TextChangedEventArgs e1, string fieldname)
+        private void width_TextChanged(object sender, TextChangedEventArgs e, string fieldname)
         {
-            TextBox element = (TextBox)sender1;
+            TextBox element = (TextBox)sender;
 
             if (string.IsNullOrWhiteSpace(element.Text))
             {
@@ -314,9 +314,9 @@ namespace TQuestionDesigner.ManageWin
         /// Content is passed through unchecked, including empty text. A shown item's placeholder is
         /// only required to be non-blank at Submit.
         /// </summary>
-        private void content_TextChanged(object sender1, TextChangedEventArgs e1, string fieldname)
+        private void content_TextChanged(object sender, TextChangedEventArgs e, string fieldname)
         {
-            TextBox element = (TextBox)sender1;
+            TextBox element = (TextBox)sender;
             string value = element.Text;
             resultsRanking.updateTextBlockContent(value, fieldname);
         }
@@ -325,9 +325,9 @@ namespace TQuestionDesigner.ManageWin
         /// IsChecked is cast to bool. This holds because the XAML checkboxes are two-state, so
         /// IsChecked is never null.
         /// </summary>
-        private void isShow_SelectionChanged(object sender1, RoutedEventArgs e1, string fieldname)
+        private void isShow_SelectionChanged(object sender, RoutedEventArgs e, string fieldname)
         {
-            CheckBox element = (CheckBox)sender1;
+            CheckBox element = (CheckBox)sender;
             bool value = (bool)element.IsChecked;
 
             if (fieldname == "headimg")
@@ -383,18 +383,18 @@ namespace TQuestionDesigner.ManageWin
             initfontTextAlignmentCombox(realnameFontTextAlignment, resultsRankingTemplate.realnameFontTextAlignment);
 
             // 事件
-            isShowRealname.Click += (object sender1, RoutedEventArgs e1) => isShow_SelectionChanged(sender1, e1, "realname");
-            realnameContent.TextChanged += (object sender1, TextChangedEventArgs e1) => content_TextChanged(sender1, e1, "realname");
-            realnameWidth.TextChanged += (object sender1, TextChangedEventArgs e1) => width_TextChanged(sender1, e1, "realname"); 
-            realnameHeight.TextChanged += (object sender1, TextChangedEventArgs e1) => height_TextChanged(sender1, e1, "realname"); 
-            realnameLeft.TextChanged += (object sender1, TextChangedEventArgs e1) => left_TextChanged(sender1, e1, "realname"); 
-            realnameTop.TextChanged += (object sender1, TextChangedEventArgs e1) => top_TextChanged(sender1, e1, "realname"); 
-            realnameFontSize.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontSize_SelectionChanged(sender1, e1, "realname");
-            realnameFontColor.Click += (object sender1, RoutedEventArgs e1) => fontColor_Click(sender1, e1, "realname");
-            realnameFontFamily.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontFamily_SelectionChanged(sender1, e1, "realname");
-            realnameFontLineHeight.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontLineHeight_SelectionChanged(sender1, e1, "realname");
-            realnameFontWeight.Click += (object sender1, RoutedEventArgs e1) => fontWeight_Checked(sender1, e1, "realname");
-            realnameFontTextAlignment.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontTextAlignment_SelectionChanged(sender1, e1, "realname");
+            isShowRealname.Click += (object sender, RoutedEventArgs e) => isShow_SelectionChanged(sender, e, "realname");
+            realnameContent.TextChanged += (object sender, TextChangedEventArgs e) => content_TextChanged(sender, e, "realname");
+            realnameWidth.TextChanged += (object sender, TextChangedEventArgs e) => width_TextChanged(sender, e, "realname"); 
+            realnameHeight.TextChanged += (object sender, TextChangedEventArgs e) => height_TextChanged(sender, e, "realname"); 
+            realnameLeft.TextChanged += (object sender, TextChangedEventArgs e) => left_TextChanged(sender, e, "realname"); 
+            realnameTop.TextChanged += (object sender, TextChangedEventArgs e) => top_TextChanged(sender, e, "realname"); 
+            realnameFontSize.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontSize_SelectionChanged(sender, e, "realname");
+            realnameFontColor.Click += (object sender, RoutedEventArgs e) => fontColor_Click(sender, e, "realname");
+            realnameFontFamily.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontFamily_SelectionChanged(sender, e, "realname");
+            realnameFontLineHeight.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontLineHeight_SelectionChanged(sender, e, "realname");
+            realnameFontWeight.Click += (object sender, RoutedEventArgs e) => fontWeight_Checked(sender, e, "realname");
+            realnameFontTextAlignment.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontTextAlignment_SelectionChanged(sender, e, "realname");
         }
 
         /// <summary>
@@ -440,18 +440,18 @@ namespace TQuestionDesigner.ManageWin
             initfontTextAlignmentCombox(startTimeFontTextAlignment, resultsRankingTemplate.startTimeFontTextAlignment);
 
             // 事件
-            isShowStartTime.Click += (object sender1, RoutedEventArgs e1) => isShow_SelectionChanged(sender1, e1, "startTime");
-            startTimeContent.TextChanged += (object sender1, TextChangedEventArgs e1) => content_TextChanged(sender1, e1, "startTime");
-            startTimeWidth.TextChanged += (object sender1, TextChangedEventArgs e1) => width_TextChanged(sender1, e1, "startTime"); 
-            startTimeHeight.TextChanged += (object sender1, TextChangedEventArgs e1) => height_TextChanged(sender1, e1, "startTime"); 
-            startTimeLeft.TextChanged += (object sender1, TextChangedEventArgs e1) => left_TextChanged(sender1, e1, "startTime"); 
-            startTimeTop.TextChanged += (object sender1, TextChangedEventArgs e1) => top_TextChanged(sender1, e1, "startTime"); 
-            startTimeFontSize.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontSize_SelectionChanged(sender1, e1, "startTime");
-            startTimeFontColor.Click += (object sender1, RoutedEventArgs e1) => fontColor_Click(sender1, e1, "startTime");
-            startTimeFontFamily.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontFamily_SelectionChanged(sender1, e1, "startTime");
-            startTimeFontLineHeight.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontLineHeight_SelectionChanged(sender1, e1, "startTime");
-            startTimeFontWeight.Click += (object sender1, RoutedEventArgs e1) => fontWeight_Checked(sender1, e1, "startTime");
-            startTimeFontTextAlignment.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontTextAlignment_SelectionChanged(sender1, e1, "startTime");
+            isShowStartTime.Click += (object sender, RoutedEventArgs e) => isShow_SelectionChanged(sender, e, "startTime");
+            startTimeContent.TextChanged += (object sender, TextChangedEventArgs e) => content_TextChanged(sender, e, "startTime");
+            startTimeWidth.TextChanged += (object sender, TextChangedEventArgs e) => width_TextChanged(sender, e, "startTime"); 
+            startTimeHeight.TextChanged += (object sender, TextChangedEventArgs e) => height_TextChanged(sender, e, "startTime"); 
+            startTimeLeft.TextChanged += (object sender, TextChangedEventArgs e) => left_TextChanged(sender, e, "startTime"); 
+            startTimeTop.TextChanged += (object sender, TextChangedEventArgs e) => top_TextChanged(sender, e, "startTime"); 
+            startTimeFontSize.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontSize_SelectionChanged(sender, e, "startTime");
+            startTimeFontColor.Click += (object sender, RoutedEventArgs e) => fontColor_Click(sender, e, "startTime");
+            startTimeFontFamily.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontFamily_SelectionChanged(sender, e, "startTime");
+            startTimeFontLineHeight.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontLineHeight_SelectionChanged(sender, e, "startTime");
+            startTimeFontWeight.Click += (object sender, RoutedEventArgs e) => fontWeight_Checked(sender, e, "startTime");
+            startTimeFontTextAlignment.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontTextAlignment_SelectionChanged(sender, e, "startTime");
         }
 
         /// <summary>
@@ -497,18 +497,18 @@ namespace TQuestionDesigner.ManageWin
             initfontTextAlignmentCombox(takeTimeFontTextAlignment, resultsRankingTemplate.takeTimeFontTextAlignment);
 
             // 事件
-            isShowTakeTime.Click += (object sender1, RoutedEventArgs e1) => isShow_SelectionChanged(sender1, e1, "takeTime");
-            takeTimeContent.TextChanged += (object sender1, TextChangedEventArgs e1) => content_TextChanged(sender1, e1, "takeTime");
-            takeTimeWidth.TextChanged += (object sender1, TextChangedEventArgs e1) => width_TextChanged(sender1, e1, "takeTime"); 
-            takeTimeHeight.TextChanged += (object sender1, TextChangedEventArgs e1) => height_TextChanged(sender1, e1, "takeTime"); 
-            takeTimeLeft.TextChanged += (object sender1, TextChangedEventArgs e1) => left_TextChanged(sender1, e1, "takeTime"); 
-            takeTimeTop.TextChanged += (object sender1, TextChangedEventArgs e1) => top_TextChanged(sender1, e1, "takeTime"); 
-            takeTimeFontSize.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontSize_SelectionChanged(sender1, e1, "takeTime");
-            takeTimeFontColor.Click += (object sender1, RoutedEventArgs e1) => fontColor_Click(sender1, e1, "takeTime");
-            takeTimeFontFamily.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontFamily_SelectionChanged(sender1, e1, "takeTime");
-            takeTimeFontLineHeight.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontLineHeight_SelectionChanged(sender1, e1, "takeTime");
-            takeTimeFontWeight.Click += (object sender1, RoutedEventArgs e1) => fontWeight_Checked(sender1, e1, "takeTime");
-            takeTimeFontTextAlignment.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontTextAlignment_SelectionChanged(sender1, e1, "takeTime");
+            isShowTakeTime.Click += (object sender, RoutedEventArgs e) => isShow_SelectionChanged(sender, e, "takeTime");
+            takeTimeContent.TextChanged += (object sender, TextChangedEventArgs e) => content_TextChanged(sender, e, "takeTime");
+            takeTimeWidth.TextChanged += (object sender, TextChangedEventArgs e) => width_TextChanged(sender, e, "takeTime"); 
+            takeTimeHeight.TextChanged += (object sender, TextChangedEventArgs e) => height_TextChanged(sender, e, "takeTime"); 
+            takeTimeLeft.TextChanged += (object sender, TextChangedEventArgs e) => left_TextChanged(sender, e, "takeTime"); 
+            takeTimeTop.TextChanged += (object sender, TextChangedEventArgs e) => top_TextChanged(sender, e, "takeTime"); 
+            takeTimeFontSize.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontSize_SelectionChanged(sender, e, "takeTime");
+            takeTimeFontColor.Click += (object sender, RoutedEventArgs e) => fontColor_Click(sender, e, "takeTime");
+            takeTimeFontFamily.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontFamily_SelectionChanged(sender, e, "takeTime");
+            takeTimeFontLineHeight.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontLineHeight_SelectionChanged(sender, e, "takeTime");
+            takeTimeFontWeight.Click += (object sender, RoutedEventArgs e) => fontWeight_Checked(sender, e, "takeTime");
+            takeTimeFontTextAlignment.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontTextAlignment_SelectionChanged(sender, e, "takeTime");
         }
 
         /// <summary>
@@ -554,18 +554,18 @@ namespace TQuestionDesigner.ManageWin
             initfontTextAlignmentCombox(scoreFontTextAlignment, resultsRankingTemplate.scoreFontTextAlignment);
 
             // 事件
-            isShowScore.Click += (object sender1, RoutedEventArgs e1) => isShow_SelectionChanged(sender1, e1, "score");
-            scoreContent.TextChanged += (object sender1, TextChangedEventArgs e1) => content_TextChanged(sender1, e1, "score");
-            scoreWidth.TextChanged += (object sender1, TextChangedEventArgs e1) => width_TextChanged(sender1, e1, "score"); 
-            scoreHeight.TextChanged += (object sender1, TextChangedEventArgs e1) => height_TextChanged(sender1, e1, "score"); 
-            scoreLeft.TextChanged += (object sender1, TextChangedEventArgs e1) => left_TextChanged(sender1, e1, "score"); 
-            scoreTop.TextChanged += (object sender1, TextChangedEventArgs e1) => top_TextChanged(sender1, e1, "score"); 
-            scoreFontSize.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontSize_SelectionChanged(sender1, e1, "score");
-            scoreFontColor.Click += (object sender1, RoutedEventArgs e1) => fontColor_Click(sender1, e1, "score");
-            scoreFontFamily.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontFamily_SelectionChanged(sender1, e1, "score");
-            scoreFontLineHeight.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontLineHeight_SelectionChanged(sender1, e1, "score");
-            scoreFontWeight.Click += (object sender1, RoutedEventArgs e1) => fontWeight_Checked(sender1, e1, "score");
-            scoreFontTextAlignment.SelectionChanged += (object sender1, SelectionChangedEventArgs e1) => fontTextAlignment_SelectionChanged(sender1, e1, "score");
+            isShowScore.Click += (object sender, RoutedEventArgs e) => isShow_SelectionChanged(sender, e, "score");
+            scoreContent.TextChanged += (object sender, TextChangedEventArgs e) => content_TextChanged(sender, e, "score");
+            scoreWidth.TextChanged += (object sender, TextChangedEventArgs e) => width_TextChanged(sender, e, "score"); 
+            scoreHeight.TextChanged += (object sender, TextChangedEventArgs e) => height_TextChanged(sender, e, "score"); 
+            scoreLeft.TextChanged += (object sender, TextChangedEventArgs e) => left_TextChanged(sender, e, "score"); 
+            scoreTop.TextChanged += (object sender, TextChangedEventArgs e) => top_TextChanged(sender, e, "score"); 
+            scoreFontSize.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontSize_SelectionChanged(sender, e, "score");
+            scoreFontColor.Click += (object sender, RoutedEventArgs e) => fontColor_Click(sender, e, "score");
+            scoreFontFamily.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontFamily_SelectionChanged(sender, e, "score");
+            scoreFontLineHeight.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontLineHeight_SelectionChanged(sender, e, "score");
+            scoreFontWeight.Click += (object sender, RoutedEventArgs e) => fontWeight_Checked(sender, e, "score");
+            scoreFontTextAlignment.SelectionChanged += (object sender, SelectionChangedEventArgs e) => fontTextAlignment_SelectionChanged(sender, e, "score");
         }
 
         /// <summary>
@@ -667,10 +667,10 @@ namespace TQuestionDesigner.ManageWin
             editBackgroundImageSelectorWindow.ShowDialog();
 
             StorageImage storageImage = null;
-            object tag1 = this.templateBackgroundImageId.Tag;
-            if (tag1 != null)
+            object tag = this.templateBackgroundImageId.Tag;
+            if (tag != null)
             {
-                storageImage = (StorageImage)tag1;
+                storageImage = (StorageImage)tag;
             }
             // Id 0 stands for no background image, matching the check in loadOneRowData.
             int imageId = storageImage == null ? 0 : storageImage.id;
@@ -703,9 +703,9 @@ namespace TQuestionDesigner.ManageWin
         {
             //获取当前这行的图片
             StorageImage storageImage = null;
-            object tag1 = this.templateBackgroundImageId.Tag;
-            if (tag1 == null) return;
-            storageImage = (StorageImage)tag1;
+            object tag = this.templateBackgroundImageId.Tag;
+            if (tag == null) return;
+            storageImage = (StorageImage)tag;
 
             string fullPath = FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
             //获取文件目录
@@ -743,15 +743,15 @@ namespace TQuestionDesigner.ManageWin
         /// Every item whose Tag equals the value is selected, so only the last match would remain.
         /// The XAML tags are unique, so one item at most is selected.
         /// </summary>
-        private void initfontTextAlignmentCombox(ComboBox fe, int currFontTextAlignment)
+        private void initfontTextAlignmentCombox(ComboBox comboBox, int currFontTextAlignment)
         {
-            foreach (ComboBoxItem cbi in fe.Items)
+            foreach (ComboBoxItem item in comboBox.Items)
             {
-                int value = Convert.ToInt32(cbi.Tag);
+                int value = Convert.ToInt32(item.Tag);
 
                 if (value == currFontTextAlignment)
                 {
-                    cbi.IsSelected = true;
+                    item.IsSelected = true;
                 }
             }
         }
@@ -1864,11 +1864,11 @@ namespace TQuestionDesigner.ManageWin
         /// This appends every installed family to the combo. Calling it twice on one combo would
         /// list each font twice.
         /// </summary>
-        private void initFontFamily(ComboBox fe)
+        private void initFontFamily(ComboBox comboBox)
         {
             //获取系统字体列表
-            List<String> systemFontList = new List<String>();
-            List<String> needFontList = new List<String>();
+            List<String> zhFontList = new List<String>();
+            List<String> enFontList = new List<String>();
 
             foreach (FontFamily item in Fonts.SystemFontFamilies)
             {
@@ -1882,7 +1882,7 @@ namespace TQuestionDesigner.ManageWin
                     String fontName;
                     if (familyNames.TryGetValue(XmlLanguage.GetLanguage("zh-cn"), out fontName))
                     {
-                        systemFontList.Add(fontName);
+                        zhFontList.Add(fontName);
                     }
                 }
                 else
@@ -1890,27 +1890,27 @@ namespace TQuestionDesigner.ManageWin
                     String fontName;
                     if (familyNames.TryGetValue(XmlLanguage.GetLanguage("en-us"), out fontName))
                     {
-                        needFontList.Add(fontName);
+                        enFontList.Add(fontName);
                     }
                 }
             }
 
             // Chinese-named fonts come first, then the rest, each group in system enumeration
             // order. Content and Tag are the same name, and that name is what gets saved.
-            foreach (var item in systemFontList)
+            foreach (var item in zhFontList)
             {
-                ComboBoxItem fe1 = new ComboBoxItem();
-                fe1.Content = item;
-                fe1.Tag = item;
-                fe.Items.Add(fe1);
+                ComboBoxItem comboBoxItem = new ComboBoxItem();
+                comboBoxItem.Content = item;
+                comboBoxItem.Tag = item;
+                comboBox.Items.Add(comboBoxItem);
             }
 
-            foreach (var item in needFontList)
+            foreach (var item in enFontList)
             {
-                ComboBoxItem fe1 = new ComboBoxItem();
-                fe1.Content = item;
-                fe1.Tag = item;
-                fe.Items.Add(fe1);
+                ComboBoxItem comboBoxItem = new ComboBoxItem();
+                comboBoxItem.Content = item;
+                comboBoxItem.Tag = item;
+                comboBox.Items.Add(comboBoxItem);
             }
         }
     }
