@@ -112,8 +112,8 @@ namespace TQuestionDesigner.ManageWin
             else
             {
                 // Opacity is stored as an integer percent in 0..100, inclusive at both ends.
-                int hz = Convert.ToInt32(opacity.Text.ToString());
-                if (hz<0 || hz>100)
+                int opacityPercent = Convert.ToInt32(opacity.Text.ToString());
+                if (opacityPercent<0 || opacityPercent>100)
                 {
                     MessageBox.Show("透明度为0-100内的整数；");
                 }

@@ -225,8 +225,8 @@ namespace TQuestionDesigner.ManageWin
             dto.storageImageId = 0;
             parentCanvas.Tag = dto;
             //清空图片Button的背景，直接更改就好不需要重新获取！
-            Button button1 = (Button)FrameworkElementUtil.getByName(parentCanvas, "imgBtn");
-            button1.Background = new ImageBrush { ImageSource = FileUtil.readImage(AppDomain.CurrentDomain.BaseDirectory + Params.icoAddImage), Stretch = Stretch.Uniform };
+            Button imgBtn = (Button)FrameworkElementUtil.getByName(parentCanvas, "imgBtn");
+            imgBtn.Background = new ImageBrush { ImageSource = FileUtil.readImage(AppDomain.CurrentDomain.BaseDirectory + Params.icoAddImage), Stretch = Stretch.Uniform };
         }
 
         /// <summary>
@@ -306,9 +306,9 @@ namespace TQuestionDesigner.ManageWin
             {
                 int selectImgIndex = 0;
 
-                foreach (Model.StorageImage sI in selectorImgList)
+                foreach (Model.StorageImage storageImage in selectorImgList)
                 {
-                    if (sI != null)
+                    if (storageImage != null)
                     {
                         selectImgIndex++;
                         // Every image after the first is stored immediately as a new row, so it
@@ -318,10 +318,10 @@ namespace TQuestionDesigner.ManageWin
                         {//新增
                          //初始化页面数据;
                             Model.dto.TurnPictureImagesDto dto = new Model.dto.TurnPictureImagesDto();
-                            dto.storageImageId = sI.id;
+                            dto.storageImageId = storageImage.id;
                             dto.dControlId = currDControl.id;
-                            dto.url = sI.url;
-                            dto.storageImageTitle = FileUtil.getFilenameTitle(sI.origFilename);
+                            dto.url = storageImage.url;
+                            dto.storageImageTitle = FileUtil.getFilenameTitle(storageImage.origFilename);
                             // The insert runs before the prefix is added, so the stored url stays
                             // project-relative.
                             Model.TurnPictureImages ins = turnPictureImagesBll.insert(dto);
@@ -337,10 +337,10 @@ namespace TQuestionDesigner.ManageWin
                         else if (canvasTag == null)
                         {//新增
                             Model.dto.TurnPictureImagesDto dto = new Model.dto.TurnPictureImagesDto();
-                            dto.storageImageId = sI.id;
+                            dto.storageImageId = storageImage.id;
                             dto.dControlId = currDControl.id;
-                            dto.url = sI.url;
-                            dto.storageImageTitle = FileUtil.getFilenameTitle(sI.origFilename);
+                            dto.url = storageImage.url;
+                            dto.storageImageTitle = FileUtil.getFilenameTitle(storageImage.origFilename);
                             Model.TurnPictureImages ins = turnPictureImagesBll.insert(dto);
                             dto.id = ins.id;
                             //加上前缀才好显示图片;
@@ -354,11 +354,11 @@ namespace TQuestionDesigner.ManageWin
                             //修改;
                             Model.dto.TurnPictureImagesDto dto = (Model.dto.TurnPictureImagesDto)canvasTag;
                             //初始化页面数据;
-                            dto.storageImageId = sI.id;
+                            dto.storageImageId = storageImage.id;
                             dto.dControlId = currDControl.id;
                             //先替换成临时地址，否则history那边保存错误;
-                            dto.url = sI.url;
-                            dto.storageImageTitle = FileUtil.getFilenameTitle(sI.origFilename);
+                            dto.url = storageImage.url;
+                            dto.storageImageTitle = FileUtil.getFilenameTitle(storageImage.origFilename);
                             //覆盖引用;
                             canvas.Tag = dto;
                             turnPictureImagesBll.update(dto);

@@ -65,8 +65,8 @@ namespace TQuestionDesigner.ManageWin {
             } else {
                 // Opacity is stored as a whole percentage 0-100; the canvas gets it divided by
                 // 100, so 75 becomes 0.75.
-                int hz = Convert.ToInt32(this.opacity.Text.ToString());
-                if (hz < 0 || hz > 100) {
+                int opacityPercent = Convert.ToInt32(this.opacity.Text.ToString());
+                if (opacityPercent < 0 || opacityPercent > 100) {
                     MessageBox.Show("透明度为0-100内的整数；");
                 } else {
                     // Reloads the record by id before writing so the other stored fields keep

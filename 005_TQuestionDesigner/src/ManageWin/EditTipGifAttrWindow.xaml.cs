@@ -66,8 +66,8 @@ namespace TQuestionDesigner.ManageWin
 
         private void url_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            Label currObj = (Label)sender;
-            string directory = currObj.Tag?.ToString();
+            Label label = (Label)sender;
+            string directory = label.Tag?.ToString();
             FileUtil.openFile(directory);
         }
 
@@ -158,18 +158,18 @@ namespace TQuestionDesigner.ManageWin
 
             // Reloads the stored row so fields this window does not edit are written back as
             // stored, not from the element's copy.
-            DControl currDControl2 = dControlBll.get(currDControl.id);
-            currDControl2.width = int.Parse(width.Text);
-            currDControl2.height = int.Parse(height.Text);
-            currDControl2.left = int.Parse(left.Text);
-            currDControl2.top = int.Parse(top.Text);
-            currDControl2.opacity = int.Parse(opacity.Text);
-            currDControl2.rotateAngle = int.Parse(rotateAngle.Text);
-            dControlBll.update(currDControl2);
+            DControl dbDControl = dControlBll.get(currDControl.id);
+            dbDControl.width = int.Parse(width.Text);
+            dbDControl.height = int.Parse(height.Text);
+            dbDControl.left = int.Parse(left.Text);
+            dbDControl.top = int.Parse(top.Text);
+            dbDControl.opacity = int.Parse(opacity.Text);
+            dbDControl.rotateAngle = int.Parse(rotateAngle.Text);
+            dControlBll.update(dbDControl);
 
             // The fresh object replaces the Tag so later edits on this element start from the
             // saved values.
-            currDControl = currDControl2;
+            currDControl = dbDControl;
             currElement.Tag = currDControl;
 
             // The element must be a TipGif; the cast throws for any other control.

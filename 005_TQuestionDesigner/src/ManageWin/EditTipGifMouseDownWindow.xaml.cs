@@ -108,14 +108,14 @@ namespace TQuestionDesigner.ManageWin
 
             // Only the press-picture id is written, on a fresh copy of the stored row, leaving
             // other saved fields as stored.
-            DControl currDControl2 = dControlBll.get(currDControl.id);
-            currDControl2.storageIdOfMouseDown = storagePic == null ? 0 : storagePic.id;
-            dControlBll.update(currDControl2);
+            DControl dbDControl = dControlBll.get(currDControl.id);
+            dbDControl.storageIdOfMouseDown = storagePic == null ? 0 : storagePic.id;
+            dControlBll.update(dbDControl);
 
             // The element's own control is patched field by field rather than replaced, so its
             // other in-memory values stay as they were.
-            currDControl.storageIdOfMouseDown = currDControl2.storageIdOfMouseDown;
-            currDControl.isMouseDown = currDControl2.isMouseDown;
+            currDControl.storageIdOfMouseDown = dbDControl.storageIdOfMouseDown;
+            currDControl.isMouseDown = dbDControl.isMouseDown;
             currElement.Tag = currDControl;
             editing.updateEditingBorder(currDControl);
 
