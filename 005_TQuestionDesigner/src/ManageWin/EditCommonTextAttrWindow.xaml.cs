@@ -80,18 +80,18 @@ namespace TQuestionDesigner.ManageWin
 
             //修改值
             //字体;
-            TextBox turnWord = (TextBox)currElement;
-            turnWord.Width = Common.DataUtil.ToInt(width.Text);
-            turnWord.Height = Common.DataUtil.ToInt(height.Text);
-            turnWord.Margin = new Thickness(leftVal, topVal, 0, 0);
+            TextBox textBox = (TextBox)currElement;
+            textBox.Width = Common.DataUtil.ToInt(width.Text);
+            textBox.Height = Common.DataUtil.ToInt(height.Text);
+            textBox.Margin = new Thickness(leftVal, topVal, 0, 0);
             //transparent;
-            turnWord.Opacity = (Double)opacityVal / 100;
+            textBox.Opacity = (Double)opacityVal / 100;
             //角度;
             TransformGroup transformGroup = new TransformGroup();
             RotateTransform rotateTransform = TransformGroupUtil.GetRotateTransform(transformGroup);
             rotateTransform.Angle = rotateAngleVal;
-            turnWord.RenderTransform = transformGroup;
-            turnWord.RenderTransformOrigin = new Point(0.5, 0.5);
+            textBox.RenderTransform = transformGroup;
+            textBox.RenderTransformOrigin = new Point(0.5, 0.5);
         }
 
         /// <summary>
@@ -149,18 +149,18 @@ namespace TQuestionDesigner.ManageWin
 
                 // A fresh database copy is edited so that only these fields change. Other edits to
                 // the in-memory control are not written.
-                Model.DControl dCtlDbOld = dControlBll.get(currDControl.id);
-                dCtlDbOld.width = int.Parse(width.Text);
-                dCtlDbOld.height = int.Parse(height.Text);
-                dCtlDbOld.left = int.Parse(left.Text);
-                dCtlDbOld.top = int.Parse(top.Text);
-                dCtlDbOld.opacity = opacityVal;
-                dCtlDbOld.rotateAngle = rotateAngleVal;
-                dCtlDbOld.isLocked = (Boolean)isLocked.IsChecked;
-                dControlBll.update(dCtlDbOld);
+                Model.DControl dbDControl = dControlBll.get(currDControl.id);
+                dbDControl.width = int.Parse(width.Text);
+                dbDControl.height = int.Parse(height.Text);
+                dbDControl.left = int.Parse(left.Text);
+                dbDControl.top = int.Parse(top.Text);
+                dbDControl.opacity = opacityVal;
+                dbDControl.rotateAngle = rotateAngleVal;
+                dbDControl.isLocked = (Boolean)isLocked.IsChecked;
+                dControlBll.update(dbDControl);
 
                 //修改当前控制器的引用，确保只改变了需要修改的
-                this.currDControl = dCtlDbOld;
+                this.currDControl = dbDControl;
                 // The Tag is swapped to the saved copy, so the element and This_Close use the
                 // stored values.
                 currElement.Tag = currDControl;
@@ -175,14 +175,14 @@ namespace TQuestionDesigner.ManageWin
         /// </summary>
         private void This_Close(object sender, EventArgs e)
         {
-            TextBox turnWord = (TextBox)currElement;
-            turnWord.Width = currDControl.width;
-            turnWord.Height = currDControl.height;
-            turnWord.Margin = new Thickness(currDControl.left, currDControl.top, 0, 0);
+            TextBox textBox = (TextBox)currElement;
+            textBox.Width = currDControl.width;
+            textBox.Height = currDControl.height;
+            textBox.Margin = new Thickness(currDControl.left, currDControl.top, 0, 0);
             //transparent;
-            turnWord.Opacity = (Double)currDControl.opacity / 100;
+            textBox.Opacity = (Double)currDControl.opacity / 100;
             //角度;
-            TransformGroup transformGroup = (TransformGroup)turnWord.RenderTransform;
+            TransformGroup transformGroup = (TransformGroup)textBox.RenderTransform;
             RotateTransform rotateTransform = TransformGroupUtil.GetRotateTransform(transformGroup);
             rotateTransform.Angle = currDControl.rotateAngle;
 

@@ -227,13 +227,13 @@ namespace TQuestionDesigner.ManageWin
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
         {
             var comboItemVal = fontSize.Text;
-            var fonts = 24;
+            var currFontSize = 24;
             if (null != comboItemVal && comboItemVal.EndsWith("像素"))
             {
                 comboItemVal = comboItemVal.Replace("像素", "");
                 try
                 {
-                    fonts = int.Parse(comboItemVal);
+                    currFontSize = int.Parse(comboItemVal);
                 }
                 catch (Exception) { }
             }
@@ -270,13 +270,13 @@ namespace TQuestionDesigner.ManageWin
                 }
             }
 
-            var tagVal = 0;
-            var fontTextAlignmentVal = (ComboBoxItem)fontTextAlignment.SelectedItem;
-            if(null != fontTextAlignmentVal)
+            var currFontTextAlignment = 0;
+            var fontTextAlignmentItem = (ComboBoxItem)fontTextAlignment.SelectedItem;
+            if(null != fontTextAlignmentItem)
             {
-                if(null != fontTextAlignmentVal.Tag)
+                if(null != fontTextAlignmentItem.Tag)
                 {
-                    tagVal = Convert.ToInt32(fontTextAlignmentVal.Tag);
+                    currFontTextAlignment = Convert.ToInt32(fontTextAlignmentItem.Tag);
                 }
             }
 
@@ -287,11 +287,11 @@ namespace TQuestionDesigner.ManageWin
             var currDControlEntity = dControlBll.get(currDControl.id);
             currDControlEntity.content = content.Text;
             currDControlEntity.fontFamily = currFontFamily;
-            currDControlEntity.fontSize = fonts;
+            currDControlEntity.fontSize = currFontSize;
             currDControlEntity.fontLineHeight = fontLHeight;
             currDControlEntity.fontColor = currFontColor;
             currDControlEntity.fontWeight = currFontWeight;
-            currDControlEntity.fontTextAlignment = tagVal;
+            currDControlEntity.fontTextAlignment = currFontTextAlignment;
             currDControlEntity.printingSeconds = currPrintingSeconds;
 
             dControlBll.update(currDControlEntity);

@@ -59,9 +59,9 @@ namespace TQuestionDesigner.ManageWin
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
         {
             var targetGotoProjectId = 0;
-            var combox = (ComboBoxItem)gotoProjectId.SelectedItem;
+            var selectedItem = (ComboBoxItem)gotoProjectId.SelectedItem;
             // With no selection, 0 is saved as the target id.
-            var tagVal = combox?.Tag;
+            var tagVal = selectedItem?.Tag;
             if (null != tagVal)
             {
                 // Item Tags are the boxed int project ids set in loadComboBoxData, so this direct

@@ -362,10 +362,10 @@ namespace TQuestionDesigner.ManageWin
             if (colorDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
                 return;
 
-            System.Drawing.Color c = colorDialog.Color;
+            System.Drawing.Color color = colorDialog.Color;
             // Each channel is turned into hex by colorToHex, for example R=255, G=0, B=128 could
             // give "FF0080". The result is stored without '#', the same form as in loadPageData.
-            string colorHex = Common.util.FontUtil.colorToHex(c.R) + Common.util.FontUtil.colorToHex(c.G) + Common.util.FontUtil.colorToHex(c.B);
+            string colorHex = Common.util.FontUtil.colorToHex(color.R) + Common.util.FontUtil.colorToHex(color.G) + Common.util.FontUtil.colorToHex(color.B);
             fontColor.Background = (Brush)new BrushConverter().ConvertFromString("#" + colorHex);
             fontColor.Tag = colorHex;
         }

@@ -213,8 +213,8 @@ namespace TQuestionDesigner.ManageWin
             {
                 // Speed passes as any number, including decimals, but is then read with
                 // DataUtil.ToInt below. If that yields 0 or less it becomes 8.
-                bool isHeight = DataUtil.IsDouble(this.turnPictureSpeed.Text.ToString());
-                if (!isHeight)
+                bool isSpeed = DataUtil.IsDouble(this.turnPictureSpeed.Text.ToString());
+                if (!isSpeed)
                 {
                     MessageBox.Show("自动切换速度请填写数字；");
                     return;
@@ -242,8 +242,8 @@ namespace TQuestionDesigner.ManageWin
             }
             else
             {
-                bool isRowNum = DataUtil.isInt(this.spacing.Text.ToString());
-                if (!isRowNum)
+                bool isSpacing = DataUtil.isInt(this.spacing.Text.ToString());
+                if (!isSpacing)
                 {
                     MessageBox.Show("间距请填写整数；");
                     return;

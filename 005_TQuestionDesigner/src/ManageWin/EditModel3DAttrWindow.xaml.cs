@@ -34,21 +34,21 @@ namespace TQuestionDesigner.ManageWin
         }
         private void url_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            Label t = (Label)sender;
-            String url = t.Tag?.ToString();
-            Common.FileUtil.openFile(url);
+            Label label = (Label)sender;
+            String directory = label.Tag?.ToString();
+            Common.FileUtil.openFile(directory);
         }
         //加载页面数据
         private void loadPageData(Model.DControl ctl)
         {
-            Model.StorageModel3D m = storageModel3DBll.get(ctl.storageId);
+            Model.StorageModel3D storageModel3D = storageModel3DBll.get(ctl.storageId);
             string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
             // When there is no storage record or the file is missing, the bundled placeholder
             // model is shown instead.
-            string path = Common.FileUtil.notExistsShowDefault(projectPath + m?.url, AppDomain.CurrentDomain.BaseDirectory+Common.Data.Params.Model3DNotExists);
-            string url = Common.FileUtil.getFilename(path);
+            string path = Common.FileUtil.notExistsShowDefault(projectPath + storageModel3D?.url, AppDomain.CurrentDomain.BaseDirectory+Common.Data.Params.Model3DNotExists);
+            string filename = Common.FileUtil.getFilename(path);
             string directory = Common.FileUtil.getDirectory(path);
-            this.url.Content = url;
+            this.url.Content = filename;
             // Tag holds the folder rather than the file, so clicking the name opens the containing
             // directory.
             this.url.Tag = directory;
@@ -151,8 +151,8 @@ namespace TQuestionDesigner.ManageWin
                 // Swaps in the saved record so later dialogs and the page read the new values.
                 currDControl = dbean;
                 currElement.Tag = currDControl;
-                Common.control.Model3D t = (Common.control.Model3D)currElement;
-                t.updateElementAttr(currDControl);
+                Common.control.Model3D model3D = (Common.control.Model3D)currElement;
+                model3D.updateElementAttr(currDControl);
                 editing.updateEditingBorder(currDControl);
                 this.Close();
             }

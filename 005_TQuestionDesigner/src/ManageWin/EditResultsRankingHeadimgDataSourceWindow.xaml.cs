@@ -45,13 +45,13 @@ namespace TQuestionDesigner.ManageWin
         {
             // 0 means no exam was chosen, the same value the placeholder item carries.
             int dataSourcePageId = 0;
-            ComboBoxItem dataSourcePageId_CB = (ComboBoxItem)this.dataSourcePageId.SelectedItem;
+            ComboBoxItem selectedItem = (ComboBoxItem)this.dataSourcePageId.SelectedItem;
 
-            if (dataSourcePageId_CB != null)
+            if (selectedItem != null)
             {
-                if (dataSourcePageId_CB.Tag != null)
+                if (selectedItem.Tag != null)
                 {
-                    dataSourcePageId = Convert.ToInt32(dataSourcePageId_CB.Tag);
+                    dataSourcePageId = Convert.ToInt32(selectedItem.Tag);
                 }
             }
 

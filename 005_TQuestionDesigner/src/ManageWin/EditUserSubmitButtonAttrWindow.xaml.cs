@@ -35,11 +35,11 @@ namespace TQuestionDesigner.ManageWin {
 		}
 
 		private void loadPageData(DControl ctl) {
-			StorageImage si = storageImageBll.get(ctl.storageId);
-			string pPath = FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-			// si may be null, so the path becomes just the project path and falls back to the
-			// default image when nothing exists there.
-			string path = FileUtil.notExistsShowDefault(pPath + si?.url, System.AppDomain.CurrentDomain.BaseDirectory+ Common.Data.Params.ImageNotExists);
+			StorageImage storageImage = storageImageBll.get(ctl.storageId);
+			string projectPath = FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+			// storageImage may be null, so the path becomes just the project path and falls back
+			// to the default image when nothing exists there.
+			string path = FileUtil.notExistsShowDefault(projectPath + storageImage?.url, System.AppDomain.CurrentDomain.BaseDirectory+ Common.Data.Params.ImageNotExists);
 			string fileName = FileUtil.getFilename(path);
 			string dir = FileUtil.getDirectory(path);
 			this.url.Content = fileName;
@@ -52,15 +52,15 @@ namespace TQuestionDesigner.ManageWin {
 			this.top.Text = ctl.top.ToString();
 			this.opacity.Text = ctl.opacity.ToString();
 			this.idx.Content = ctl.idx.ToString();
-			this.actualWidthHeight.Content = si?.actualWidth + "*" + si?.actualHeight;
+			this.actualWidthHeight.Content = storageImage?.actualWidth + "*" + storageImage?.actualHeight;
 			//添加图片路径点击事件
 			this.url.PreviewMouseLeftButtonUp += url_PreviewMouseLeftButtonUp;
 			this.radius.Text = ctl.radius.ToString();
 			this.bindKey.IsChecked = ctl.bindKey;
 		}
 		void url_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
-			Label lb      = (Label)sender;
-			String dir    = lb.Tag?.ToString();
+			Label label   = (Label)sender;
+			String dir    = label.Tag?.ToString();
 			FileUtil.openFile(dir);
 		}
 		private void Submit_Button_Click(object sender, RoutedEventArgs e) {
