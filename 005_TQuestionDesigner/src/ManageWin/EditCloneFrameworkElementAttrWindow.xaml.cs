@@ -38,14 +38,14 @@ namespace TQuestionDesigner.ManageWin
         //全局的被克隆的DControl对象
         DControl cloneDControl = null;
 
-        public EditCloneFrameworkElementAttrWindow(Editing editing, FrameworkElement currElement, Cfg pageCfgDControl)
+        public EditCloneFrameworkElementAttrWindow(Editing editing, FrameworkElement currElement, Cfg pageCfg)
         {
             this.editing = editing;
             this.currElement = currElement;
             // The element's Tag must already hold its DControl. All loading and saving starts from
             // it.
             this.currDControl = (DControl)currElement.Tag;
-            this.pageCfg = pageCfgDControl;
+            this.pageCfg = pageCfg;
             //初始化 组件控件
             InitializeComponent();
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
@@ -267,7 +267,7 @@ namespace TQuestionDesigner.ManageWin
             treeView.Name = "treeview_" + textBoxLinkToPageId.Name;
             treeView.Width = textBoxLinkToPageId.Width;
             //条目被 点击时 选中选项 适配 textbox 触发各种操作
-            treeView.SelectedItemChanged += (sender1, e1) => treeView_SelectedItemChanged(sender1, textBoxLinkToPageId, popup);
+            treeView.SelectedItemChanged += (sender, e) => treeView_SelectedItemChanged(sender, textBoxLinkToPageId, popup);
             //添加 控件对象到 列表中 用于布局
             popup.Child = treeView;
             //构造tree的根节点
@@ -291,7 +291,7 @@ namespace TQuestionDesigner.ManageWin
             getTreeViewItemChildren(treeViewItem, 1);
             treeView.Items.Add(treeViewItem);
             /*添加鼠标点击事件*/
-            textBoxLinkToPageId.PreviewMouseDown += (sender1, e1) => textBoxLinkToPageId_PreviewMouseDown(popup, treeView, textBoxLinkToPageId);
+            textBoxLinkToPageId.PreviewMouseDown += (sender, e) => textBoxLinkToPageId_PreviewMouseDown(popup, treeView, textBoxLinkToPageId);
         }
         //点击页面文本框 展开或收起下拉树
         private void textBoxLinkToPageId_PreviewMouseDown(Popup popup, TreeView treeView, TextBox textBox)

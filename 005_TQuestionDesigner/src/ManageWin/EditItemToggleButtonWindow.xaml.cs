@@ -90,10 +90,10 @@ namespace TQuestionDesigner.ManageWin
             // holds.
             bool isSelected = (bool)this.fontWeight.IsChecked;
             Common.control.ItemToggleButton toggleButton = (Common.control.ItemToggleButton)currElement;
-            string val = "Normal";
+            string fontWeightVal = "Normal";
             if (isSelected)
-                val = "Bold";
-            toggleButton.updateElementFontWeight(Common.util.FontUtil.getFontWeight(val));
+                fontWeightVal = "Bold";
+            toggleButton.updateElementFontWeight(Common.util.FontUtil.getFontWeight(fontWeightVal));
         }
 
         /// <summary>
@@ -113,9 +113,8 @@ namespace TQuestionDesigner.ManageWin
             }
             ComboBoxItem currSelItem = (ComboBoxItem)currSelObj;
             string currSelVal = currSelItem.Content.ToString();
-            string val = currSelVal;
             Common.control.ItemToggleButton toggleButton = (Common.control.ItemToggleButton)currElement;
-            toggleButton.updateElementFontFamily(Common.util.FontUtil.getFontFamily(val, "宋体"));
+            toggleButton.updateElementFontFamily(Common.util.FontUtil.getFontFamily(currSelVal, "宋体"));
         }
 
         /// <summary>
@@ -135,13 +134,13 @@ namespace TQuestionDesigner.ManageWin
             string currSelVal = currSelItem.Content.ToString();
             // Falls back to 24 when the item text lacks the "像素" suffix or the number will not
             // parse, e.g. "16像素" gives 16.
-            int val = 24;
+            int fontSizeVal = 24;
             if (currSelVal != null && currSelVal.EndsWith("像素"))
             {
                 currSelVal = currSelVal.Replace("像素", "");
                 try
                 {
-                    val = int.Parse(currSelVal);
+                    fontSizeVal = int.Parse(currSelVal);
                 }
                 catch (Exception)
                 {
@@ -149,7 +148,7 @@ namespace TQuestionDesigner.ManageWin
                 }
             }
             Common.control.ItemToggleButton toggleButton = (Common.control.ItemToggleButton)currElement;
-            toggleButton.updateElementFontSize(Common.util.FontUtil.getFontSize(val, 24));
+            toggleButton.updateElementFontSize(Common.util.FontUtil.getFontSize(fontSizeVal, 24));
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace TQuestionDesigner.ManageWin
 
         readonly FrameworkElement currElement;
         readonly DControlBll dControlBll = new DControlBll();
-        readonly StorageVideoBll storageMedia = new StorageVideoBll();
+        readonly StorageVideoBll storageVideoBll = new StorageVideoBll();
         readonly TurnPictureImagesBll turnPictureImagesBll = new TurnPictureImagesBll();
         readonly Editing editing;
         public EditMarqueAttrWindow(Editing editing, FrameworkElement currElement)

@@ -38,7 +38,7 @@ namespace TQuestionDesigner.ManageWin
             editLinkTo.ShowDialog();
         }
 
-        internal void linkToOfMouseDwon_Click(Object sender, RoutedEventArgs e)
+        internal void linkToOfMouseDown_Click(Object sender, RoutedEventArgs e)
         {
             EditLinkToWindow editLinkTo = new EditLinkToWindow(currDControl, 1,0);
             editLinkTo.ShowDialog();

@@ -166,7 +166,7 @@ namespace TQuestionDesigner.ManageWin
             widthHeightLabel.SetValue(Canvas.LeftProperty, 0d);
             widthHeightLabel.SetValue(Canvas.TopProperty, 0d);
             bottomCanvas.Children.Add(widthHeightLabel);
-            Button deteleButton = new Button()                                          //删除按钮
+            Button deleteButton = new Button()                                          //删除按钮
             {
                 Width = 16,
                 Height = 16,
@@ -177,8 +177,8 @@ namespace TQuestionDesigner.ManageWin
                     Stretch = Stretch.UniformToFill
                 }
             };
-            deteleButton.SetValue(Canvas.RightProperty, -8d);
-            deteleButton.SetValue(Canvas.TopProperty, -8d);
+            deleteButton.SetValue(Canvas.RightProperty, -8d);
+            deleteButton.SetValue(Canvas.TopProperty, -8d);
             Label nameLabel = new Label()
             {
                 Width = 100,
@@ -335,13 +335,13 @@ namespace TQuestionDesigner.ManageWin
                     System.Drawing.Image image = System.Drawing.Image.FromFile(filename);   //首先本地选择文件
                     string url = UploadUtil.uploadImage(filename, App.localStorage.currentProject.name);   //上传图片，如果移动文件失败，会在缓存文件夹里删除（不需要再来一次删除操作）
                     // The new record is saved in the folder currently being viewed.
-                    StorageImage queStorageImage = storageImageBll.insert(filename, url, image.Width, image.Height, folderId); //保存到数据库
+                    StorageImage uploadedImage = storageImageBll.insert(filename, url, image.Width, image.Height, folderId); //保存到数据库
                     image.Dispose();                                                          //释放本地文件
-                    Canvas res = initOneImage(queStorageImage);
+                    Canvas imageCanvas = initOneImage(uploadedImage);
                     // Insert at index 0 so the upload shows first, ahead of the paged results.
-                    imageListWrap.Children.Insert(0, res);
+                    imageListWrap.Children.Insert(0, imageCanvas);
                     // Selecting the new tile lets the author confirm right away.
-                    selectButton(res);                                                        //隐含选择对应图片
+                    selectButton(imageCanvas);                                                //隐含选择对应图片
                 }
             }
         }

@@ -20,7 +20,7 @@ namespace TQuestionDesigner.ManageWin
         private DControl currDControl;
         private readonly FrameworkElement currElement;
         private readonly DControlBll dControlBll = new DControlBll();
-        private readonly StorageVideoBll storageMedia = new StorageVideoBll();
+        private readonly StorageVideoBll storageVideoBll = new StorageVideoBll();
         private readonly TurnPictureImagesBll turnPictureImagesBll = new TurnPictureImagesBll();
         private readonly Editing editing;
         /// <summary>
