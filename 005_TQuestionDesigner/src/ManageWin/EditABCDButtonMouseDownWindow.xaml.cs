@@ -97,9 +97,7 @@ namespace TQuestionDesigner.ManageWin
         private void btn_Click(object sender, RoutedEventArgs e)
         {
             // The selector receives the button itself and sets its Tag and background directly.
-            EditBackgroundImageSelectorWindow editStResWin = new EditBackgroundImageSelectorWindow(storageIdOfMouseDown);
-
-            editStResWin.ShowDialog();
+            new EditBackgroundImageSelectorWindow(storageIdOfMouseDown).ShowDialog();
 
         }
 

@@ -297,18 +297,15 @@ namespace TQuestionDesigner.ManageWin
         private void textBoxLinkToPageId_PreviewMouseDown(Popup popup, TreeView treeView, TextBox textBox)
         {
             // Clicking the text box again closes an open popup, so the box works as a toggle.
-            bool val = popup.IsOpen;
-            if (val)
+            if (popup.IsOpen)
             {
                 popup.IsOpen = false;
                 return;
             }
 
             popup.PlacementTarget = textBox;
-            double leftVal = 0.0;
-            double topVal = textBox.Height;
-            popup.VerticalOffset = topVal;
-            popup.HorizontalOffset = leftVal;
+            popup.VerticalOffset = textBox.Height;
+            popup.HorizontalOffset = 0.0;
             popup.Height = treeView.Height;
             popup.Width = treeView.Width;
             popup.IsOpen = true;
@@ -325,10 +322,9 @@ namespace TQuestionDesigner.ManageWin
             popup.IsOpen = false;
 
             //改变了pageId的值 对应的联动DControlId也要跟着改变 切换
-            object retPageId = textBox.Tag;
             // Page ids come from the TreeViewItem Tag. The root "-- 页面 --" node has Tag 0, so
             // choosing it empties the control list except for the placeholder.
-            int pageId = DataUtil.ToInt (retPageId .ToString ());
+            int pageId = DataUtil.ToInt(textBox.Tag.ToString());
             //初始化 页面 克隆目标控件的下拉数据
             initComboxSelected(cloneDControlId, pageId, 0);
         }

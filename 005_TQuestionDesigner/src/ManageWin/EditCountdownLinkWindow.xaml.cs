@@ -179,10 +179,9 @@ namespace TQuestionDesigner.ManageWin
             if (null == comboItemSelectedValue) return;
             var comboItem = (ComboBoxItem)comboItemSelectedValue;
             var comboItemVal = comboItem.Content.ToString();
-            var fontFName = comboItemVal;
             var targetElement = (System.Windows.Controls.TextBox)currElement;
             targetElement.Text = content.Text;
-            targetElement.FontFamily = Common.util.FontUtil.getFontFamily(fontFName, "宋体");
+            targetElement.FontFamily = Common.util.FontUtil.getFontFamily(comboItemVal, "宋体");
         }
 
         private void fontSize_SelectionChanged(object sender, System.Windows.RoutedEventArgs e)

@@ -52,9 +52,7 @@ namespace TQuestionDesigner.ManageWin
         {
             // Only the delay is saved here; the jump target is stored by the link window on its
             // own.
-            int delayMsN = DataUtil.ToInt(delayMs.Text);
-
-            currDControl.delayMs = delayMsN;
+            currDControl.delayMs = DataUtil.ToInt(delayMs.Text);
             dControlBll.update(currDControl);
 
             // Re-assigning the same instance keeps the element's Tag pointing at the saved

@@ -446,8 +446,7 @@ namespace TQuestionDesigner.ManageWin
                         isLastPage = false;
                         currPage = 0;
                         // The Tag holds the int folder id set when the tree was built.
-                        int id = int.Parse(tag.ToString());
-                        folderId = id;
+                        folderId = int.Parse(tag.ToString());
                         init();
                     }
                     else
