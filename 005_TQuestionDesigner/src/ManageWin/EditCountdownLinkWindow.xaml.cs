@@ -312,10 +312,10 @@ namespace TQuestionDesigner.ManageWin
             if (cdlg.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
                 return;
 
-            var rColor = cdlg.Color;
+            var color = cdlg.Color;
             // Gives 6 hex digits in RRGGBB order with no alpha; for example R=255, G=8, B=0 gives
             // "FF0800".
-            var colorToHex = toHex(rColor.R) + toHex(rColor.G) + toHex(rColor.B);
+            var colorToHex = toHex(color.R) + toHex(color.G) + toHex(color.B);
 
             fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + colorToHex));
             fontColor.Tag = colorToHex;

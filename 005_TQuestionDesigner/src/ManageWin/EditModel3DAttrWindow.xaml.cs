@@ -135,21 +135,21 @@ namespace TQuestionDesigner.ManageWin
                 String light = ComboBoxUtil.getStringValue(this.light);
                 // Reloads the record by id, so fields this dialog does not edit keep their stored
                 // values.
-                Model.DControl  dbean = dControlBll.get(currDControl.id);
-                dbean.width = int.Parse(width.Text);
-                dbean.height = int.Parse(height.Text);
-                dbean.left = int.Parse(left.Text);
-                dbean.top = int.Parse(top.Text);
-                dbean.opacity = int.Parse(opacity.Text);
+                Model.DControl  dbDControl = dControlBll.get(currDControl.id);
+                dbDControl.width = int.Parse(width.Text);
+                dbDControl.height = int.Parse(height.Text);
+                dbDControl.left = int.Parse(left.Text);
+                dbDControl.top = int.Parse(top.Text);
+                dbDControl.opacity = int.Parse(opacity.Text);
                 // The check boxes are not three-state, so IsChecked always has a value.
-                dbean.autoplay = autoplay.IsChecked.Value;
-                dbean.loop = loop.IsChecked.Value;
-                dbean.turnPictureSpeed = turnPictureSpeed;
-                dbean.light = light;
-                dbean.isLocked = isLocked.IsChecked.Value;
-                dControlBll.update(dbean);
+                dbDControl.autoplay = autoplay.IsChecked.Value;
+                dbDControl.loop = loop.IsChecked.Value;
+                dbDControl.turnPictureSpeed = turnPictureSpeed;
+                dbDControl.light = light;
+                dbDControl.isLocked = isLocked.IsChecked.Value;
+                dControlBll.update(dbDControl);
                 // Swaps in the saved record so later dialogs and the page read the new values.
-                currDControl = dbean;
+                currDControl = dbDControl;
                 currElement.Tag = currDControl;
                 Common.control.Model3D model3D = (Common.control.Model3D)currElement;
                 model3D.updateElementAttr(currDControl);
