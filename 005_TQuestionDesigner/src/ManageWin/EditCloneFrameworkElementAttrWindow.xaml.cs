@@ -38,14 +38,14 @@ namespace TQuestionDesigner.ManageWin
         //全局的被克隆的DControl对象
         DControl cloneDControl = null;
 
-        public EditCloneFrameworkElementAttrWindow(Editing editing, FrameworkElement currElement, Cfg pageCfgDControl)
+        public EditCloneFrameworkElementAttrWindow(Editing editing, FrameworkElement currElement, Cfg pageCfg)
         {
             this.editing = editing;
             this.currElement = currElement;
             // The element's Tag must already hold its DControl. All loading and saving starts from
             // it.
             this.currDControl = (DControl)currElement.Tag;
-            this.pageCfg = pageCfgDControl;
+            this.pageCfg = pageCfg;
             //初始化 组件控件
             InitializeComponent();
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
@@ -267,7 +267,7 @@ namespace TQuestionDesigner.ManageWin
             treeView.Name = "treeview_" + textBoxLinkToPageId.Name;
             treeView.Width = textBoxLinkToPageId.Width;
             //条目被 点击时 选中选项 适配 textbox 触发各种操作
-            treeView.SelectedItemChanged += (sender1, e1) => treeView_SelectedItemChanged(sender1, textBoxLinkToPageId, popup);
+            treeView.SelectedItemChanged += (sender, e) => treeView_SelectedItemChanged(sender, textBoxLinkToPageId, popup);
             //添加 控件对象到 列表中 用于布局
             popup.Child = treeView;
             //构造tree的根节点
@@ -291,24 +291,21 @@ namespace TQuestionDesigner.ManageWin
             getTreeViewItemChildren(treeViewItem, 1);
             treeView.Items.Add(treeViewItem);
             /*添加鼠标点击事件*/
-            textBoxLinkToPageId.PreviewMouseDown += (sender1, e1) => textBoxLinkToPageId_PreviewMouseDown(popup, treeView, textBoxLinkToPageId);
+            textBoxLinkToPageId.PreviewMouseDown += (sender, e) => textBoxLinkToPageId_PreviewMouseDown(popup, treeView, textBoxLinkToPageId);
         }
         //点击页面文本框 展开或收起下拉树
         private void textBoxLinkToPageId_PreviewMouseDown(Popup popup, TreeView treeView, TextBox textBox)
         {
             // Clicking the text box again closes an open popup, so the box works as a toggle.
-            bool val = popup.IsOpen;
-            if (val)
+            if (popup.IsOpen)
             {
                 popup.IsOpen = false;
                 return;
             }
 
             popup.PlacementTarget = textBox;
-            double leftVal = 0.0;
-            double topVal = textBox.Height;
-            popup.VerticalOffset = topVal;
-            popup.HorizontalOffset = leftVal;
+            popup.VerticalOffset = textBox.Height;
+            popup.HorizontalOffset = 0.0;
             popup.Height = treeView.Height;
             popup.Width = treeView.Width;
             popup.IsOpen = true;
@@ -325,10 +322,9 @@ namespace TQuestionDesigner.ManageWin
             popup.IsOpen = false;
 
             //改变了pageId的值 对应的联动DControlId也要跟着改变 切换
-            object retPageId = textBox.Tag;
             // Page ids come from the TreeViewItem Tag. The root "-- 页面 --" node has Tag 0, so
             // choosing it empties the control list except for the placeholder.
-            int pageId = DataUtil.ToInt (retPageId .ToString ());
+            int pageId = DataUtil.ToInt(textBox.Tag.ToString());
             //初始化 页面 克隆目标控件的下拉数据
             initComboxSelected(cloneDControlId, pageId, 0);
         }
@@ -480,7 +476,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             // The page list is rebuilt with the requested page number. The getNextPage result on
             // the previous line is not used.
             getTreeViewItemChildren(treeViewItem, currPage);
@@ -499,7 +495,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         void previousButton_Click(object sender, RoutedEventArgs e)
@@ -519,7 +515,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         void nextButton_Click(object sender, RoutedEventArgs e)
@@ -541,7 +537,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            List<DPage> dpageList = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         #endregion

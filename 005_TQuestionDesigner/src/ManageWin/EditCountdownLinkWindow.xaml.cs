@@ -179,10 +179,9 @@ namespace TQuestionDesigner.ManageWin
             if (null == comboItemSelectedValue) return;
             var comboItem = (ComboBoxItem)comboItemSelectedValue;
             var comboItemVal = comboItem.Content.ToString();
-            var fontFName = comboItemVal;
             var targetElement = (System.Windows.Controls.TextBox)currElement;
             targetElement.Text = content.Text;
-            targetElement.FontFamily = Common.util.FontUtil.getFontFamily(fontFName, "宋体");
+            targetElement.FontFamily = Common.util.FontUtil.getFontFamily(comboItemVal, "宋体");
         }
 
         private void fontSize_SelectionChanged(object sender, System.Windows.RoutedEventArgs e)
@@ -227,13 +226,13 @@ namespace TQuestionDesigner.ManageWin
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
         {
             var comboItemVal = fontSize.Text;
-            var fonts = 24;
+            var currFontSize = 24;
             if (null != comboItemVal && comboItemVal.EndsWith("像素"))
             {
                 comboItemVal = comboItemVal.Replace("像素", "");
                 try
                 {
-                    fonts = int.Parse(comboItemVal);
+                    currFontSize = int.Parse(comboItemVal);
                 }
                 catch (Exception) { }
             }
@@ -270,13 +269,13 @@ namespace TQuestionDesigner.ManageWin
                 }
             }
 
-            var tagVal = 0;
-            var fontTextAlignmentVal = (ComboBoxItem)fontTextAlignment.SelectedItem;
-            if(null != fontTextAlignmentVal)
+            var currFontTextAlignment = 0;
+            var fontTextAlignmentItem = (ComboBoxItem)fontTextAlignment.SelectedItem;
+            if(null != fontTextAlignmentItem)
             {
-                if(null != fontTextAlignmentVal.Tag)
+                if(null != fontTextAlignmentItem.Tag)
                 {
-                    tagVal = Convert.ToInt32(fontTextAlignmentVal.Tag);
+                    currFontTextAlignment = Convert.ToInt32(fontTextAlignmentItem.Tag);
                 }
             }
 
@@ -287,11 +286,11 @@ namespace TQuestionDesigner.ManageWin
             var currDControlEntity = dControlBll.get(currDControl.id);
             currDControlEntity.content = content.Text;
             currDControlEntity.fontFamily = currFontFamily;
-            currDControlEntity.fontSize = fonts;
+            currDControlEntity.fontSize = currFontSize;
             currDControlEntity.fontLineHeight = fontLHeight;
             currDControlEntity.fontColor = currFontColor;
             currDControlEntity.fontWeight = currFontWeight;
-            currDControlEntity.fontTextAlignment = tagVal;
+            currDControlEntity.fontTextAlignment = currFontTextAlignment;
             currDControlEntity.printingSeconds = currPrintingSeconds;
 
             dControlBll.update(currDControlEntity);
@@ -313,10 +312,10 @@ namespace TQuestionDesigner.ManageWin
             if (cdlg.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
                 return;
 
-            var rColor = cdlg.Color;
+            var color = cdlg.Color;
             // Gives 6 hex digits in RRGGBB order with no alpha; for example R=255, G=8, B=0 gives
             // "FF0800".
-            var colorToHex = toHex(rColor.R) + toHex(rColor.G) + toHex(rColor.B);
+            var colorToHex = toHex(color.R) + toHex(color.G) + toHex(color.B);
 
             fontColor.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + colorToHex));
             fontColor.Tag = colorToHex;

@@ -29,7 +29,7 @@ namespace TQuestionDesigner.ManageWin
 
         readonly FrameworkElement currElement;
         readonly DControlBll dControlBll = new DControlBll();
-        readonly StorageVideoBll storageMedia = new StorageVideoBll();
+        readonly StorageVideoBll storageVideoBll = new StorageVideoBll();
         readonly TurnPictureImagesBll turnPictureImagesBll = new TurnPictureImagesBll();
         readonly Editing editing;
         public EditMarqueAttrWindow(Editing editing, FrameworkElement currElement)
@@ -52,7 +52,7 @@ namespace TQuestionDesigner.ManageWin
             // Closing always restores the element from currDControl, which discards any unsaved
             // preview made by clicks. After a submit it holds the saved row, so the saved values
             // are shown instead.
-            Marque marque = (Marque)(object)currElement;
+            Marque marque = (Marque)currElement;
             marque.updateElementAttr(currDControl, true);
 
             editing.updateEditingBorder(currDControl);
@@ -196,7 +196,7 @@ namespace TQuestionDesigner.ManageWin
 
             // The preview goes to the element only, through a copy, so currDControl and storage
             // keep their values until submit.
-            Marque marque = (Marque)(object)currElement;
+            Marque marque = (Marque)currElement;
             marque.updateElementAttr(dc, true);
         }
 
@@ -362,10 +362,10 @@ namespace TQuestionDesigner.ManageWin
             if (colorDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
                 return;
 
-            System.Drawing.Color c = colorDialog.Color;
+            System.Drawing.Color color = colorDialog.Color;
             // Each channel is turned into hex by colorToHex, for example R=255, G=0, B=128 could
             // give "FF0080". The result is stored without '#', the same form as in loadPageData.
-            string colorHex = Common.util.FontUtil.colorToHex(c.R) + Common.util.FontUtil.colorToHex(c.G) + Common.util.FontUtil.colorToHex(c.B);
+            string colorHex = Common.util.FontUtil.colorToHex(color.R) + Common.util.FontUtil.colorToHex(color.G) + Common.util.FontUtil.colorToHex(color.B);
             fontColor.Background = (Brush)new BrushConverter().ConvertFromString("#" + colorHex);
             fontColor.Tag = colorHex;
         }

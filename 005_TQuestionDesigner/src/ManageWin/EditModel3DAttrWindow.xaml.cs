@@ -34,21 +34,21 @@ namespace TQuestionDesigner.ManageWin
         }
         private void url_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            Label t = (Label)sender;
-            String url = t.Tag?.ToString();
-            Common.FileUtil.openFile(url);
+            Label label = (Label)sender;
+            String directory = label.Tag?.ToString();
+            Common.FileUtil.openFile(directory);
         }
         //加载页面数据
         private void loadPageData(Model.DControl ctl)
         {
-            Model.StorageModel3D m = storageModel3DBll.get(ctl.storageId);
+            Model.StorageModel3D storageModel3D = storageModel3DBll.get(ctl.storageId);
             string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
             // When there is no storage record or the file is missing, the bundled placeholder
             // model is shown instead.
-            string path = Common.FileUtil.notExistsShowDefault(projectPath + m?.url, AppDomain.CurrentDomain.BaseDirectory+Common.Data.Params.Model3DNotExists);
-            string url = Common.FileUtil.getFilename(path);
+            string path = Common.FileUtil.notExistsShowDefault(projectPath + storageModel3D?.url, AppDomain.CurrentDomain.BaseDirectory+Common.Data.Params.Model3DNotExists);
+            string filename = Common.FileUtil.getFilename(path);
             string directory = Common.FileUtil.getDirectory(path);
-            this.url.Content = url;
+            this.url.Content = filename;
             // Tag holds the folder rather than the file, so clicking the name opens the containing
             // directory.
             this.url.Tag = directory;
@@ -135,24 +135,24 @@ namespace TQuestionDesigner.ManageWin
                 String light = ComboBoxUtil.getStringValue(this.light);
                 // Reloads the record by id, so fields this dialog does not edit keep their stored
                 // values.
-                Model.DControl  dbean = dControlBll.get(currDControl.id);
-                dbean.width = int.Parse(width.Text);
-                dbean.height = int.Parse(height.Text);
-                dbean.left = int.Parse(left.Text);
-                dbean.top = int.Parse(top.Text);
-                dbean.opacity = int.Parse(opacity.Text);
+                Model.DControl  dbDControl = dControlBll.get(currDControl.id);
+                dbDControl.width = int.Parse(width.Text);
+                dbDControl.height = int.Parse(height.Text);
+                dbDControl.left = int.Parse(left.Text);
+                dbDControl.top = int.Parse(top.Text);
+                dbDControl.opacity = int.Parse(opacity.Text);
                 // The check boxes are not three-state, so IsChecked always has a value.
-                dbean.autoplay = autoplay.IsChecked.Value;
-                dbean.loop = loop.IsChecked.Value;
-                dbean.turnPictureSpeed = turnPictureSpeed;
-                dbean.light = light;
-                dbean.isLocked = isLocked.IsChecked.Value;
-                dControlBll.update(dbean);
+                dbDControl.autoplay = autoplay.IsChecked.Value;
+                dbDControl.loop = loop.IsChecked.Value;
+                dbDControl.turnPictureSpeed = turnPictureSpeed;
+                dbDControl.light = light;
+                dbDControl.isLocked = isLocked.IsChecked.Value;
+                dControlBll.update(dbDControl);
                 // Swaps in the saved record so later dialogs and the page read the new values.
-                currDControl = dbean;
+                currDControl = dbDControl;
                 currElement.Tag = currDControl;
-                Common.control.Model3D t = (Common.control.Model3D)currElement;
-                t.updateElementAttr(currDControl);
+                Common.control.Model3D model3D = (Common.control.Model3D)currElement;
+                model3D.updateElementAttr(currDControl);
                 editing.updateEditingBorder(currDControl);
                 this.Close();
             }

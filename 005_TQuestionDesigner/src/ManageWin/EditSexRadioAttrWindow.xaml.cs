@@ -65,8 +65,8 @@ namespace TQuestionDesigner.ManageWin {
             } else {
                 // Opacity is stored as a whole percentage 0-100; the canvas gets it divided by
                 // 100, so 75 becomes 0.75.
-                int hz = Convert.ToInt32(this.opacity.Text.ToString());
-                if (hz < 0 || hz > 100) {
+                int opacityPercent = Convert.ToInt32(this.opacity.Text.ToString());
+                if (opacityPercent < 0 || opacityPercent > 100) {
                     MessageBox.Show("透明度为0-100内的整数；");
                 } else {
                     // Reloads the record by id before writing so the other stored fields keep
@@ -83,11 +83,11 @@ namespace TQuestionDesigner.ManageWin {
                     // this element read the saved values.
                     this.currElement.Tag = this.currDControl;
                     SexRadio sexRadio = (SexRadio)this.currElement;
-                    sexRadio.Width = (double)this.currDControl.width;
-                    sexRadio.Height = (double)this.currDControl.height;
+                    sexRadio.Width = this.currDControl.width;
+                    sexRadio.Height = this.currDControl.height;
                     // Position is kept as a left/top margin, so right and bottom stay zero.
-                    sexRadio.Margin = new Thickness((double)this.currDControl.left, (double)this.currDControl.top, 0.0, 0.0);
-                    sexRadio.Opacity = (double)this.currDControl.opacity / 100.0;
+                    sexRadio.Margin = new Thickness(this.currDControl.left, this.currDControl.top, 0.0, 0.0);
+                    sexRadio.Opacity = this.currDControl.opacity / 100.0;
                     // Keeps the selection frame in step with the new size and position.
                     this.editing.updateEditingBorder(ctl);
                     base.Close();

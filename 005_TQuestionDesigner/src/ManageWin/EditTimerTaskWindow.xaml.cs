@@ -38,7 +38,7 @@ namespace TQuestionDesigner.ManageWin
             editLinkTo.ShowDialog();
         }
 
-        internal void linkToOfMouseDwon_Click(Object sender, RoutedEventArgs e)
+        internal void linkToOfMouseDown_Click(Object sender, RoutedEventArgs e)
         {
             EditLinkToWindow editLinkTo = new EditLinkToWindow(currDControl, 1,0);
             editLinkTo.ShowDialog();
@@ -52,9 +52,7 @@ namespace TQuestionDesigner.ManageWin
         {
             // Only the delay is saved here; the jump target is stored by the link window on its
             // own.
-            int delayMsN = DataUtil.ToInt(delayMs.Text);
-
-            currDControl.delayMs = delayMsN;
+            currDControl.delayMs = DataUtil.ToInt(delayMs.Text);
             dControlBll.update(currDControl);
 
             // Re-assigning the same instance keeps the element's Tag pointing at the saved
