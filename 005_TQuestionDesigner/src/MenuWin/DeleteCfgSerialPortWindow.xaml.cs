@@ -32,7 +32,7 @@ namespace TQuestionDesigner.MenuWin {
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
         {
             // The return code is not checked; the window reports true whatever delete returns.
-            int code = cfgSerialPortBll.delete(currCfgSerialPort.id);
+            cfgSerialPortBll.delete(currCfgSerialPort.id);
 
             this.DialogResult = true;
             this.Close();

@@ -43,7 +43,7 @@ namespace TQuestionDesigner.MenuWin
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
         {
-            int insert = dControlSerialPortBll.delete(currDControlSerialPort.id);
+            dControlSerialPortBll.delete(currDControlSerialPort.id);
 
             // Only this button makes ShowDialog return true. Closing the window any other way
             // returns false.

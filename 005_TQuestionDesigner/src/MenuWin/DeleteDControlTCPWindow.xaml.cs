@@ -42,7 +42,7 @@ namespace TQuestionDesigner.MenuWin
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
         {
-            int insert = dControlTCPBll.delete(currDControlTCP.id);
+            dControlTCPBll.delete(currDControlTCP.id);
 
             // Only this button makes ShowDialog return true. Closing from the title bar returns
             // false.

@@ -40,7 +40,7 @@ namespace TQuestionDesigner.MenuWin
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
         {
-            int insert = dControlUDPBll.delete(currDControlUDP.id);
+            dControlUDPBll.delete(currDControlUDP.id);
 
             // Only this button makes ShowDialog return true. Closing the window any other way
             // returns false.

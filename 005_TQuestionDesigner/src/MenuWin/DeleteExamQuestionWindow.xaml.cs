@@ -52,9 +52,9 @@ namespace TQuestionDesigner.MenuWin {
             }
             // Only the questions are deleted, not the exam itself. Each call runs on its own, so a
             // failure partway can leave some kinds removed.
-            int code1 = questionTfBll.deleteByExam(exam.id);
-            int code2 = questionRadioBll.deleteByExam(exam.id);
-            int code3 = questionCheckboxBll.deleteByExam(exam.id);
+            questionTfBll.deleteByExam(exam.id);
+            questionRadioBll.deleteByExam(exam.id);
+            questionCheckboxBll.deleteByExam(exam.id);
 
             // True is returned whatever the three codes are.
             this.DialogResult = true;

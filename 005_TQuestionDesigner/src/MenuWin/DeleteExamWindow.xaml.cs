@@ -45,7 +45,7 @@ namespace TQuestionDesigner.MenuWin {
             }
             // Only the exam row is deleted here; its questions are cleared by a separate window.
             // The code is not checked.
-            int code = examBll.delete(exam.id);
+            examBll.delete(exam.id);
 
             this.DialogResult = true;
             this.Close();

@@ -49,7 +49,7 @@ namespace TQuestionDesigner.MenuWin
             // ticked.
             if (this.myproject.id == 1) return; //系统项目不允许删除
 
-            int delReslut = myprojectBll.delete(this.myproject.id);
+            myprojectBll.delete(this.myproject.id);
             //加载缓存
             CurrentProjectUtil.initCurrentProject(myprojectBll, storageFileBll, cfgBll);
 

@@ -47,7 +47,7 @@ namespace TQuestionDesigner.MenuWin {
                 return;
             }
             // The delete result is not checked before returning true.
-            int code = questionCheckboxBll.delete(questionCheckbox.id);
+            questionCheckboxBll.delete(questionCheckbox.id);
 
             this.DialogResult = true;
             this.Close();

@@ -41,7 +41,7 @@ namespace TQuestionDesigner.MenuWin {
                 Close();
                 return;
             }
-            int rc = questionRadioBll.delete(questionRadio.id);
+            questionRadioBll.delete(questionRadio.id);
 
             // Setting DialogResult only works when the window was opened with ShowDialog.
             DialogResult=true;

@@ -40,7 +40,7 @@ namespace TQuestionDesigner.MenuWin {
                 Close();
                 return;
             }
-            int rc=questionTfBll.delete(questionTf.id);
+            questionTfBll.delete(questionTf.id);
 
             // True tells the caller that a delete was sent, so it can reload its list.
             DialogResult=true;

@@ -42,7 +42,7 @@ namespace TQuestionDesigner.MenuWin {
                 Close();
                 return;
             }
-            int rc = resultsBll.delete(results.id);
+            resultsBll.delete(results.id);
 
             // Requires the window to have been opened with ShowDialog.
             DialogResult=true;
