@@ -35,8 +35,8 @@ namespace TQuestionDesigner.MenuWin {
 
         private void Insert_Button_Click(object sender, RoutedEventArgs e) {
             InsertCfgSerialPortWindow win = new InsertCfgSerialPortWindow();
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshList1();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshList1();
         }
 
         private void Edit_Button_Click(object sender, RoutedEventArgs e) {
@@ -46,8 +46,8 @@ namespace TQuestionDesigner.MenuWin {
             EditCfgSerialPortWindow win = new EditCfgSerialPortWindow(id);
             // The grid reloads only when the child dialog returns true, so a cancelled dialog
             // leaves the list unchanged.
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshList1();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshList1();
         }
 
         private void Delete_Button_Click(object sender, RoutedEventArgs e) {
@@ -55,8 +55,8 @@ namespace TQuestionDesigner.MenuWin {
             int id = Convert.ToInt32(btn.Tag);
             // Removal goes through a confirmation window that shows the port name first.
             DeleteCfgSerialPortWindow win = new DeleteCfgSerialPortWindow(id);
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshList1();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshList1();
         }
     }
 }

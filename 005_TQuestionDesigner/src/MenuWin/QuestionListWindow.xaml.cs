@@ -60,9 +60,9 @@ namespace TQuestionDesigner.MenuWin
         /// </summary>
         private void QuestionClear_Button_Click(object sender, RoutedEventArgs e)
         {
-            var win_ = new DeleteExamQuestionWindow(this.examId);
-            var flag = win_.ShowDialog().Value;
-            if (flag) {
+            var win = new DeleteExamQuestionWindow(this.examId);
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 loadPageData();
                 writing.Content = "清空题库已完成！";
             }
@@ -99,8 +99,8 @@ namespace TQuestionDesigner.MenuWin
         private void Insert_QuestionRadio_Button_Click(object sender, RoutedEventArgs e)
         {
             var win = new InsertQuestionRadioWindow(this.examId);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList_QuestionRadio();
             }
         }
@@ -114,8 +114,8 @@ namespace TQuestionDesigner.MenuWin
             var id = Convert.ToInt32(btn.Tag);
 
             var win = new EditQuestionRadioWindow(id);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList_QuestionRadio();
             }
         }
@@ -126,8 +126,8 @@ namespace TQuestionDesigner.MenuWin
             var id = Convert.ToInt32(btn.Tag);
 
             var win = new DeleteQuestionRadioWindow(id);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList_QuestionRadio();
             }
         }
@@ -137,8 +137,8 @@ namespace TQuestionDesigner.MenuWin
         private void Insert_QuestionCheckbox_Button_Click(object sender, RoutedEventArgs e)
         {
             var win = new InsertQuestionCheckboxWindow(this.examId);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList_QuestionCheckbox();
             }
         }
@@ -149,8 +149,8 @@ namespace TQuestionDesigner.MenuWin
             var id = Convert.ToInt32(btn.Tag);
 
             var win = new EditQuestionCheckboxWindow(id);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList_QuestionCheckbox();
             }
         }
@@ -161,8 +161,8 @@ namespace TQuestionDesigner.MenuWin
             var id = Convert.ToInt32(btn.Tag);
 
             var win = new DeleteQuestionCheckboxWindow(id);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList_QuestionCheckbox();
             }
         }
@@ -172,8 +172,8 @@ namespace TQuestionDesigner.MenuWin
         private void Insert_QuestionTf_Button_Click(object sender, RoutedEventArgs e)
         {
             var win = new InsertQuestionTfWindow(this.examId);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList_QuestionTf();
             }
         }
@@ -184,8 +184,8 @@ namespace TQuestionDesigner.MenuWin
             var id = Convert.ToInt32(btn.Tag);
 
             var win = new EditQuestionTfWindow(id);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList_QuestionTf();
             }
         }
@@ -196,8 +196,8 @@ namespace TQuestionDesigner.MenuWin
             var id = Convert.ToInt32(btn.Tag);
 
             var win = new DeleteQuestionTfWindow(id);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList_QuestionTf();
             }
         }

@@ -189,8 +189,8 @@ namespace TQuestionDesigner.MenuWin
             var id = Convert.ToInt32(btn.Tag);
 
             var win = new DeleteUserWindow(id);
-            var flag = win.ShowDialog().Value;
-            if (flag) {
+            var isRefresh = win.ShowDialog().Value;
+            if (isRefresh) {
                 refreshList();
             }
         }

@@ -78,8 +78,8 @@ namespace TQuestionDesigner.MenuWin {
             InsertDControlSerialPortWindow win = new InsertDControlSerialPortWindow(currDControl, relatedParam);
             // ShowDialog returns a nullable bool; the cast relies on the dialog always ending with
             // a value, and the list is reloaded only on true.
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshSerialPortList();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshSerialPortList();
         }
         private void EditSerialPort_Button_Click(object sender, RoutedEventArgs e) {
             // Edit and delete buttons sit in a row template with Tag bound to the row id, so the
@@ -88,8 +88,8 @@ namespace TQuestionDesigner.MenuWin {
             // Convert.ToInt32 turns the boxed Tag into the id the edit window loads.
             int id = Convert.ToInt32(btn.Tag);
             EditDControlSerialPortWindow win = new EditDControlSerialPortWindow(id);
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshSerialPortList();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshSerialPortList();
         }
         private void DeleteSerialPort_Button_Click(object sender, RoutedEventArgs e) {
             Button btn = (Button)sender;
@@ -97,8 +97,8 @@ namespace TQuestionDesigner.MenuWin {
             // A delete goes through a confirmation window; the list refreshes only when that
             // window reports success.
             DeleteDControlSerialPortWindow win = new DeleteDControlSerialPortWindow(id);
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshSerialPortList();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshSerialPortList();
         }
         #endregion
 
@@ -108,22 +108,22 @@ namespace TQuestionDesigner.MenuWin {
         /// </summary>
         private void InsertUdp_Button_Click(object sender, RoutedEventArgs e) {
             InsertDControlUDPWindow win = new InsertDControlUDPWindow(currDControl, relatedParam);
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshUdpList();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshUdpList();
         }
         private void EditUdp_Button_Click(object sender, RoutedEventArgs e) {
             Button btn = (Button)sender;
             int id = Convert.ToInt32(btn.Tag);
             EditDControlUDPWindow win = new EditDControlUDPWindow(id);
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshUdpList();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshUdpList();
         }
         private void DeleteUdp_Button_Click(object sender, RoutedEventArgs e) {
             Button btn = (Button)sender;
             int id = Convert.ToInt32(btn.Tag);
             DeleteDControlUDPWindow win = new DeleteDControlUDPWindow(id);
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshUdpList();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshUdpList();
         }
         #endregion
 
@@ -133,22 +133,22 @@ namespace TQuestionDesigner.MenuWin {
         /// </summary>
         private void InsertTcp_Button_Click(object sender, RoutedEventArgs e) {
             InsertDControlTCPWindow win = new InsertDControlTCPWindow(currDControl, relatedParam);
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshTcpList();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshTcpList();
         }
         private void EditTcp_Button_Click(object sender, RoutedEventArgs e) {
             Button btn = (Button)sender;
             int id = Convert.ToInt32(btn.Tag);
             EditDControlTCPWindow win = new EditDControlTCPWindow(id);
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshTcpList();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshTcpList();
         }
         private void DeleteTcp_Button_Click(object sender, RoutedEventArgs e) {
             Button btn = (Button)sender;
             int id = Convert.ToInt32(btn.Tag);
             DeleteDControlTCPWindow win = new DeleteDControlTCPWindow(id);
-            bool bl = (bool)win.ShowDialog();
-            if (bl) refreshTcpList();
+            bool isRefresh = (bool)win.ShowDialog();
+            if (isRefresh) refreshTcpList();
         }
         #endregion
 
