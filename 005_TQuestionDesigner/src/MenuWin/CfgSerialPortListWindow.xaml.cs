@@ -24,19 +24,18 @@ namespace TQuestionDesigner.MenuWin {
         }
 
         private void loadPageData() {
-            refreshList1();
+            refreshList();
         }
         // 刷新列表
-        private void refreshList1() {
+        private void refreshList() {
             // findAll feeds the grid through DataContext; ItemsSource binds to it.
-            List<CfgSerialPort> list1 = cfgSerialPortBll.findAll();
-            dataGrid1.DataContext = list1;
+            dataGrid1.DataContext = cfgSerialPortBll.findAll();
         }
 
         private void Insert_Button_Click(object sender, RoutedEventArgs e) {
             InsertCfgSerialPortWindow win = new InsertCfgSerialPortWindow();
             bool isRefresh = (bool)win.ShowDialog();
-            if (isRefresh) refreshList1();
+            if (isRefresh) refreshList();
         }
 
         private void Edit_Button_Click(object sender, RoutedEventArgs e) {
@@ -47,7 +46,7 @@ namespace TQuestionDesigner.MenuWin {
             // The grid reloads only when the child dialog returns true, so a cancelled dialog
             // leaves the list unchanged.
             bool isRefresh = (bool)win.ShowDialog();
-            if (isRefresh) refreshList1();
+            if (isRefresh) refreshList();
         }
 
         private void Delete_Button_Click(object sender, RoutedEventArgs e) {
@@ -56,7 +55,7 @@ namespace TQuestionDesigner.MenuWin {
             // Removal goes through a confirmation window that shows the port name first.
             DeleteCfgSerialPortWindow win = new DeleteCfgSerialPortWindow(id);
             bool isRefresh = (bool)win.ShowDialog();
-            if (isRefresh) refreshList1();
+            if (isRefresh) refreshList();
         }
     }
 }

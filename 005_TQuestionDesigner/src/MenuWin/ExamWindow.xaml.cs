@@ -78,10 +78,9 @@ namespace TQuestionDesigner.MenuWin
 
         private void refreshList()
         {
-            List<Exam> list = examBll.findAll();
             // Setting a fresh list as DataContext rebinds the grid, so changes made in the dialogs
             // show up.
-            dataGrid_Exam.DataContext = list;
+            dataGrid_Exam.DataContext = examBll.findAll();
         }
 
         private void Question_Button_Click(object sender, RoutedEventArgs e)

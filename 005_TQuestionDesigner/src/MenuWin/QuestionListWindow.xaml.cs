@@ -209,20 +209,17 @@ namespace TQuestionDesigner.MenuWin
         /// </summary>
         private void refreshList_QuestionRadio()
         {
-            var list = this.questionRadioBll.findByExamId(examId);
-            this.dataGrid_QuestionRadio.DataContext = list;
+            this.dataGrid_QuestionRadio.DataContext = this.questionRadioBll.findByExamId(examId);
         }
 
         private void refreshList_QuestionCheckbox()
         {
-            var list = this.questionCheckboxBll.findByExamId(examId);
-            this.dataGrid_QuestionCheckbox.DataContext = list;
+            this.dataGrid_QuestionCheckbox.DataContext = this.questionCheckboxBll.findByExamId(examId);
         }
 
         private void refreshList_QuestionTf()
         {
-            var list = this.questionTfBll.findByExamId(examId);
-            this.dataGrid_QuestionTf.DataContext = list;
+            this.dataGrid_QuestionTf.DataContext = this.questionTfBll.findByExamId(examId);
         }
 
         #region 导入题目

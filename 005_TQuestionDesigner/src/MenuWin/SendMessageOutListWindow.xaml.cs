@@ -56,21 +56,18 @@ namespace TQuestionDesigner.MenuWin {
         {
             // The grid binds ItemsSource to its DataContext, so replacing the list is what redraws
             // the rows; an empty list shows an empty grid.
-            List<DControlSerialPort> list = dControlSerialPortBll.getByDControlIdRelatedParam(currDControl.id, relatedParam);
-            dataGridSerialPort.DataContext = list;
+            dataGridSerialPort.DataContext = dControlSerialPortBll.getByDControlIdRelatedParam(currDControl.id, relatedParam);
         }
         // 刷新UDP列表
         private void refreshUdpList()
         {
-            List<DControlUDP> list = dControlUDPBll.getByDControlIdRelatedParam(currDControl.id, relatedParam);
-            dataGridUdp.DataContext = list;
+            dataGridUdp.DataContext = dControlUDPBll.getByDControlIdRelatedParam(currDControl.id, relatedParam);
         }
 
         // 刷新TCP列表
         private void refreshTcpList()
         {
-            List<DControlTCP> list = dControlTCPBll.getByDControlIdRelatedParam(currDControl.id, relatedParam);
-            dataGridTcp.DataContext = list;
+            dataGridTcp.DataContext = dControlTCPBll.getByDControlIdRelatedParam(currDControl.id, relatedParam);
         }
 
         #region  serialPort
