@@ -290,7 +290,7 @@ namespace TQuestionDesigner.MenuWin
         {
             // The selector gets the button and is expected to set its Tag and background.
             EditBackgroundImageSelectorWindow window = new EditBackgroundImageSelectorWindow(this.storageImageId);
-            bool dialogResult = window.ShowDialog().Value;
+            window.ShowDialog();
         }
 
         private void removeBtn_Click(object sender, RoutedEventArgs e)
@@ -358,7 +358,7 @@ namespace TQuestionDesigner.MenuWin
         {
             // The selector gets the button and is expected to set its Tag and cover background.
             EditCVideoBackgroundSelectorWindow window = new EditCVideoBackgroundSelectorWindow(this.storageVideoId);
-            bool dialogResult = window.ShowDialog().Value;
+            window.ShowDialog();
         }
 
         /// <summary>

@@ -285,7 +285,7 @@ namespace TQuestionDesigner.MenuWin
 
             // The selector receives the button and is expected to update its Tag and background.
             EditBackgroundImageSelectorWindow window = new EditBackgroundImageSelectorWindow(this.storageImageId);
-            bool dialogResult = window.ShowDialog().Value;
+            window.ShowDialog();
         }
 
         private void removeBtn_Click(object sender, RoutedEventArgs e)
@@ -352,7 +352,7 @@ namespace TQuestionDesigner.MenuWin
         {
             // The selector receives the button and is expected to set its Tag and cover.
             EditCVideoBackgroundSelectorWindow window = new EditCVideoBackgroundSelectorWindow(this.storageVideoId);
-            bool dialogResult = window.ShowDialog().Value;
+            window.ShowDialog();
         }
 
         /// <summary>

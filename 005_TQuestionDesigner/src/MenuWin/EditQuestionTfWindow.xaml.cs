@@ -291,7 +291,7 @@ namespace TQuestionDesigner.MenuWin
         {
             var editBackgroundImageSelectorWindow = new EditBackgroundImageSelectorWindow(storageImageId);
 
-            var result = editBackgroundImageSelectorWindow.ShowDialog().Value;
+            editBackgroundImageSelectorWindow.ShowDialog();
         }
 
         private void removeBtn_Click(object sender, RoutedEventArgs e)
@@ -349,7 +349,7 @@ namespace TQuestionDesigner.MenuWin
         {
             var editCVideoBackgroundSelectorWindow = new EditCVideoBackgroundSelectorWindow(storageVideoId);
 
-            var result = editCVideoBackgroundSelectorWindow.ShowDialog().Value;
+            editCVideoBackgroundSelectorWindow.ShowDialog();
         }
 
         private void removeBtn2_Click(object sender, RoutedEventArgs e)

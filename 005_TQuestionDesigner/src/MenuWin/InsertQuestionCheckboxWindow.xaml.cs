@@ -129,7 +129,7 @@ namespace TQuestionDesigner.MenuWin {
         }
         private void storageImageId_Click(object sender, RoutedEventArgs e) {
             ManageWin.EditBackgroundImageSelectorWindow edit = new ManageWin.EditBackgroundImageSelectorWindow(storageImageId);
-            bool retBool = edit.ShowDialog().Value;
+            edit.ShowDialog();
         }
         /// <summary>
         /// Clears the selection and puts back the add-image icon, so submit then stores image id 0.
@@ -193,7 +193,7 @@ namespace TQuestionDesigner.MenuWin {
         }
         private void storageVideoId_Click(object sender, RoutedEventArgs e) {
             ManageWin.EditCVideoBackgroundSelectorWindow edit = new ManageWin.EditCVideoBackgroundSelectorWindow(storageVideoId);
-            bool retBool = edit.ShowDialog().Value;
+            edit.ShowDialog();
         }
         /// <summary>
         /// Clears the video selection and restores the add icon, so submit stores video id 0.

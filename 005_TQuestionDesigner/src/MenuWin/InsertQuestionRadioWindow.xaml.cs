@@ -221,10 +221,9 @@ namespace TQuestionDesigner.MenuWin
         private void storageImageId_Click(object sender, RoutedEventArgs e)
         {
             // The selector receives the button itself, and the chosen image is read back later
-            // from storageImageId.Tag. The cast on ShowDialog assumes it returns a value, since a
-            // null bool? would throw.
+            // from storageImageId.Tag.
             EditBackgroundImageSelectorWindow editBackgroundImageSelectorWindow = new EditBackgroundImageSelectorWindow(storageImageId);
-            bool showDialog = (bool)editBackgroundImageSelectorWindow.ShowDialog();
+            editBackgroundImageSelectorWindow.ShowDialog();
         }
 
         /// <summary>
@@ -315,7 +314,7 @@ namespace TQuestionDesigner.MenuWin
             // The video choice is returned through storageVideoId.Tag as a StorageVideo, which
             // submit reads.
             EditCVideoBackgroundSelectorWindow editCVideoBackgroundSelectorWindow = new EditCVideoBackgroundSelectorWindow(storageVideoId);
-            bool showDialog = (bool)editCVideoBackgroundSelectorWindow.ShowDialog();
+            editCVideoBackgroundSelectorWindow.ShowDialog();
         }
 
         /// <summary>

@@ -195,10 +195,9 @@ namespace TQuestionDesigner.MenuWin
         /// <param name="e"></param>
         private void storageImageId_Click(object sender, RoutedEventArgs e)
         {
-            // The chosen image is written back to storageImageId.Tag, which is passed in. The cast
-            // on ShowDialog throws if it returns null.
+            // The chosen image is written back to storageImageId.Tag, which is passed in.
             EditBackgroundImageSelectorWindow editBackgroundImageSelectorWindow = new EditBackgroundImageSelectorWindow(storageImageId);
-            bool showDialog = (bool)editBackgroundImageSelectorWindow.ShowDialog();
+            editBackgroundImageSelectorWindow.ShowDialog();
         }
 
         /// <summary>
@@ -285,7 +284,7 @@ namespace TQuestionDesigner.MenuWin
         {
             // The selected video comes back through storageVideoId.Tag.
             EditCVideoBackgroundSelectorWindow editCVideoBackgroundSelectorWindow = new EditCVideoBackgroundSelectorWindow(storageVideoId);
-            bool showDialog = (bool)editCVideoBackgroundSelectorWindow.ShowDialog();
+            editCVideoBackgroundSelectorWindow.ShowDialog();
         }
 
         /// <summary>

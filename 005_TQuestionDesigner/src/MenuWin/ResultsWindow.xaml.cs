@@ -180,7 +180,7 @@ namespace TQuestionDesigner.MenuWin
             var id = Convert.ToInt32(btn.Tag);
 
             var win = new ResultsDetailWindow(id);
-            var flag = win.ShowDialog().Value;
+            win.ShowDialog();
         }
 
         private void Delete_Button_Click(object sender, RoutedEventArgs e)
