@@ -71,18 +71,18 @@ namespace TQuestionDesigner.MenuWin
             // The Tag holds a StorageFile or null. When it is null, the folder of a placeholder
             // file under the application directory is opened instead, so the link always opens
             // some folder.
-            object tg = Open_storageFileId_Selector.Tag;
-            string spath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.BackgroundMusicNotExists;
-            if (tg != null)
+            object storageTag = Open_storageFileId_Selector.Tag;
+            string filePath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.BackgroundMusicNotExists;
+            if (storageTag != null)
             {
-                string st = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                StorageFile storageFile = (StorageFile)tg;
+                string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                StorageFile storageFile = (StorageFile)storageTag;
                 // The stored url is appended directly to the project root, so it must be relative
                 // to that root.
-                spath = st + storageFile.url;
+                filePath = projectPath + storageFile.url;
             }
-            string dir1 = Common.FileUtil.getDirectory(spath);//文件所在目录
-            Common.FileUtil.openFile(dir1);
+            string dir = Common.FileUtil.getDirectory(filePath);//文件所在目录
+            Common.FileUtil.openFile(dir);
         }
 
         
@@ -110,11 +110,11 @@ namespace TQuestionDesigner.MenuWin
 
             // Validation runs on a trimmed, upper-cased copy. For example, " b " is checked as
             // "B".
-            string sz_answer = answer.Text?.Trim().ToUpper();
+            string answerText = answer.Text?.Trim().ToUpper();
             
             // The validator returns an error message, or null/whitespace when the answer is
             // acceptable. Any message blocks the insert.
-            string errMsg = AnswerValidUtil.radio(sz_answer);
+            string errMsg = AnswerValidUtil.radio(answerText);
             if (!string.IsNullOrWhiteSpace(errMsg))
             {
                 MessageBox.Show(errMsg);
@@ -124,58 +124,58 @@ namespace TQuestionDesigner.MenuWin
             // An id of 0 means "no background image". It is used when the Tag is null, for example
             // after the clear button was pressed.
             int storageImageIdInt = 0;
-            object iv = storageImageId.Tag;
-            if (iv != null)
+            object imageTag = storageImageId.Tag;
+            if (imageTag != null)
             {
                 // The Tag is cast directly, so anything other than a StorageImage stored there
                 // throws InvalidCastException on submit.
-                StorageImage storageImage = (StorageImage)iv;
+                StorageImage storageImage = (StorageImage)imageTag;
                 storageImageIdInt = storageImage.id;
             }
             //背景音乐
             int storageFileIdInt = 0;
-            object fv = Open_storageFileId_Selector.Tag;
+            object fileTag = Open_storageFileId_Selector.Tag;
 
-            if (fv != null)
+            if (fileTag != null)
             {
                 // As with the image, 0 stands for "no music". A Tag of another type throws on the
                 // cast.
-                StorageFile storageFile = (StorageFile)fv;
+                StorageFile storageFile = (StorageFile)fileTag;
                 storageFileIdInt = storageFile.id;
             }
 
 
             int storageVideoIdInt = 0;
-            object vv = storageVideoId.Tag;
-            if (vv != null)
+            object videoTag = storageVideoId.Tag;
+            if (videoTag != null)
             {
                 // 0 stands for "no video". The Tag is cast directly to StorageVideo.
-                StorageVideo storageVideo = (StorageVideo)vv;
+                StorageVideo storageVideo = (StorageVideo)videoTag;
                 storageVideoIdInt = storageVideo.id;
             }
 
-            QuestionRadio qr = new QuestionRadio();
-            qr.examId = examId;
-            qr.title = title.Text;
-            qr.itemA = itemA.Text;
-            qr.itemB = itemB.Text;
-            qr.itemC = itemC.Text;
-            qr.itemD = itemD.Text;
-            qr.answer = sz_answer;
-            qr.analysis = analysis.Text;
-            qr.storageImageId = storageImageIdInt;
-            qr.itemE = itemE.Text;
-            qr.itemF = itemF.Text;
-            qr.itemG = itemG.Text;
-            qr.itemH = itemH.Text;
+            QuestionRadio question = new QuestionRadio();
+            question.examId = examId;
+            question.title = title.Text;
+            question.itemA = itemA.Text;
+            question.itemB = itemB.Text;
+            question.itemC = itemC.Text;
+            question.itemD = itemD.Text;
+            question.answer = answerText;
+            question.analysis = analysis.Text;
+            question.storageImageId = storageImageIdInt;
+            question.itemE = itemE.Text;
+            question.itemF = itemF.Text;
+            question.itemG = itemG.Text;
+            question.itemH = itemH.Text;
 
-            qr.storageFileId = storageFileIdInt;
-            qr.storageVideoId = storageVideoIdInt;
+            question.storageFileId = storageFileIdInt;
+            question.storageVideoId = storageVideoIdInt;
 
 
             // If insert throws, the lines below do not run, so the dialog stays open and
             // DialogResult is not set.
-            questionRadioBll.insert(qr);
+            questionRadioBll.insert(question);
 
             // Setting DialogResult to true tells the caller of ShowDialog that a question was
             // inserted. It is set only after the insert call returns.
@@ -191,15 +191,15 @@ namespace TQuestionDesigner.MenuWin
         /// </summary>
         private void loadStorageImageId()
         {
-            string st = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+            string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
             // The "add image" icon is loaded from the application directory, not the project. A
             // null Tag together with this icon is the "nothing selected" state.
-            string spath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage;
+            string filePath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage;
 
             storageImageId.Tag = null;
             storageImageId.Background = new ImageBrush
             {
-                ImageSource = Common.FileUtil.readImage(spath),
+                ImageSource = Common.FileUtil.readImage(filePath),
                 Stretch = Stretch.Uniform
             };
             storageImageId.Click += new RoutedEventHandler(storageImageId_Click);
@@ -251,25 +251,25 @@ namespace TQuestionDesigner.MenuWin
         /// <param name="e"></param>
         private void storageImageIdLabel_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            string st = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+            string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
 
             StorageImage storageImage = null;
-            object tg = storageImageId.Tag;
+            object storageTag = storageImageId.Tag;
             // This placeholder path is used when nothing is selected, or when the selected image
             // file no longer exists under the project. Either way a folder still opens.
-            string sPath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.CAudioImageMouseDownNotExists;
+            string filePath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.CAudioImageMouseDownNotExists;
 
-            if (tg != null)
+            if (storageTag != null)
             {
-                storageImage = (StorageImage)tg;
-                bool isExists = Common.FileUtil.imageIsExists(st + storageImage.url);
+                storageImage = (StorageImage)storageTag;
+                bool isExists = Common.FileUtil.imageIsExists(projectPath + storageImage.url);
                 if (isExists)
                 {
-                    sPath = st + storageImage.url;
+                    filePath = projectPath + storageImage.url;
                 }
             }
             // Only the containing directory is opened, not the file itself.
-            string dir = Common.FileUtil.getDirectory(sPath);//文件所在目录
+            string dir = Common.FileUtil.getDirectory(filePath);//文件所在目录
 
             Common.FileUtil.openFile(dir);
         }
@@ -281,16 +281,16 @@ namespace TQuestionDesigner.MenuWin
         {
             StorageImage storageImage = null;
             StorageVideo storageVideo = null;
-            string st = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-            // storageImage is always null here, so the first argument is just the project path st.
+            string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+            // storageImage is always null here, so the first argument is just projectPath.
             // The button therefore shows whatever notExistsShowDefault returns for that path, with
             // the "add" icon as the fallback.
-            string spath = Common.FileUtil.notExistsShowDefault(st + storageImage?.url, System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage);
+            string filePath = Common.FileUtil.notExistsShowDefault(projectPath + storageImage?.url, System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage);
 
             storageVideoId.Tag = storageVideo;
             storageVideoId.Background = new ImageBrush
             {
-                ImageSource = Common.FileUtil.readImage(spath),
+                ImageSource = Common.FileUtil.readImage(filePath),
                 Stretch = Stretch.Uniform
             };
             storageVideoId.Click += new RoutedEventHandler(storageVideoId_Click);

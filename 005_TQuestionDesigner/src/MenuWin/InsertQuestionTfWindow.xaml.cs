@@ -64,17 +64,17 @@ namespace TQuestionDesigner.MenuWin
         {
             // A null Tag means no music is selected. The folder of a placeholder file under the
             // application directory is then opened, so the click always opens a folder.
-            object tg = Open_storageFileId_Selector.Tag;
-            string spath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.BackgroundMusicNotExists;
-            if (tg != null)
+            object storageTag = Open_storageFileId_Selector.Tag;
+            string filePath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.BackgroundMusicNotExists;
+            if (storageTag != null)
             {
-                string st = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                StorageFile storageFile = (StorageFile)tg;
+                string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                StorageFile storageFile = (StorageFile)storageTag;
                 // The url is concatenated onto the project root, so it must be relative to it.
-                spath = st + storageFile.url;
+                filePath = projectPath + storageFile.url;
             }
-            string dir1 = Common.FileUtil.getDirectory(spath);//文件所在目录
-            Common.FileUtil.openFile(dir1);
+            string dir = Common.FileUtil.getDirectory(filePath);//文件所在目录
+            Common.FileUtil.openFile(dir);
         }
         
 
@@ -101,10 +101,10 @@ namespace TQuestionDesigner.MenuWin
 
             // The answer is checked as a trimmed, upper-cased copy. For example, " a " is
             // validated as "A".
-            string sz_answer = answer.Text?.Trim().ToUpper();
+            string answerText = answer.Text?.Trim().ToUpper();
             
             // A non-blank return value is an error message and cancels the insert.
-            string errMsg = AnswerValidUtil.checkbox(sz_answer);
+            string errMsg = AnswerValidUtil.checkbox(answerText);
             if (!string.IsNullOrWhiteSpace(errMsg))
             {
                 MessageBox.Show(errMsg);
@@ -113,45 +113,45 @@ namespace TQuestionDesigner.MenuWin
 
             // 0 means "no background image". It is used whenever the Tag is null.
             int storageImageIdInt = 0;
-            object iv = storageImageId.Tag;
-            if (iv != null)
+            object imageTag = storageImageId.Tag;
+            if (imageTag != null)
             {
-                StorageImage storageImage = (StorageImage)iv;
+                StorageImage storageImage = (StorageImage)imageTag;
                 storageImageIdInt = storageImage.id;
             }
             //背景音乐
             int storageFileIdInt = 0;
             // 0 means "no music". A Tag that is not a StorageFile throws on the cast.
-            object fv = Open_storageFileId_Selector.Tag;
-            if (fv != null)
+            object fileTag = Open_storageFileId_Selector.Tag;
+            if (fileTag != null)
             {
-                StorageFile storageFile = (StorageFile)fv;
+                StorageFile storageFile = (StorageFile)fileTag;
                 storageFileIdInt = storageFile.id;
             }
 
             // 0 means "no video".
             int storageVideoIdInt = 0;
-            object vv = storageVideoId.Tag;
-            if (vv != null)
+            object videoTag = storageVideoId.Tag;
+            if (videoTag != null)
             {
-                StorageVideo storageVideo = (StorageVideo)vv;
+                StorageVideo storageVideo = (StorageVideo)videoTag;
                 storageVideoIdInt = storageVideo.id;
             }
 
-            QuestionTf qr = new QuestionTf();
-            qr.examId = examId;
-            qr.title = title.Text;
-            qr.itemA = itemA.Text;
-            qr.itemB = itemB.Text;
-            qr.answer = sz_answer;
-            qr.analysis = analysis.Text;
-            qr.storageImageId = storageImageIdInt;
+            QuestionTf question = new QuestionTf();
+            question.examId = examId;
+            question.title = title.Text;
+            question.itemA = itemA.Text;
+            question.itemB = itemB.Text;
+            question.answer = answerText;
+            question.analysis = analysis.Text;
+            question.storageImageId = storageImageIdInt;
 
-            qr.storageFileId = storageFileIdInt;
-            qr.storageVideoId = storageVideoIdInt;
+            question.storageFileId = storageFileIdInt;
+            question.storageVideoId = storageVideoIdInt;
 
             // If insert throws, the window stays open and DialogResult is left unset.
-            questionTfBll.insert(qr);
+            questionTfBll.insert(question);
 
             // DialogResult true signals the caller that a record was inserted.
             DialogResult = true;
@@ -166,15 +166,15 @@ namespace TQuestionDesigner.MenuWin
         /// </summary>
         private void loadStorageImageId()
         {
-            string st = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+            string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
             // The "add" icon from the application directory, together with a null Tag, marks "no
             // image chosen".
-            string spath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage;
+            string filePath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage;
 
             storageImageId.Tag = null;
             storageImageId.Background = new ImageBrush
             {
-                ImageSource = Common.FileUtil.readImage(spath),
+                ImageSource = Common.FileUtil.readImage(filePath),
                 Stretch = Stretch.Uniform
             };
             storageImageId.Click += new RoutedEventHandler(storageImageId_Click);
@@ -224,24 +224,24 @@ namespace TQuestionDesigner.MenuWin
         /// <param name="e"></param>
         private void storageImageIdLabel_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            string st = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+            string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
 
             StorageImage storageImage = null;
-            object tg = storageImageId.Tag;
+            object storageTag = storageImageId.Tag;
             // This placeholder path is used when nothing is selected or the chosen file is missing
             // from the project, so a folder is always opened.
-            string sPath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.CAudioImageMouseDownNotExists;
+            string filePath = System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.CAudioImageMouseDownNotExists;
 
-            if (tg != null)
+            if (storageTag != null)
             {
-                storageImage = (StorageImage)tg;
-                bool isExists = Common.FileUtil.imageIsExists(st + storageImage.url);
+                storageImage = (StorageImage)storageTag;
+                bool isExists = Common.FileUtil.imageIsExists(projectPath + storageImage.url);
                 if (isExists)
                 {
-                    sPath = st + storageImage.url;
+                    filePath = projectPath + storageImage.url;
                 }
             }
-            string dir = Common.FileUtil.getDirectory(sPath);//文件所在目录
+            string dir = Common.FileUtil.getDirectory(filePath);//文件所在目录
 
             Common.FileUtil.openFile(dir);
         }
@@ -253,15 +253,15 @@ namespace TQuestionDesigner.MenuWin
         {
             StorageImage storageImage = null;
             StorageVideo storageVideo = null;
-            string st = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-            // storageImage is always null, so only the project path st is tested. The "add" icon
+            string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+            // storageImage is always null, so only projectPath is tested. The "add" icon
             // is the fallback image.
-            string spath = Common.FileUtil.notExistsShowDefault(st + storageImage?.url, System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage);
+            string filePath = Common.FileUtil.notExistsShowDefault(projectPath + storageImage?.url, System.AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage);
 
             storageVideoId.Tag = storageVideo;
             storageVideoId.Background = new ImageBrush
             {
-                ImageSource = Common.FileUtil.readImage(spath),
+                ImageSource = Common.FileUtil.readImage(filePath),
                 Stretch = Stretch.Uniform
             };
             storageVideoId.Click += new RoutedEventHandler(storageVideoId_Click);
