@@ -37,12 +37,12 @@ namespace TQuestionDesigner.MenuWin {
         /// placeholder when none is chosen.
         /// </summary>
         private void storageFileIdUrl_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
-            var myUrl = Open_storageFileId_Selector.Tag;
+            var storageTag = Open_storageFileId_Selector.Tag;
             string url = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.BackgroundMusicNotExists;
-            if (myUrl != null) {
+            if (storageTag != null) {
                 string prefix = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                Model.StorageFile lastStoryImage = (Model.StorageFile)myUrl;
-                url = prefix + lastStoryImage.url;
+                Model.StorageFile storageFile = (Model.StorageFile)storageTag;
+                url = prefix + storageFile.url;
             }
             string directory = Common.FileUtil.getDirectory(url);
             Common.FileUtil.openFile(directory);
@@ -65,8 +65,8 @@ namespace TQuestionDesigner.MenuWin {
                 return;
             }
             // Validation sees the trimmed, upper-cased text, and that text is what is stored.
-            string answerTemp = answer.Text?.Trim().ToUpper();
-            string answerErrorMsg = Common.util.AnswerValidUtil.checkbox(answerTemp);
+            string answerText = answer.Text?.Trim().ToUpper();
+            string answerErrorMsg = Common.util.AnswerValidUtil.checkbox(answerText);
             if (!string.IsNullOrWhiteSpace(answerErrorMsg)) {
                 MessageBox.Show(answerErrorMsg);
                 return;
@@ -74,22 +74,22 @@ namespace TQuestionDesigner.MenuWin {
             // For the image, audio and video, a null Tag means nothing was attached, and id 0 is
             // stored.
             int storageImage_id = 0;
-            var storageImageId1 = storageImageId.Tag;
-            if (storageImageId1 != null) {
-                Model.StorageImage retStorageImage = (Model.StorageImage)storageImageId1;
-                storageImage_id = retStorageImage.id;
+            var imageTag = storageImageId.Tag;
+            if (imageTag != null) {
+                Model.StorageImage storageImage = (Model.StorageImage)imageTag;
+                storageImage_id = storageImage.id;
             }
             int storageFile_id = 0;
-            var storageFileId1 = Open_storageFileId_Selector.Tag;
-            if (storageFileId1 != null) {
-                Model.StorageFile retStorage = (Model.StorageFile)storageFileId1;
-                storageFile_id = retStorage.id;
+            var fileTag = Open_storageFileId_Selector.Tag;
+            if (fileTag != null) {
+                Model.StorageFile storageFile = (Model.StorageFile)fileTag;
+                storageFile_id = storageFile.id;
             }
             int storageVideo_id = 0;
-            var storageVideoId1 = storageVideoId.Tag;
-            if (storageVideoId1 != null) {
-                Model.StorageVideo retStorage = (Model.StorageVideo)storageVideoId1;
-                storageVideo_id = retStorage.id;
+            var videoTag = storageVideoId.Tag;
+            if (videoTag != null) {
+                Model.StorageVideo storageVideo = (Model.StorageVideo)videoTag;
+                storageVideo_id = storageVideo.id;
             }
             Model.QuestionCheckbox insertVo = new Model.QuestionCheckbox();
             insertVo.examId = examId;
@@ -98,7 +98,7 @@ namespace TQuestionDesigner.MenuWin {
             insertVo.itemB = itemB.Text;
             insertVo.itemC = itemC.Text;
             insertVo.itemD = itemD.Text;
-            insertVo.answer = answerTemp;
+            insertVo.answer = answerText;
             insertVo.analysis = analysis.Text;
             insertVo.storageImageId = storageImage_id;
             insertVo.itemE = itemE.Text;
@@ -145,13 +145,13 @@ namespace TQuestionDesigner.MenuWin {
         /// </summary>
         private void storageImageIdLabel_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
             string prefix = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-            Model.StorageImage retData = null;
-            var retObj = this.storageImageId.Tag;
+            Model.StorageImage storageImage = null;
+            var storageTag = this.storageImageId.Tag;
             String url = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.CAudioImageMouseDownNotExists;
-            if (retObj != null) {
-                retData = (Model.StorageImage)retObj;
-                if (Common.FileUtil.imageIsExists(prefix + retData.url)) {
-                    url = prefix + retData.url;
+            if (storageTag != null) {
+                storageImage = (Model.StorageImage)storageTag;
+                if (Common.FileUtil.imageIsExists(prefix + storageImage.url)) {
+                    url = prefix + storageImage.url;
                 }
             }
             string directory = Common.FileUtil.getDirectory(url);
@@ -162,9 +162,9 @@ namespace TQuestionDesigner.MenuWin {
         /// Opens the chosen video's folder; with no video chosen, or its file gone, nothing opens.
         /// </summary>
         private void storageVideoIdLabel_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
-            var retData = this.storageVideoId.Tag as Model.StorageVideo;
-            if (retData == null) return;
-            string url = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name) + retData.url;
+            var storageVideo = this.storageVideoId.Tag as Model.StorageVideo;
+            if (storageVideo == null) return;
+            string url = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name) + storageVideo.url;
             if (Common.FileUtil.imageIsExists(url)) {
                 Common.FileUtil.openFile(Common.FileUtil.getDirectory(url));
             }
@@ -181,11 +181,11 @@ namespace TQuestionDesigner.MenuWin {
         /// instead.
         /// </summary>
         void loadStorageVideoId() {
-            Model.StorageImage nullStorageImage1 = null;
-            Model.StorageVideo nullStorageVideo2 = null;
+            Model.StorageImage nullStorageImage = null;
+            Model.StorageVideo nullStorageVideo = null;
             string projectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-            string imgUrl = Common.FileUtil.notExistsShowDefault(projectPath + nullStorageImage1?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage);
-            this.storageVideoId.Tag = nullStorageVideo2;
+            string imgUrl = Common.FileUtil.notExistsShowDefault(projectPath + nullStorageImage?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.icoAddImage);
+            this.storageVideoId.Tag = nullStorageVideo;
             this.storageVideoId.Background = new ImageBrush { ImageSource = Common.FileUtil.readImage(imgUrl), Stretch = System.Windows.Media.Stretch.Uniform };
             this.storageVideoId.Click += storageVideoId_Click;
             this.removeBtn2.Background = new ImageBrush { ImageSource = Common.FileUtil.readImage(AppDomain.CurrentDomain.BaseDirectory + "/Resources/ico-image-remove.png"), Stretch = System.Windows.Media.Stretch.UniformToFill };
