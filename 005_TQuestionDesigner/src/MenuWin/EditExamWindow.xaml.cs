@@ -58,11 +58,11 @@ namespace TQuestionDesigner.MenuWin
             {
                 // 有音频
                 Model.StorageFile storageFile = storageFileBll.get(exam.rightAudioId);
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
                 // When the project file behind the stored id cannot be found, the label shows the
                 // bundled default clip's name instead. The Tag below still keeps the stored
                 // record, so saving does not drop the id.
-                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullPj + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.RightAudioNotExists);
+                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullProjectPath + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.RightAudioNotExists);
                 Open_RightAudio_Selector.Content = Common.FileUtil.getFilename(showUrlPath);
                 // The Tag holds the StorageFile, and Submit reads the id from it. A null Tag saves
                 // 0, meaning no clip is chosen.
@@ -78,8 +78,8 @@ namespace TQuestionDesigner.MenuWin
             {
                 // 有音频
                 Model.StorageFile storageFile = storageFileBll.get(exam.wrongAudioId);
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullPj + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.WrongAudioNotExists);
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullProjectPath + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.WrongAudioNotExists);
                 Open_WrongAudio_Selector.Content = Common.FileUtil.getFilename(showUrlPath);
                 Open_WrongAudio_Selector.Tag = storageFile;
             }
@@ -137,8 +137,8 @@ namespace TQuestionDesigner.MenuWin
             {
                 // 有音频
                 Model.StorageFile storageFile = storageFileBll.get(exam.user1AudioId);
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullPj + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User1Audio);
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullProjectPath + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User1Audio);
                 Open_User1Audio_Selector.Content = Common.FileUtil.getFilename(showUrlPath);
                 Open_User1Audio_Selector.Tag = storageFile;
             }
@@ -154,8 +154,8 @@ namespace TQuestionDesigner.MenuWin
             {
                 // 有音频
                 Model.StorageFile storageFile = storageFileBll.get(exam.user2AudioId);
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullPj + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User2Audio);
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullProjectPath + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User2Audio);
                 Open_User2Audio_Selector.Content = Common.FileUtil.getFilename(showUrlPath);
                 Open_User2Audio_Selector.Tag = storageFile;
             }
@@ -172,8 +172,8 @@ namespace TQuestionDesigner.MenuWin
             {
                 // 有音频
                 Model.StorageFile storageFile = storageFileBll.get(exam.user3AudioId);
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullPj + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User3Audio);
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullProjectPath + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User3Audio);
                 Open_User3Audio_Selector.Content = Common.FileUtil.getFilename(showUrlPath);
                 Open_User3Audio_Selector.Tag = storageFile;
             }
@@ -189,8 +189,8 @@ namespace TQuestionDesigner.MenuWin
             {
                 // 有音频
                 Model.StorageFile storageFile = storageFileBll.get(exam.user4AudioId);
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullPj + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User4Audio);
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                string showUrlPath = Common.FileUtil.notExistsShowDefault(fullProjectPath + storageFile?.url, AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User4Audio);
                 Open_User4Audio_Selector.Content = Common.FileUtil.getFilename(showUrlPath);
                 Open_User4Audio_Selector.Tag = storageFile;
             }
@@ -276,22 +276,22 @@ namespace TQuestionDesigner.MenuWin
             }
 
             // 题目设置
-            int rInt = Common.DataUtil.ToInt(this.randomSelectedNumberRadio.Text);
-            int cInt = Common.DataUtil.ToInt(this.randomSelectedNumberCheckbox.Text);
-            int tInt = Common.DataUtil.ToInt(this.randomSelectedNumberTf.Text);
+            int randomRadioCount = Common.DataUtil.ToInt(this.randomSelectedNumberRadio.Text);
+            int randomCheckboxCount = Common.DataUtil.ToInt(this.randomSelectedNumberCheckbox.Text);
+            int randomTfCount = Common.DataUtil.ToInt(this.randomSelectedNumberTf.Text);
             // Because this is an else-if chain, only the first type that exceeds its total is
             // reported, in the order single choice, multiple choice, true/false.
-            if (totalQuestionRadioVal < rInt)
+            if (totalQuestionRadioVal < randomRadioCount)
             {
                 MessageBox.Show("随机选取单选题不能超过" + totalQuestionRadioVal.ToString());
                 return;
             }
-            else if (totalQuestionCheckboxVal < cInt)
+            else if (totalQuestionCheckboxVal < randomCheckboxCount)
             {
                 MessageBox.Show("随机选取多选题不能超过" + totalQuestionCheckboxVal.ToString());
                 return;
             }
-            else if(totalQuestionTfVal < tInt)
+            else if(totalQuestionTfVal < randomTfCount)
             {
                 MessageBox.Show("随机选取判断题不能超过" + totalQuestionTfVal.ToString());
                 return;
@@ -334,12 +334,12 @@ namespace TQuestionDesigner.MenuWin
             // 获取答题方式下拉
             int answerWayVal = 0;
             // When nothing is selected, or the item has no Tag, answer mode is saved as 0.
-            System.Windows.Controls.ComboBoxItem cbi = (System.Windows.Controls.ComboBoxItem)this.answerWay.SelectedItem;
-            if (cbi != null)
+            System.Windows.Controls.ComboBoxItem selectedItem = (System.Windows.Controls.ComboBoxItem)this.answerWay.SelectedItem;
+            if (selectedItem != null)
             {
-                if(cbi.Tag != null)
+                if(selectedItem.Tag != null)
                 {
-                    answerWayVal = Convert.ToInt32(cbi.Tag);
+                    answerWayVal = Convert.ToInt32(selectedItem.Tag);
                 }
             }
 
@@ -383,9 +383,9 @@ namespace TQuestionDesigner.MenuWin
             exam.idx = Common.DataUtil.ToInt(this.idx.Text);
             exam.name = this.name.Text;
             exam.answerWay = answerWayVal;
-            exam.randomSelectedNumberRadio = rInt;
-            exam.randomSelectedNumberCheckbox = cInt;
-            exam.randomSelectedNumberTf = tInt;
+            exam.randomSelectedNumberRadio = randomRadioCount;
+            exam.randomSelectedNumberCheckbox = randomCheckboxCount;
+            exam.randomSelectedNumberTf = randomTfCount;
             exam.user1AudioId = user1AudioId;
             exam.user2AudioId = user2AudioId;
             exam.user3AudioId = user3AudioId;
@@ -410,9 +410,9 @@ namespace TQuestionDesigner.MenuWin
             string showUrlPath = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.RightAudioNotExists;
             if (tag != null)
             {
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                Model.StorageFile bg = (Model.StorageFile)tag;
-                showUrlPath = fullPj + bg.url;
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                Model.StorageFile storageFile = (Model.StorageFile)tag;
+                showUrlPath = fullProjectPath + storageFile.url;
             }
             // The folder of the file is opened, not the file itself.
             string dir = Common.FileUtil.getDirectory(showUrlPath);
@@ -430,9 +430,9 @@ namespace TQuestionDesigner.MenuWin
             string showUrlPath = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.WrongAudioNotExists;
             if (tag != null)
             {
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                Model.StorageFile bg = (Model.StorageFile)tag;
-                showUrlPath = fullPj + bg.url;
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                Model.StorageFile storageFile = (Model.StorageFile)tag;
+                showUrlPath = fullProjectPath + storageFile.url;
             }
             string dir = Common.FileUtil.getDirectory(showUrlPath);
             Common.FileUtil.openFile(dir);
@@ -480,10 +480,10 @@ namespace TQuestionDesigner.MenuWin
             {
                 return;
             }
-            System.Drawing.Color clr = colorDialog.Color;
+            System.Drawing.Color selectedColor = colorDialog.Color;
             // Each channel becomes two hex digits without alpha. For example, R=10, G=255, B=0
             // gives "0AFF00".
-            string rgbHex = toHex(clr.R) + toHex(clr.G) + toHex(clr.B);
+            string rgbHex = toHex(selectedColor.R) + toHex(selectedColor.G) + toHex(selectedColor.B);
             Button button = (Button)sender;
             button.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#" + rgbHex));
             button.Tag = rgbHex;
@@ -510,8 +510,8 @@ namespace TQuestionDesigner.MenuWin
             {
                 // Convert.ToInt32 turns a null Tag into 0, so an untagged item matches answer mode
                 // 0. If several items match, the last one is the one left selected.
-                int currClass = Convert.ToInt32(item.Tag);
-                if (currClass == currVal)
+                int itemValue = Convert.ToInt32(item.Tag);
+                if (itemValue == currVal)
                 {
                     item.IsSelected = true;
                 }
@@ -533,9 +533,9 @@ namespace TQuestionDesigner.MenuWin
             string showUrlPath = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User1Audio;
             if (tag != null)
             {
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                Model.StorageFile bg = (Model.StorageFile)tag;
-                showUrlPath = fullPj + bg.url;
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                Model.StorageFile storageFile = (Model.StorageFile)tag;
+                showUrlPath = fullProjectPath + storageFile.url;
             }
             string dir = Common.FileUtil.getDirectory(showUrlPath);
             Common.FileUtil.openFile(dir);
@@ -554,9 +554,9 @@ namespace TQuestionDesigner.MenuWin
             string showUrlPath = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User2Audio;
             if (tag != null)
             {
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                Model.StorageFile bg = (Model.StorageFile)tag;
-                showUrlPath = fullPj + bg.url;
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                Model.StorageFile storageFile = (Model.StorageFile)tag;
+                showUrlPath = fullProjectPath + storageFile.url;
             }
             string dir = Common.FileUtil.getDirectory(showUrlPath);
             Common.FileUtil.openFile(dir);
@@ -575,9 +575,9 @@ namespace TQuestionDesigner.MenuWin
             string showUrlPath = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User3Audio;
             if (tag != null)
             {
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                Model.StorageFile bg = (Model.StorageFile)tag;
-                showUrlPath = fullPj + bg.url;
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                Model.StorageFile storageFile = (Model.StorageFile)tag;
+                showUrlPath = fullProjectPath + storageFile.url;
             }
             string dir = Common.FileUtil.getDirectory(showUrlPath);
             Common.FileUtil.openFile(dir);
@@ -597,9 +597,9 @@ namespace TQuestionDesigner.MenuWin
             string showUrlPath = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.User4Audio;
             if (tag != null)
             {
-                string fullPj = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                Model.StorageFile bg = (Model.StorageFile)tag;
-                showUrlPath = fullPj + bg.url;
+                string fullProjectPath = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
+                Model.StorageFile storageFile = (Model.StorageFile)tag;
+                showUrlPath = fullProjectPath + storageFile.url;
             }
             string dir = Common.FileUtil.getDirectory(showUrlPath);
             Common.FileUtil.openFile(dir);

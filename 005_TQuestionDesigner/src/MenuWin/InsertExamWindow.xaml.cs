@@ -100,29 +100,29 @@ namespace TQuestionDesigner.MenuWin {
             int rightAudioId = 0;
             var rightAudio = Open_RightAudio_Selector.Tag;
             if (rightAudio != null) {
-                Model.StorageFile retStorageFile = (Model.StorageFile)rightAudio;
-                rightAudioId = retStorageFile.id;
+                Model.StorageFile storageFile = (Model.StorageFile)rightAudio;
+                rightAudioId = storageFile.id;
             }
             int wrongAudioId = 0;
             var wrongAudio = Open_WrongAudio_Selector.Tag;
             if (wrongAudio != null) {
-                Model.StorageFile retStorageFile = (Model.StorageFile)wrongAudio;
-                wrongAudioId = retStorageFile.id;
+                Model.StorageFile storageFile = (Model.StorageFile)wrongAudio;
+                wrongAudioId = storageFile.id;
             }
             // This fallback is used only when the button's Tag is null or blank. After a colour is
             // picked, the Tag holds six hex digits.
             string rightColorStr = "ff000000";
             if (rightColor.Tag != null) {
-                string s = rightColor.Tag.ToString();
-                if (!string.IsNullOrWhiteSpace(s)) {
-                    rightColorStr = s;
+                string colorTag = rightColor.Tag.ToString();
+                if (!string.IsNullOrWhiteSpace(colorTag)) {
+                    rightColorStr = colorTag;
                 }
             }
             string wrongColorStr = "ff000000";
             if (wrongColor.Tag != null) {
-                string s = wrongColor.Tag.ToString();
-                if (!string.IsNullOrWhiteSpace(s)) {
-                    wrongColorStr = s;
+                string colorTag = wrongColor.Tag.ToString();
+                if (!string.IsNullOrWhiteSpace(colorTag)) {
+                    wrongColorStr = colorTag;
                 }
             }
             // With no item selected, or an item without a Tag, answer way is saved as 0.
@@ -153,24 +153,24 @@ namespace TQuestionDesigner.MenuWin {
         /// project's path.
         /// </summary>
         private void rightAudioUrl_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
-            var myUrl = Open_RightAudio_Selector.Tag;
+            var storageTag = Open_RightAudio_Selector.Tag;
             string url = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.RightAudioNotExists;
-            if (myUrl != null) {
+            if (storageTag != null) {
                 string prefix = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                Model.StorageFile lastStoryImage = (Model.StorageFile)myUrl;
-                url = prefix + lastStoryImage.url;
+                Model.StorageFile storageFile = (Model.StorageFile)storageTag;
+                url = prefix + storageFile.url;
 
             }
             string directory = Common.FileUtil.getDirectory(url);
             Common.FileUtil.openFile(directory);
         }
         private void wrongAudioUrl_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
-            var myUrl = Open_WrongAudio_Selector.Tag;
+            var storageTag = Open_WrongAudio_Selector.Tag;
             string url = AppDomain.CurrentDomain.BaseDirectory + Common.Data.Params.WrongAudioNotExists;
-            if (myUrl != null) {
+            if (storageTag != null) {
                 string prefix = Common.FileUtil.getFullProjectPath(App.localStorage.currentProject.name);
-                Model.StorageFile lastStoryImage = (Model.StorageFile)myUrl;
-                url = prefix + lastStoryImage.url;
+                Model.StorageFile storageFile = (Model.StorageFile)storageTag;
+                url = prefix + storageFile.url;
             }
             string directory = Common.FileUtil.getDirectory(url);
             Common.FileUtil.openFile(directory);
@@ -219,8 +219,8 @@ namespace TQuestionDesigner.MenuWin {
 
         void initCombox(int currVal) {
             foreach (System.Windows.Controls.ComboBoxItem item in answerWay.Items){
-                int myInt = Convert.ToInt32(item.Tag);
-                if(myInt== currVal) {
+                int itemValue = Convert.ToInt32(item.Tag);
+                if(itemValue== currVal) {
                     item.IsSelected = true;
                 }
             }
