@@ -22,12 +22,12 @@ namespace TQuestionDesigner.MenuWin {
         private void loadPageData()
         {
             // Settings live in a single row with id 1; both load and save read that row.
-            CfgBigScreen m = cfgBigScreenBll.get(1);
-            Common.util.ComboBoxUtil.initComboBox(dialogPosition, m.dialogPosition);
-            Common.util.ComboBoxUtil.initComboBox(dialogCloseBtnPosition, m.dialogCloseBtnPosition);
-            isOneMoreDialog.IsChecked = m.isOneMoreDialog;
-            isHideDialogShadowLayer.IsChecked = m.isHideDialogShadowLayer;
-            isClickClose.IsChecked = m.isClickClose;
+            CfgBigScreen cfgBigScreen = cfgBigScreenBll.get(1);
+            Common.util.ComboBoxUtil.initComboBox(dialogPosition, cfgBigScreen.dialogPosition);
+            Common.util.ComboBoxUtil.initComboBox(dialogCloseBtnPosition, cfgBigScreen.dialogCloseBtnPosition);
+            isOneMoreDialog.IsChecked = cfgBigScreen.isOneMoreDialog;
+            isHideDialogShadowLayer.IsChecked = cfgBigScreen.isHideDialogShadowLayer;
+            isClickClose.IsChecked = cfgBigScreen.isClickClose;
         }
 
         /// <summary>
@@ -35,17 +35,17 @@ namespace TQuestionDesigner.MenuWin {
         /// values.
         /// </summary>
         private void Submit_Button_Click(object sender, RoutedEventArgs e) {
-            int dialogPosition1 = Common.util.ComboBoxUtil.getIntValue(dialogPosition);
-            int dialogCloseBtnPosition1 = Common.util.ComboBoxUtil.getIntValue(dialogCloseBtnPosition);
+            int dialogPositionValue = Common.util.ComboBoxUtil.getIntValue(dialogPosition);
+            int dialogCloseBtnPositionValue = Common.util.ComboBoxUtil.getIntValue(dialogCloseBtnPosition);
 
-            CfgBigScreen m = cfgBigScreenBll.get(1);
-            m.dialogPosition = dialogPosition1;
-            m.dialogCloseBtnPosition = dialogCloseBtnPosition1;
+            CfgBigScreen cfgBigScreen = cfgBigScreenBll.get(1);
+            cfgBigScreen.dialogPosition = dialogPositionValue;
+            cfgBigScreen.dialogCloseBtnPosition = dialogCloseBtnPositionValue;
             // These checkboxes are not three-state, so .Value does not throw.
-            m.isOneMoreDialog = isOneMoreDialog.IsChecked.Value;
-            m.isHideDialogShadowLayer = isHideDialogShadowLayer.IsChecked.Value;
-            m.isClickClose = isClickClose.IsChecked.Value;
-            cfgBigScreenBll.update(m);
+            cfgBigScreen.isOneMoreDialog = isOneMoreDialog.IsChecked.Value;
+            cfgBigScreen.isHideDialogShadowLayer = isHideDialogShadowLayer.IsChecked.Value;
+            cfgBigScreen.isClickClose = isClickClose.IsChecked.Value;
+            cfgBigScreenBll.update(cfgBigScreen);
 
             // No DialogResult is set, so a caller using ShowDialog gets false even after a save.
             this.Close();

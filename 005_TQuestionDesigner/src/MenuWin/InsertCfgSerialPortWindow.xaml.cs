@@ -45,37 +45,37 @@ namespace TQuestionDesigner.MenuWin
 
             // A missing, non-numeric or non-positive baud rate falls back to 9600 and is not
             // rejected.
-            var baudRateText = Common.DataUtil.ToInt(baudRate.Text);
-            if (baudRateText <= 0)
+            var baudRateValue = Common.DataUtil.ToInt(baudRate.Text);
+            if (baudRateValue <= 0)
             {
-                baudRateText = 9600;
+                baudRateValue = 9600;
             }
 
             // A non-positive data bit count falls back to 8.
-            var dataBitText = Common.DataUtil.ToInt(dataBit.Text);
-            if (dataBitText <= 0)
+            var dataBitValue = Common.DataUtil.ToInt(dataBit.Text);
+            if (dataBitValue <= 0)
             {
-                dataBitText = 8;
+                dataBitValue = 8;
             }
 
             var parityValue = Common.util.FontUtil.getFontTextAlignmentOfComboBox(parity);
             var stopBitsValue = Common.util.FontUtil.getFontTextAlignmentOfComboBox(stopBits);
 
             // A negative or unparsable count is stored as 0.
-            var receiveBitsPerTimesText = Common.DataUtil.ToInt(receiveBitsPerTimes.Text);
-            if (receiveBitsPerTimesText <= 0)
+            var receiveBitsPerTimesValue = Common.DataUtil.ToInt(receiveBitsPerTimes.Text);
+            if (receiveBitsPerTimesValue <= 0)
             {
-                receiveBitsPerTimesText = 0;
+                receiveBitsPerTimesValue = 0;
             }
 
             var item = new Model.CfgSerialPort();
             item.name = name.Text;
-            item.baudRate = baudRateText;
-            item.dataBit = dataBitText;
+            item.baudRate = baudRateValue;
+            item.dataBit = dataBitValue;
             item.parity = parityValue;
             item.stopBits = stopBitsValue;
             item.isHex = isHex.IsChecked.Value;
-            item.receiveBitsPerTimes = receiveBitsPerTimesText;
+            item.receiveBitsPerTimes = receiveBitsPerTimesValue;
             // The only check before inserting is that the port name is not empty. No check is made
             // for a name that already exists.
             cfgSerialPortBll.insert(item);

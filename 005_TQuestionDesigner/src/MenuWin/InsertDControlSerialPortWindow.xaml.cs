@@ -49,51 +49,51 @@ namespace TQuestionDesigner.MenuWin {
         }
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e) {
-            string name1 = name.Text;
-            if (string.IsNullOrWhiteSpace(name1)) {
+            string nameText = name.Text;
+            if (string.IsNullOrWhiteSpace(nameText)) {
                 MessageBox.Show("请填写串口名称；");
                 return;
             }
 
             // A blank or non-numeric baud rate that parses to zero or less is saved as 9600 rather
             // than rejected.
-            int baudRate1 = DataUtil.ToInt(baudRate.Text);
-            if (baudRate1 <= 0) {
-                baudRate1 = 9600;
+            int baudRateValue = DataUtil.ToInt(baudRate.Text);
+            if (baudRateValue <= 0) {
+                baudRateValue = 9600;
             }
             // Same fallback for data bits: anything not above zero becomes 8.
-            int dataBit1 = DataUtil.ToInt(dataBit.Text);
-            if (dataBit1 <= 0) {
-                dataBit1 = 8;
+            int dataBitValue = DataUtil.ToInt(dataBit.Text);
+            if (dataBitValue <= 0) {
+                dataBitValue = 8;
             }
-            int parity1 = FontUtil.getFontTextAlignmentOfComboBox(parity);
-            int stopBits1 = FontUtil.getFontTextAlignmentOfComboBox(stopBits);
+            int parityValue = FontUtil.getFontTextAlignmentOfComboBox(parity);
+            int stopBitsValue = FontUtil.getFontTextAlignmentOfComboBox(stopBits);
             // The checkbox is not three-state, so IsChecked is never null here and the cast holds.
-            bool isHex1 = (bool)isHex.IsChecked;
-            string messageCode1 = messageCode.Text;
-            if (string.IsNullOrWhiteSpace(messageCode1)) {
+            bool isHexValue = (bool)isHex.IsChecked;
+            string messageCodeText = messageCode.Text;
+            if (string.IsNullOrWhiteSpace(messageCodeText)) {
                 MessageBox.Show("请填写消息内容；");
                 return;
             }
             // delayMs is taken without a range check; whatever DataUtil.ToInt returns for blank
             // text is stored as is.
-            int delayMs1 = DataUtil.ToInt(delayMs.Text);
+            int delayMsValue = DataUtil.ToInt(delayMs.Text);
 
 
-            DControlSerialPort m = new DControlSerialPort();
-            m.name = name1;
-            m.baudRate = baudRate1;
-            m.dataBit = dataBit1;
-            m.parity = parity1;
-            m.stopBits = stopBits1;
-            m.isHex = isHex1;
-            m.messageCode = messageCode1;
+            DControlSerialPort dControlSerialPort = new DControlSerialPort();
+            dControlSerialPort.name = nameText;
+            dControlSerialPort.baudRate = baudRateValue;
+            dControlSerialPort.dataBit = dataBitValue;
+            dControlSerialPort.parity = parityValue;
+            dControlSerialPort.stopBits = stopBitsValue;
+            dControlSerialPort.isHex = isHexValue;
+            dControlSerialPort.messageCode = messageCodeText;
 
-            m.dControlId = currDControl.id;
-            m.relatedParam = relatedParam;
-            m.delayMs = delayMs1;
+            dControlSerialPort.dControlId = currDControl.id;
+            dControlSerialPort.relatedParam = relatedParam;
+            dControlSerialPort.delayMs = delayMsValue;
 
-            dControlSerialPortBll.insert(m);
+            dControlSerialPortBll.insert(dControlSerialPort);
             // Setting DialogResult true tells the caller the row was added so it reloads the
             // serial list.
             this.DialogResult = true;
