@@ -140,8 +140,8 @@ namespace TQuestionDesigner.MenuWin
         {
             if (currLinkToPageId > 0)
             {
-                DPage d = dPageBll.get(currLinkToPageId);
-                textBoxLinkToPageId.Text = d?.name;
+                DPage dPage = dPageBll.get(currLinkToPageId);
+                textBoxLinkToPageId.Text = dPage?.name;
                 textBoxLinkToPageId.Tag = currLinkToPageId;
             }
             else
@@ -168,7 +168,7 @@ namespace TQuestionDesigner.MenuWin
             // The tree is as wide as the TextBox, which is 260 in the XAML; a TextBox with no
             // explicit Width would give NaN here.
             treeView.Width = textBoxLinkToPageId.Width;
-            treeView.SelectedItemChanged += (sender1, e1) => treeView_SelectedItemChanged(sender1, textBoxLinkToPageId, popup);
+            treeView.SelectedItemChanged += (sender, e) => treeView_SelectedItemChanged(sender, textBoxLinkToPageId, popup);
             popup.Child = treeView;
 
             // Picking this first item stores Tag 0, which the submit check treats as no selection.
@@ -187,7 +187,7 @@ namespace TQuestionDesigner.MenuWin
             getTreeViewItemChildren(treeViewItem, 1);
             treeView.Items.Add(treeViewItem);
             // Clicking the box toggles the popup, so a second click closes it.
-            textBoxLinkToPageId.PreviewMouseDown += (sender1, e1) => textBoxLinkToPageId_PreviewMouseDown(popup, treeView, textBoxLinkToPageId);
+            textBoxLinkToPageId.PreviewMouseDown += (sender, e) => textBoxLinkToPageId_PreviewMouseDown(popup, treeView, textBoxLinkToPageId);
         }
 
         private void textBoxLinkToPageId_PreviewMouseDown(Popup popup, TreeView treeView, TextBox textBox)
@@ -371,7 +371,7 @@ namespace TQuestionDesigner.MenuWin
             paginationDto.currPage = currPage;
             pageNum.Tag = paginationDto;
             treeViewItem.Items.Clear();
-            var pages = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
 
@@ -386,7 +386,7 @@ namespace TQuestionDesigner.MenuWin
             paginationDto.currPage = currPage;
             pageNum.Tag = paginationDto;
             treeViewItem.Items.Clear();
-            var pages = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
 
@@ -406,7 +406,7 @@ namespace TQuestionDesigner.MenuWin
             paginationDto.currPage = currPage;
             pageNum.Tag = paginationDto;
             treeViewItem.Items.Clear();
-            var pages = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
 
@@ -426,7 +426,7 @@ namespace TQuestionDesigner.MenuWin
             paginationDto.currPage = currPage;
             pageNum.Tag = paginationDto;
             treeViewItem.Items.Clear();
-            var pages = dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
+            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
 
