@@ -37,8 +37,7 @@ namespace TQuestionDesigner.MenuWin
                 MessageBox.Show("此项目不存在");
                 return;
             }
-            String projectFull = FileUtil.getFullProjectPath(this.myproject.name);
-            this.projectLocation.Text = projectFull + "\\";
+            this.projectLocation.Text = FileUtil.getFullProjectPath(this.myproject.name) + "\\";
         }
 
 
@@ -58,8 +57,7 @@ namespace TQuestionDesigner.MenuWin
             {
                 // The folder path comes from the project name held before deletion, so it still
                 // resolves after the row is gone.
-                String projectFull = FileUtil.getFullProjectPath(this.myproject.name);
-                String folder = projectFull + "\\";
+                String folder = FileUtil.getFullProjectPath(this.myproject.name) + "\\";
                 FileUtil.deleteFolder(folder);
             }
 

@@ -40,8 +40,7 @@ namespace TQuestionDesigner.MenuWin
                 name.IsReadOnly = true;
                 name.IsEnabled = false;
             }
-            string fullProjectPath = FileUtil.getFullProjectPath(myproject.name);
-            projectPath.Text = fullProjectPath;
+            projectPath.Text = FileUtil.getFullProjectPath(myproject.name);
             projectPath.PreviewMouseLeftButtonUp += projectPath_PreviewMouseLeftButtonUp;
         }
         private void projectPath_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -81,8 +80,8 @@ namespace TQuestionDesigner.MenuWin
                         MessageBox.Show("项目文件夹下没有db/showbox.db");
                         return;
                     }
-                    bool f = FileUtil.renameDir(oldDir, name.Text);
-                    if (!f)
+                    bool renamed = FileUtil.renameDir(oldDir, name.Text);
+                    if (!renamed)
                     {
                         MessageBox.Show("重命名文件夹异常，请重试！");
                         return;
