@@ -63,7 +63,7 @@ namespace TQuestionDesigner.MenuWin
             }
         }
 
-        private void Delete_QuestionRadio_Button_Click(object sender, RoutedEventArgs e)
+        private void Delete_Exam_Button_Click(object sender, RoutedEventArgs e)
         {
             var senderButton = (Button) sender;
             var id = Convert.ToInt32(senderButton.Tag);
