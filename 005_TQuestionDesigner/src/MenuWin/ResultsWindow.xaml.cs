@@ -41,8 +41,7 @@ namespace TQuestionDesigner.MenuWin
         private void loadPageData()
         {
             // The page count is fetched once per load. Deleting rows later does not recompute it.
-            var pageCount = resultsBll.getPageCount(pageSize, this.examId);
-            this.pageCount = pageCount;
+            this.pageCount = resultsBll.getPageCount(pageSize, this.examId);
             pageCountLabel.Content = this.pageCount;
 
             // Both buttons start with Tag "1" in the XAML, so this call always runs. It shows page
@@ -53,14 +52,13 @@ namespace TQuestionDesigner.MenuWin
 
         private void toWhichPageClick(object sender, RoutedEventArgs e)
         {
-            var str = toWhichPage.Text;
-            if (String.IsNullOrWhiteSpace(str))
+            var pageText = toWhichPage.Text;
+            if (String.IsNullOrWhiteSpace(pageText))
                 return;
-            if (!DataUtil.isInt(str))
+            if (!DataUtil.isInt(pageText))
                 return;
 
-            var currPage = int.Parse(str);
-            this.currPage = currPage;
+            this.currPage = int.Parse(pageText);
             // Only the lower bound is clamped. A page past pageCount skips the query and shows an
             // empty list, with both buttons set from that page.
             if (this.currPage < 1) {
