@@ -74,7 +74,6 @@ namespace TQuestionDesigner.MenuWin
         /// </summary>
         private void templateFile_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            var obj = (Label) sender;
             var path = System.AppDomain.CurrentDomain.BaseDirectory + "Resources/question/";
             FileUtil.openFile(path);
         }
@@ -225,7 +224,6 @@ namespace TQuestionDesigner.MenuWin
         #region 导入题目
         private void QuestionImport_Button_Click(object sender, RoutedEventArgs e)
         {
-            var btn = (Button) sender;
             var fdlg = new OpenFileDialog();
             fdlg.Filter = "题目数据|*.csv";
             fdlg.Multiselect = false;
@@ -261,8 +259,8 @@ namespace TQuestionDesigner.MenuWin
                                     // The import stops here if the title, option A, option B or
                                     // answer column is missing. No data row has been written at
                                     // that point.
-                                    var flag = check(fieldPosition);
-                                    if (!flag) {
+                                    var hasRequiredFields = check(fieldPosition);
+                                    if (!hasRequiredFields) {
                                         MessageBox.Show("至少要有题目、选项A、选项B、答案，四个字段");
                                         return;
                                     }
@@ -277,15 +275,15 @@ namespace TQuestionDesigner.MenuWin
                                     // sleeps 200 ms × row number first, so the inserts start
                                     // roughly in file order (row 2 at 400 ms, row 3 at 600 ms) and
                                     // the UI thread is never blocked.
-                                    Thread t = new Thread(new ParameterizedThreadStart(writeToDBThread));
-                                    t.Start(rowData);
+                                    Thread rowThread = new Thread(new ParameterizedThreadStart(writeToDBThread));
+                                    rowThread.Start(rowData);
                                 }
                             }
                         }
 
                         // 表示导入成功了
-                        Thread th = new Thread(new ParameterizedThreadStart(writeToDBSuccessThread));
-                        th.Start(rowNum);
+                        Thread successThread = new Thread(new ParameterizedThreadStart(writeToDBSuccessThread));
+                        successThread.Start(rowNum);
                     } catch (IOException ie) {
                         MessageBox.Show("文件被别的程序打开，请关闭后，重试；\r\n" + ie.Message);
                     } catch (Exception ex) {
@@ -303,9 +301,9 @@ namespace TQuestionDesigner.MenuWin
         /// Runs on a worker thread, so the label update and list reload must go through the
         /// Dispatcher.
         /// </summary>
-        private void writeToDBSuccessThread(object obj)
+        private void writeToDBSuccessThread(object state)
         {
-            var rowNum = (int) obj;
+            var rowNum = (int) state;
             Thread.Sleep(200 * (rowNum + 1));
             Dispatcher.BeginInvoke(new Action(() => {
                 // rowNum counts the header row too, so the question count is rowNum − 1.
@@ -318,9 +316,9 @@ namespace TQuestionDesigner.MenuWin
         /// Runs on a worker thread. The database insert happens here, and only the progress label
         /// is marshalled back to the UI thread.
         /// </summary>
-        private void writeToDBThread(object obj)
+        private void writeToDBThread(object state)
         {
-            var rowData = (RowData) obj;
+            var rowData = (RowData) state;
             Thread.Sleep(200 * rowData.idx);
 
             // An exception left on this raw thread would end the whole program, so it is shown instead.
@@ -429,36 +427,36 @@ namespace TQuestionDesigner.MenuWin
         {
             FieldPosition fieldPosition = new FieldPosition();
             for (var i = 0; i < row.Length; i++) {
-                var _row = row[i];
+                var cell = row[i];
 
-                if (_row == "题目") {
+                if (cell == "题目") {
                     fieldPosition.title = i;
                 }
-                else if (_row == "选项A") {
+                else if (cell == "选项A") {
                     fieldPosition.itemA = i;
                 }
-                else if (_row == "选项B") {
+                else if (cell == "选项B") {
                     fieldPosition.itemB = i;
                 }
-                else if (_row == "选项C") {
+                else if (cell == "选项C") {
                     fieldPosition.itemC = i;
                 }
-                else if (_row == "选项D") {
+                else if (cell == "选项D") {
                     fieldPosition.itemD = i;
                 }
-                else if (_row == "选项E") {
+                else if (cell == "选项E") {
                     fieldPosition.itemE = i;
                 }
-                else if (_row == "选项F") {
+                else if (cell == "选项F") {
                     fieldPosition.itemF = i;
                 }
-                else if (_row == "选项G") {
+                else if (cell == "选项G") {
                     fieldPosition.itemG = i;
                 }
-                else if (_row == "选项H") {
+                else if (cell == "选项H") {
                     fieldPosition.itemH = i;
                 }
-                else if (_row == "答案") {
+                else if (cell == "答案") {
                     fieldPosition.answer = i;
                 }
             }
@@ -471,14 +469,14 @@ namespace TQuestionDesigner.MenuWin
         /// </summary>
         public bool check(FieldPosition fieldPosition)
         {
-            var flag = false;
+            var hasRequiredFields = false;
 
             if (fieldPosition.title >= 0 && fieldPosition.itemA >= 0 && fieldPosition.itemB >= 0 && fieldPosition.answer >= 0) {
                 // 至少要有题目、选项A、选项B、答案，四个字段
-                flag = true;
+                hasRequiredFields = true;
             }
 
-            return flag;
+            return hasRequiredFields;
         }
         #endregion
     }
