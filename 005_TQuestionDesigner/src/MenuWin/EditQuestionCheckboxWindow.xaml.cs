@@ -157,10 +157,10 @@ namespace TQuestionDesigner.MenuWin
             // saved, so " ab " is checked and stored as "AB". A non-empty result from the checkbox
             // validator is the error message.
             string answer = this.answer.Text?.Trim().ToUpper();
-            string checkboxAnswerValid = AnswerValidUtil.checkbox(answer);
-            if (!string.IsNullOrWhiteSpace(checkboxAnswerValid))
+            string answerError = AnswerValidUtil.checkbox(answer);
+            if (!string.IsNullOrWhiteSpace(answerError))
             {
-                MessageBox.Show(checkboxAnswerValid);
+                MessageBox.Show(answerError);
                 return;
             }
 
@@ -238,11 +238,11 @@ namespace TQuestionDesigner.MenuWin
         private void StorageImageIdLabel_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             StorageImage storageImage = null;
-            object obj = this.storageImageId.Tag;
+            object storageImageObj = this.storageImageId.Tag;
             string imagePath = AppDomain.CurrentDomain.BaseDirectory + Params.CAudioImageMouseDownNotExists;
-            if (obj != null)
+            if (storageImageObj != null)
             {
-                storageImage = (StorageImage)obj;
+                storageImage = (StorageImage)storageImageObj;
                 if (FileUtil.imageIsExists(fullProjectPath + storageImage.url))
                 {
                     imagePath = fullProjectPath + storageImage.url;

@@ -153,10 +153,10 @@ namespace TQuestionDesigner.MenuWin
             // The answer is normalised before the single-choice check, and the normalised text is
             // what gets saved, so " b " becomes "B". A non-empty result is the message to show.
             string answer = this.answer.Text?.Trim().ToUpper();
-            string checkboxAnswerValid = AnswerValidUtil.radio(answer);
-            if (!string.IsNullOrWhiteSpace(checkboxAnswerValid))
+            string answerError = AnswerValidUtil.radio(answer);
+            if (!string.IsNullOrWhiteSpace(answerError))
             {
-                MessageBox.Show(checkboxAnswerValid);
+                MessageBox.Show(answerError);
                 return;
             }
 
@@ -232,11 +232,11 @@ namespace TQuestionDesigner.MenuWin
         private void StorageImageIdLabel_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             StorageImage storageImage = null;
-            object obj = this.storageImageId.Tag;
+            object storageImageObj = this.storageImageId.Tag;
             string imagePath = AppDomain.CurrentDomain.BaseDirectory + Params.CAudioImageMouseDownNotExists;
-            if (obj != null)
+            if (storageImageObj != null)
             {
-                storageImage = (StorageImage)obj;
+                storageImage = (StorageImage)storageImageObj;
                 if (FileUtil.imageIsExists(fullProjectPath + storageImage.url))
                 {
                     imagePath = fullProjectPath + storageImage.url;
