@@ -131,21 +131,21 @@ namespace TQuestionDesigner.MenuWin
 
         private void Submit_Button_Click(object sender, RoutedEventArgs e)
         {
-            object storageTag = this.Open_ButtonAudio_Selector.Tag;
+            object buttonAudioTag = this.Open_ButtonAudio_Selector.Tag;
             // 0 stores "no sound", matching the > 0 check used when loading.
-            int storageFileId = 0;
-            if (storageTag != null)
+            int buttonAudioFileId = 0;
+            if (buttonAudioTag != null)
             {
-                StorageFile storageFile = (StorageFile)storageTag;
-                storageFileId = storageFile.id;
+                StorageFile storageFile = (StorageFile)buttonAudioTag;
+                buttonAudioFileId = storageFile.id;
             }
 
-            object storageTag2 = this.Open_FlyScreenAudio_Selector.Tag;
-            int storageFileId2 = 0;
-            if (storageTag2 != null)
+            object flyScreenAudioTag = this.Open_FlyScreenAudio_Selector.Tag;
+            int flyScreenAudioFileId = 0;
+            if (flyScreenAudioTag != null)
             {
-                StorageFile storageFile2 = (StorageFile)storageTag2;
-                storageFileId2 = storageFile2.id;
+                StorageFile storageFile = (StorageFile)flyScreenAudioTag;
+                flyScreenAudioFileId = storageFile.id;
             }
 
             // Re-read the configuration just before saving so only these four fields are
@@ -153,10 +153,10 @@ namespace TQuestionDesigner.MenuWin
             Cfg cfg = cfgBll.get(1);
 
             cfg.isButtonAudioEnabled = this.isButtonAudioEnabled.IsChecked.Value;
-            cfg.buttonAudioStorageFileId = storageFileId;
+            cfg.buttonAudioStorageFileId = buttonAudioFileId;
 
             cfg.isFlyScreenAudioEnabled = this.isFlyScreenAudioEnabled.IsChecked.Value;
-            cfg.flyScreenAudioStorageFileId = storageFileId2;
+            cfg.flyScreenAudioStorageFileId = flyScreenAudioFileId;
             cfgBll.update(cfg);
 
             // Reload the cached project and configuration before refreshing the main window, which
