@@ -57,22 +57,22 @@ namespace TQuestionDesigner.MenuWin
 
             // A baud rate that is not above zero, such as 0 or -1, is replaced by 9600 instead of
             // blocking the save.
-            int m_baudRate = ToInt(baudRate.Text);
-            if (!(m_baudRate > 0))
+            int baudRateValue = ToInt(baudRate.Text);
+            if (!(baudRateValue > 0))
             {
-                m_baudRate = 9600;
+                baudRateValue = 9600;
             }
             // Data bits follow the same rule: any value not above zero becomes 8.
-            int m_dataBit = ToInt(dataBit.Text);
-            if (!(m_dataBit > 0))
+            int dataBitValue = ToInt(dataBit.Text);
+            if (!(dataBitValue > 0))
             {
-                m_dataBit = 8;
+                dataBitValue = 8;
             }
 
             // Parity and stop bits are non-editable lists, so they are read through FontUtil
             // rather than parsed from text.
-            int m_parity = FontUtil.getFontTextAlignmentOfComboBox(parity);
-            int m_stopBits = FontUtil.getFontTextAlignmentOfComboBox(stopBits);
+            int parityValue = FontUtil.getFontTextAlignmentOfComboBox(parity);
+            int stopBitsValue = FontUtil.getFontTextAlignmentOfComboBox(stopBits);
 
 
             // The numeric fields only fall back to defaults. An empty name or an empty message are
@@ -84,18 +84,18 @@ namespace TQuestionDesigner.MenuWin
             }
 
             // The delay is stored as parsed, with no default and no bounds.
-            int m_delayMs = ToInt(delayMs.Text);
+            int delayMsValue = ToInt(delayMs.Text);
 
             // The loaded record is changed only after every check has passed, so an early return
             // leaves it as it was loaded.
             currDControlSerialPort.name = name.Text;
-            currDControlSerialPort.baudRate = m_baudRate;
-            currDControlSerialPort.dataBit = m_dataBit;
-            currDControlSerialPort.parity = m_parity;
-            currDControlSerialPort.stopBits = m_stopBits;
+            currDControlSerialPort.baudRate = baudRateValue;
+            currDControlSerialPort.dataBit = dataBitValue;
+            currDControlSerialPort.parity = parityValue;
+            currDControlSerialPort.stopBits = stopBitsValue;
             currDControlSerialPort.isHex = isHex.IsChecked.Value;
             currDControlSerialPort.messageCode = messageCode.Text;
-            currDControlSerialPort.delayMs = m_delayMs;
+            currDControlSerialPort.delayMs = delayMsValue;
             dControlSerialPortBll.update(currDControlSerialPort);
 
             DialogResult = true; // 关闭窗口

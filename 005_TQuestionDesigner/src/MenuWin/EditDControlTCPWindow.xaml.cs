@@ -47,10 +47,10 @@ namespace TQuestionDesigner.MenuWin
             }
             // A port that is not above zero, such as 0 or -5, is saved as 6001. Only the lower
             // bound is tested.
-            int m_port = ToInt(port.Text);
-            if (!(m_port > 0))
+            int portValue = ToInt(port.Text);
+            if (!(portValue > 0))
             {
-                m_port = 6001;
+                portValue = 6001;
             }
 
             if (string.IsNullOrWhiteSpace(messageCode.Text))
@@ -59,15 +59,15 @@ namespace TQuestionDesigner.MenuWin
                 return;
             }
 
-            int m_delayMs = ToInt(delayMs.Text);
+            int delayMsValue = ToInt(delayMs.Text);
 
             // The loaded record is changed only after both required fields pass, so an early
             // return leaves it untouched.
             currDControlTCP.ip = ip.Text;
-            currDControlTCP.port = m_port;
+            currDControlTCP.port = portValue;
             currDControlTCP.isHex = isHex.IsChecked.Value;
             currDControlTCP.messageCode = messageCode.Text;
-            currDControlTCP.delayMs = m_delayMs;
+            currDControlTCP.delayMs = delayMsValue;
             dControlTCPBll.update(currDControlTCP);
 
             // A true DialogResult tells the caller of ShowDialog that the edit was saved.

@@ -47,10 +47,10 @@ namespace TQuestionDesigner.MenuWin
             }
             // A port that is not above zero, such as 0 or -5, is saved as 6001. Only the lower
             // bound is tested.
-            int m_port = ToInt(port.Text);
-            if (!(m_port > 0))
+            int portValue = ToInt(port.Text);
+            if (!(portValue > 0))
             {
-                m_port = 6001;
+                portValue = 6001;
             }
 
             if (string.IsNullOrWhiteSpace(messageCode.Text))
@@ -59,15 +59,15 @@ namespace TQuestionDesigner.MenuWin
                 return;
             }
 
-            int m_delayMs = ToInt(delayMs.Text);
+            int delayMsValue = ToInt(delayMs.Text);
 
             // The loaded record is changed only after both required fields pass, so an early
             // return leaves it untouched.
             currDControlUDP.ip = ip.Text;
-            currDControlUDP.port = m_port;
+            currDControlUDP.port = portValue;
             currDControlUDP.isHex = isHex.IsChecked.Value;
             currDControlUDP.messageCode = messageCode.Text;
-            currDControlUDP.delayMs = m_delayMs;
+            currDControlUDP.delayMs = delayMsValue;
             dControlUDPBll.update(currDControlUDP);
 
             // A true DialogResult tells the caller of ShowDialog that the edit was saved.

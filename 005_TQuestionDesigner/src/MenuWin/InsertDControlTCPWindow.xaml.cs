@@ -53,10 +53,10 @@ namespace TQuestionDesigner.MenuWin
                 MessageBox.Show("请填写ip；");
                 return;
             }
-            int m_port = ToInt(port.Text);
-            if (!(m_port > 0))
+            int portValue = ToInt(port.Text);
+            if (!(portValue > 0))
             {
-                m_port = 6001;
+                portValue = 6001;
             }
 
             if (string.IsNullOrWhiteSpace(messageCode.Text))
@@ -65,17 +65,17 @@ namespace TQuestionDesigner.MenuWin
                 return;
             }
 
-            int m_delayMs = ToInt(delayMs.Text);
+            int delayMsValue = ToInt(delayMs.Text);
 
             // The record is built only after validation, so a dialog closed early inserts nothing.
             Model.DControlTCP dControlTCP = new Model.DControlTCP();
             dControlTCP.ip = ip.Text;
-            dControlTCP.port = m_port;
+            dControlTCP.port = portValue;
             dControlTCP.isHex = isHex.IsChecked.Value;
             dControlTCP.messageCode = messageCode.Text;
             dControlTCP.dControlId = currDControl.id;
             dControlTCP.relatedParam = relatedParam;
-            dControlTCP.delayMs = m_delayMs;
+            dControlTCP.delayMs = delayMsValue;
             dControlTCPBll.insert(dControlTCP);
 
             DialogResult = true; // 关闭窗口

@@ -52,10 +52,10 @@ namespace TQuestionDesigner.MenuWin
                 MessageBox.Show("请填写ip；");
                 return;
             }
-            int m_port = ToInt(port.Text);
-            if (!(m_port > 0))
+            int portValue = ToInt(port.Text);
+            if (!(portValue > 0))
             {
-                m_port = 6001;
+                portValue = 6001;
             }
 
             if (string.IsNullOrWhiteSpace(messageCode.Text))
@@ -64,17 +64,17 @@ namespace TQuestionDesigner.MenuWin
                 return;
             }
 
-            int m_delayMs = ToInt(delayMs.Text);
+            int delayMsValue = ToInt(delayMs.Text);
 
             // The record is built only after validation, so a dialog closed early inserts nothing.
             Model.DControlUDP dControlUDP = new Model.DControlUDP();
             dControlUDP.ip = ip.Text;
-            dControlUDP.port = m_port;
+            dControlUDP.port = portValue;
             dControlUDP.isHex = isHex.IsChecked.Value;
             dControlUDP.messageCode = messageCode.Text;
             dControlUDP.dControlId = currDControl.id;
             dControlUDP.relatedParam = relatedParam;
-            dControlUDP.delayMs = m_delayMs;
+            dControlUDP.delayMs = delayMsValue;
             dControlUDPBll.insert(dControlUDP);
 
             DialogResult = true; // 关闭窗口
