@@ -8,7 +8,7 @@ using Model;
 
 namespace TQuestionDesigner.MenuWin {
     /// <summary>
-    /// InsertSerialPort.xaml 的交互逻辑
+    /// InsertDControlSerialPortWindow.xaml 的交互逻辑
     /// </summary>
     public partial class InsertDControlSerialPortWindow : Window
     {

@@ -12,7 +12,7 @@ using Common;
 
 namespace TQuestionDesigner.MenuWin {
     /// <summary>
-    /// SendMessageListWindow.xaml 的交互逻辑
+    /// SendMessageOutListWindow.xaml 的交互逻辑
     /// </summary>
     public partial class SendMessageOutListWindow : Window
     {
