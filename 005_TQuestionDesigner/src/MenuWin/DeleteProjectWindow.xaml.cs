@@ -37,8 +37,7 @@ namespace TQuestionDesigner.MenuWin
                 MessageBox.Show("此项目不存在");
                 return;
             }
-            String projectFull = FileUtil.getFullProjectPath(this.myproject.name);
-            this.projectLocation.Text = projectFull + "\\";
+            this.projectLocation.Text = FileUtil.getFullProjectPath(this.myproject.name) + "\\";
         }
 
 
@@ -49,7 +48,7 @@ namespace TQuestionDesigner.MenuWin
             // ticked.
             if (this.myproject.id == 1) return; //系统项目不允许删除
 
-            int delReslut = myprojectBll.delete(this.myproject.id);
+            myprojectBll.delete(this.myproject.id);
             //加载缓存
             CurrentProjectUtil.initCurrentProject(myprojectBll, storageFileBll, cfgBll);
 
@@ -58,8 +57,7 @@ namespace TQuestionDesigner.MenuWin
             {
                 // The folder path comes from the project name held before deletion, so it still
                 // resolves after the row is gone.
-                String projectFull = FileUtil.getFullProjectPath(this.myproject.name);
-                String folder = projectFull + "\\";
+                String folder = FileUtil.getFullProjectPath(this.myproject.name) + "\\";
                 FileUtil.deleteFolder(folder);
             }
 

@@ -63,7 +63,7 @@ namespace TQuestionDesigner.MenuWin
             }
         }
 
-        private void Delete_QuestionRadio_Button_Click(object sender, RoutedEventArgs e)
+        private void Delete_Exam_Button_Click(object sender, RoutedEventArgs e)
         {
             var senderButton = (Button) sender;
             var id = Convert.ToInt32(senderButton.Tag);
@@ -78,10 +78,9 @@ namespace TQuestionDesigner.MenuWin
 
         private void refreshList()
         {
-            List<Exam> list = examBll.findAll();
             // Setting a fresh list as DataContext rebinds the grid, so changes made in the dialogs
             // show up.
-            dataGrid_Exam.DataContext = list;
+            dataGrid_Exam.DataContext = examBll.findAll();
         }
 
         private void Question_Button_Click(object sender, RoutedEventArgs e)
