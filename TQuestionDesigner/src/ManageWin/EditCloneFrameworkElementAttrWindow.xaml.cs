@@ -476,9 +476,7 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
-            // The page list is rebuilt with the requested page number. The getNextPage result on
-            // the previous line is not used.
+            // The page list is rebuilt with the requested page number.
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         void homeButton_Click(object sender, RoutedEventArgs e)
@@ -495,7 +493,6 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         void previousButton_Click(object sender, RoutedEventArgs e)
@@ -515,7 +512,6 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         void nextButton_Click(object sender, RoutedEventArgs e)
@@ -537,7 +533,6 @@ namespace TQuestionDesigner.ManageWin
 
             //清空 树条目的中内容 然后重新 按页 查询并且 绑定子节点
             treeViewItem.Items.Clear();
-            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
         #endregion

@@ -371,7 +371,6 @@ namespace TQuestionDesigner.MenuWin
             paginationDto.currPage = currPage;
             pageNum.Tag = paginationDto;
             treeViewItem.Items.Clear();
-            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
 
@@ -386,7 +385,6 @@ namespace TQuestionDesigner.MenuWin
             paginationDto.currPage = currPage;
             pageNum.Tag = paginationDto;
             treeViewItem.Items.Clear();
-            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
 
@@ -406,7 +404,6 @@ namespace TQuestionDesigner.MenuWin
             paginationDto.currPage = currPage;
             pageNum.Tag = paginationDto;
             treeViewItem.Items.Clear();
-            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
 
@@ -426,7 +423,6 @@ namespace TQuestionDesigner.MenuWin
             paginationDto.currPage = currPage;
             pageNum.Tag = paginationDto;
             treeViewItem.Items.Clear();
-            dPageBll.getNextPage(currPage, paginationDto.pageSize, paginationDto.parentId, 2);
             getTreeViewItemChildren(treeViewItem, currPage);
         }
 
